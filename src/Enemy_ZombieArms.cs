@@ -1,0 +1,79 @@
+using UnityEngine;
+
+public class Enemy_ZombieArms : EnemyBaseScript
+{
+	/// <summary>
+	/// Clip names are built from the object name, so each object needs its own "_Start", "_Attack"
+	/// and "_Struggle" clips.
+	/// </summary>
+	public void WakeUp(){
+		Animation anim = gameObject.animation;
+		anim.Play(transform.name+"_Start");
+		anim.CrossFadeQueued(transform.name+"_Attack");
+		anim.CrossFadeQueued (transform.name+"_Struggle");
+		// Delays the sound by half a second after the rise begins.
+		Invoke ("AttackSound", 0.5f);
+	}
+	
+	public override void Disappear(){
+		base.Disappear ();
+	}
+	
+	private void AttackSound(){
+		MenuPlay.SFX_Sounds_NoPitch.PlayOneShot(attackSound[0]);
+	}
+	
+	public override void Attack ()
+	{
+		base.Attack ();
+	}
+	
+	public void Struggle(){
+		
+	}
+	
+	public override void Die (bool _LogDeath)
+	{
+		if(Globals.CurrentProfile.CurrentPlayer.CurrentEnemyFighting != null)
+		{
+			// Disengages only while the player is fighting an enemy.
+			Globals.CurrentProfile.CurrentLevelPlaying.ExecuteDisengageEnemy(gameObject);
+		}
+		
+		base.Die (_LogDeath);
+		
+		// Strips "(Clone)" so spawned instances find the same "_Die" clip.
+		gameObject.animation.CrossFade(transform.name.Replace("(Clone)", string.Empty)+"_Die");
+	}
+	
+	public override void Move ()
+	{
+		base.Move ();
+	}
+	
+	public override void Reset (bool show)
+	{
+		base.Reset (show);
+		
+		Animation anim = gameObject.animation;
+		
+		// Rewinds every clip to its first frame so a reused enemy starts from its initial pose.
+		anim.Stop();
+		anim[transform.name+"_Start"].time = 0;
+		gameObject.SampleAnimation(anim.clip, 0);
+		anim[transform.name+"_Attack"].time = 0;
+		gameObject.SampleAnimation(anim.clip, 0);
+		anim[transform.name+"_Struggle"].time = 0;
+		gameObject.SampleAnimation(anim.clip,0);
+		anim[transform.name+"_Die"].time = 0;
+		gameObject.SampleAnimation(anim.clip,0);
+	}
+	
+	public override void Engage ()
+	{
+		base.Engage();
+		
+		// Turns off the collider once engaged.
+		collider.enabled = false;
+	}
+}

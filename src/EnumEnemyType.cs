@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public enum EnumEnemyType {
+	NOTASET, 
+	TOMBSTONE,
+	MINIBOT,
+	TREE,
+	ZOMBIEARMS,
+	FENCE,
+	MECHFENCE,
+	ICEBALL,
+	AVALANCHE,
+	GATOR,
+	WALL1,
+	CARNIPLANT,
+	VINE,
+	VINESWING,
+	MEGABOTZILLA,
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class RotateEffects : MonoBehaviour 
+{
+	public float rotSpeed;
+	
+	void Update () 
+	{
+		// Spins about local Z at rotSpeed degrees per second.
+		transform.Rotate(Vector3.forward * Time.deltaTime * rotSpeed);
+	}
+}

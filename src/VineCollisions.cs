@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Re-raises this object's trigger callbacks as static events, passing the vine GameObject that
+/// received them.
+/// </summary>
+public class VineCollisions : MonoBehaviour {
+	
+	public delegate void TriggerHandler(Collider collider, GameObject go);
+	public static event TriggerHandler onTriggerEnter;
+	public static event TriggerHandler onTriggerExit;
+	public static event TriggerHandler onTriggerStay;
+	
+	public void OnTriggerEnter(Collider collider) { onTriggerEnter(collider, this.gameObject); }
+	public void OnTriggerExit(Collider collider) { onTriggerExit(collider, this.gameObject); }
+	public void OnTriggerStay(Collider collider) { onTriggerStay(collider, this.gameObject); }
+}
