@@ -56,6 +56,7 @@ public static class Globals {
     public static ItemCatalog CurrentItemCatalog = new ItemCatalog();
 
     public static GameProfile CurrentProfile = null;
+    public const string Prefix = "_";
 
     /// <summary>
     /// Creates a new profile only when none exists or its id is below 1; otherwise the existing one

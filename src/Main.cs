@@ -1995,6 +1995,8 @@ public ScreenShatter shatterScreen;
 		GAP,
 	}
 
+	public enum PlayerType { NICK = 3, JANE = 5, EMAN = 7 }
+
 	public enum Feature
 	{
 		PLAT,

@@ -21,7 +21,7 @@ public class World : GoEx
 		// go back to pool
 		if (Globals.cameraPosX - mTrans.position.x > 800.0f) {
 			// Goal objects are never pooled from here.
-			if (this.tag != "Goal") {
+			if (go.tag != "Goal") {
 				ReturnToPool();
 			}
 		}		

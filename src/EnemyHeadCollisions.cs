@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Re-raises this enemy head's trigger entries as a static event, passing the GameObject that
+/// received them.
+/// </summary>
+public class EnemyHeadCollisions : MonoBehaviour {
+	
+	public delegate void TriggerHandler(Collider collider, GameObject go);
+	public static event TriggerHandler onTriggerEnter;
+	
+	public void OnTriggerEnter(Collider collider) { onTriggerEnter(collider, this.gameObject); }
+}

@@ -1,0 +1,5 @@
+// Stand-in for NGUI's UISlicedSprite: a widget naming the atlas sprite it would draw.
+public class UISlicedSprite : UIWidget
+{
+	public string spriteName;
+}
