@@ -15,6 +15,7 @@ public abstract class Play
 		Directory.CreateDirectory(dataPath);
 		Application.persistentDataPath = dataPath;
 		PlayerPrefs.DeleteAll();
+		Globals.CurrentProfile = null;
 		Engine.Reset();
 		Engine.SceneBuilder = Scenes.Build;
 	}
