@@ -303,11 +303,6 @@ namespace UnityEngine
 			foreach (Timed t in timed) if (t.owner == mb && (method == null || t.method == method)) t.cancelled = true;
 			timed.RemoveAll(t => t.cancelled);
 		}
-		internal static bool IsInvoking(MonoBehaviour mb, string method)
-		{
-			return timed.Any(t => !t.cancelled && ReferenceEquals(t.owner, mb) && (method == null || t.method == method));
-		}
-
 		static void RunTimers()
 		{
 			foreach (Timed t in timed.OrderBy(x => x.at).ToArray())
@@ -390,10 +385,9 @@ namespace UnityEngine
 		{
 			if (!additive)
 			{
-				foreach (GameObject go in Roots()) if (!go.keepOnLoad) DestroyNow(go);
+				foreach (GameObject go in Roots()) DestroyNow(go);
 				timed.RemoveAll(t => t.owner == null || t.owner.destroyed);
 				Application.loadedLevelName = name;
-				Time.LevelLoaded();
 			}
 			Suspend();
 			if (SceneBuilder != null) SceneBuilder(name);

@@ -15,9 +15,7 @@ namespace UnityEngine
 	public class WaitForEndOfFrame : YieldInstruction { }
 	public class AsyncOperation : YieldInstruction
 	{
-		public bool isDone = true;
 		public float progress = 1;
-		public bool allowSceneActivation = true;
 	}
 
 	/// <summary>A running coroutine: nested IEnumerators are stepped through a stack.</summary>
@@ -55,7 +53,6 @@ namespace UnityEngine
 	{
 		internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal bool awoken, started;
-		public bool useGUILayout = true;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
 		Coroutine StartCoroutine(IEnumerator routine, string methodName)
@@ -72,7 +69,6 @@ namespace UnityEngine
 			object r = Engine.Invoke(this, methodName, value, value != null);
 			return r is IEnumerator ? StartCoroutine((IEnumerator)r, methodName) : null;
 		}
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 		public void StopCoroutine(string methodName)
 		{
 			foreach (Coroutine c in coroutines) if (c.methodName == methodName) c.done = true;
@@ -93,10 +89,7 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
 		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-		public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
-		public bool IsInvoking() { return Engine.IsInvoking(this, null); }
 
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }

@@ -8,25 +8,21 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public static float time, deltaTime, realtimeSinceStartup, timeSinceLevelLoad, unscaledDeltaTime;
-		public static float timeScale = 1, fixedDeltaTime = 0.02f, maximumDeltaTime = 0.333f;
+		public static float time, deltaTime, realtimeSinceStartup;
+		public static float timeScale = 1, fixedDeltaTime = 0.02f;
 		public static int frameCount;
 		static float fixedAccumulator, frameDelta;
-		public static float fixedTime;
-		public static float smoothDeltaTime { get { return deltaTime; } }
 
 		internal static void Reset()
 		{
-			time = deltaTime = realtimeSinceStartup = timeSinceLevelLoad = unscaledDeltaTime = fixedAccumulator = fixedTime = 0;
+			time = deltaTime = realtimeSinceStartup = fixedAccumulator = 0;
 			timeScale = 1; frameCount = 0;
 		}
 		internal static void Advance(float seconds)
 		{
-			unscaledDeltaTime = seconds;
 			realtimeSinceStartup += seconds;
 			frameDelta = deltaTime = seconds * timeScale;
 			time += deltaTime;
-			timeSinceLevelLoad += deltaTime;
 			fixedAccumulator += deltaTime;
 			frameCount++;
 		}
@@ -34,15 +30,11 @@ namespace UnityEngine
 		{
 			if (fixedAccumulator + 1e-6f < fixedDeltaTime) return false;
 			fixedAccumulator -= fixedDeltaTime;
-			fixedTime += fixedDeltaTime;
 			deltaTime = fixedDeltaTime;
 			return true;
 		}
 		internal static void EndFixed() { deltaTime = frameDelta; }
-		internal static void LevelLoaded() { timeSinceLevelLoad = 0; }
 	}
-
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
 
 	public static class Application
 	{
@@ -51,13 +43,8 @@ namespace UnityEngine
 		static string dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "game");
 		/// <summary>The folder exists once asked for, as on a device.</summary>
 		public static string persistentDataPath { get { Directory.CreateDirectory(dataPath); return dataPath; } set { dataPath = value; } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-		public static bool isPlaying { get { return true; } }
-		public static bool isEditor { get { return false; } }
 		public static void LoadLevel(string name) { Engine.RequestLevel(name, false); }
-		public static AsyncOperation LoadLevelAsync(string name) { Engine.RequestLevel(name, false); return new AsyncOperation(); }
 		public static AsyncOperation LoadLevelAdditiveAsync(string name) { Engine.RequestLevel(name, true); return new AsyncOperation(); }
-		public static void LoadLevelAdditive(string name) { Engine.RequestLevel(name, true); }
 		public static void Quit() { Engine.QuitRequested = true; }
 	}
 
@@ -170,7 +157,6 @@ namespace UnityEngine
 		static readonly List<KeyCode> pressed = new List<KeyCode>();
 		public static DeviceOrientation deviceOrientation = DeviceOrientation.LandscapeLeft;
 		public static Vector3 acceleration = Vector3.zero;
-		public static Vector3 mousePosition = Vector3.zero;
 
 		/// <summary>The host's key: down for the next frame, up for the one after.</summary>
 		public static void Press(KeyCode key) { down.Add(key); held.Add(key); pressed.Add(key); }
@@ -183,12 +169,7 @@ namespace UnityEngine
 		}
 		internal static void Clear() { down.Clear(); held.Clear(); up.Clear(); pressed.Clear(); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-		public static bool GetMouseButtonDown(int button) { return false; }
-		public static bool GetMouseButton(int button) { return false; }
-		public static bool GetMouseButtonUp(int button) { return false; }
-		public static int touchCount { get { return 0; } }
 	}
 
 	/// <summary>Unity 3's name for the device's input.</summary>
@@ -201,7 +182,6 @@ namespace UnityEngine
 	{
 		public static int width = 1024, height = 768;
 		public static ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
-		public static bool autorotateToPortrait, autorotateToPortraitUpsideDown, autorotateToLandscapeLeft = true, autorotateToLandscapeRight = true;
 		public static void SetResolution(int w, int h, bool fullscreen) { width = w; height = h; }
 		public static void SetResolution(int w, int h, bool fullscreen, int refreshRate) { SetResolution(w, h, fullscreen); }
 	}
@@ -212,22 +192,15 @@ namespace UnityEngine
 		public static TextWriter Output;
 		public static void Log(object message) { if (Output != null) Output.WriteLine(message); }
 		public static void Log(object message, Object context) { Log(message); }
-		public static void LogWarning(object message) { Log(message); }
 		/// <summary>What the engine caught from a script; the frame goes on, as in Unity.</summary>
 		public static readonly List<Exception> Exceptions = new List<Exception>();
 		public static void LogException(Exception e) { Exceptions.Add(e); Log(e); }
 		public static void LogError(object message) { Log(message); }
-		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-		public static void DrawRay(Vector3 a, Vector3 d, Color c) { }
-		public static void Break() { }
 	}
 
 	public static class Physics
 	{
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
-		public static void IgnoreCollision(Collider a, Collider b) { }
-		public static void IgnoreCollision(Collider a, Collider b, bool ignore) { }
-		public static void IgnoreLayerCollision(int a, int b, bool ignore) { }
 	}
 
 	public enum FullScreenMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
@@ -236,12 +209,10 @@ namespace UnityEngine
 	{
 		/// <summary>No video here: the movie is skipped.</summary>
 		public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode, FullScreenMovieScalingMode scalingMode) { return false; }
-		public static void Vibrate() { }
 	}
 
 	public static class SystemInfo
 	{
 		public static string deviceModel = "Console host";
-		public static string deviceUniqueIdentifier = "host";
 	}
 }
