@@ -13,10 +13,20 @@ public static partial class Scenes
 		switch (name)
 		{
 			case "_Intro": Intro(); break;
+			case "MainMenu": MainMenu(); break;
+			case "LoadScene": LoadScene(); break;
+			case "_Play": Play(); break;
+			case "_Outro": Outro(); break;
 			case "Helpers": Helpers(); break;
 			default: throw new ArgumentException("no scene named " + name);
 		}
 	}
+
+	// Each in a file of its own: Scenes.Play.cs (Prefabs in Scenes.Prefabs.cs), Scenes.Outro.cs, Scenes.Helpers.cs.
+	static partial void Play();
+	static partial void Prefabs();
+	static partial void Outro();
+	static partial void Helpers();
 
 	// ---- building blocks ----
 
@@ -66,13 +76,12 @@ public static partial class Scenes
 		}
 	}
 
-	/// <summary>A bench for the small helpers, each on its own object.</summary>
-	static void Helpers()
+	static void MainMenu()
 	{
-		Camera("Main Camera");
-		UILabel clock = Add<UILabel>("ClockLabel", null);
-		clock.gameObject.AddComponent<MyDateTime>().lDate = clock;
-		Obj("Profiles", null, typeof(RESET));
+	}
+
+	static void LoadScene()
+	{
 	}
 
 	/// <summary>The current profile's key figures, for the host's "show".</summary>
