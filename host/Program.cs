@@ -18,14 +18,18 @@ public static class Program
 			if (line.Length == 0 || line.StartsWith("#")) continue;
 			try
 			{
+				int logged = Debug.Exceptions.Count;
 				string output = Host.Command(line);
 				if (output.Length > 0) Console.Write(output);
+				for (int i = logged; i < Debug.Exceptions.Count; i++) Console.WriteLine("script error: " + Debug.Exceptions[i]);
 			}
 			catch (Exception e)
 			{
-				Console.WriteLine("error: " + e);
+				Console.WriteLine("error: " + e.Message);
 			}
 		}
+		// The engine writes PlayerPrefs to disk when the application quits.
+		PlayerPrefs.Save();
 		return 0;
 	}
 }
@@ -113,7 +117,7 @@ public static class Host
 		StringWriter o = new StringWriter();
 		o.WriteLine("scene " + Application.loadedLevelName + "  time " + Time.time.ToString("F2", CultureInfo.InvariantCulture));
 		foreach (UILabel label in UnityEngine.Object.FindObjectsOfType(typeof(UILabel)).Cast<UILabel>())
-			if (label.enabled && !string.IsNullOrEmpty(label.text)) o.WriteLine("  " + label.name + ": " + label.text);
+			if (label.enabled && !string.IsNullOrEmpty(label.text)) o.WriteLine("  " + (label.transform.parent == null ? "" : label.transform.parent.name + "/") + label.name + ": " + label.text);
 		Scenes.ShowProfile(o);
 		return o.ToString();
 	}

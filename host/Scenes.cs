@@ -76,16 +76,73 @@ public static partial class Scenes
 		}
 	}
 
+	/// <summary>The menu strip: profile slots, the map's level buttons, achievement tiles and Eman idling.</summary>
 	static void MainMenu()
 	{
+		Camera("Main Camera");
+		MenuMain menu = Obj("MainMenu", null).AddComponent<MenuMain>();
+		Transform slots = Obj("Slots", menu.transform).transform, map = Obj("Map", menu.transform).transform;
+		map.localPosition = new Vector3(0, 768, 0);
+		menu.btnSlots = new GameObject[3];
+		for (int i = 0; i < menu.btnSlots.Length; i++) menu.btnSlots[i] = Button("btnSlot" + (i + 1), slots);
+		menu.btnLevels = new GameObject[27];
+		for (int i = 0; i < menu.btnLevels.Length; i++) menu.btnLevels[i] = Button("btnLevel" + (i - 1), map);
+		Transform tiles = Obj("Achievements", menu.transform).transform;
+		foreach (string[] a in Achievements) Tile(a, tiles);
+		Obj("_Eman", menu.transform, typeof(Animation), typeof(EmanStartup));
 	}
 
+	/// <summary>The achievement tiles as the menu's editor scene sets them: name (digits), counted key, title, description, start, target, tier.</summary>
+	static readonly string[][] Achievements =
+	{
+		new[] { "1", "FirefliesCollected", "Firefly Catcher", "Collect 100 fireflies.", "0", "100", "0" },
+		new[] { "2", "CreatesCollected", "Crate Cracker", "Open 50 crates.", "0", "50", "1" },
+		new[] { "3", "GearsCollected", "Gear Head", "Collect 100 gears.", "0", "100", "2" },
+		new[] { "4", "ChickensCollected", "Chicken Chaser", "Catch 25 chickens.", "0", "25", "3" },
+	};
+
+	static void Tile(string[] a, Transform parent)
+	{
+		MenuAchievements tile = Obj(a[0], parent).AddComponent<MenuAchievements>();
+		Transform t = tile.transform;
+		tile.achievement = a[1]; tile.title = a[2]; tile.description = a[3];
+		tile.achieveStart = int.Parse(a[4]); tile.achieveTarget = int.Parse(a[5]); tile.difficult = int.Parse(a[6]);
+		tile.trophy1 = Obj("Trophy1", t); tile.trophy2 = Obj("Trophy2", t); tile.trophy3 = Obj("Trophy3", t); tile.trophy4 = Obj("Trophy4", t);
+		tile.glimmer = Obj("Glimmer", t, typeof(ParticleSystem));
+		tile.lockIcon = Obj("Lock", t);
+		tile.lblTitle = Add<UILabel>("Title", t); tile.goTitle = tile.lblTitle.gameObject;
+		tile.lblDesc = Add<UILabel>("Description", t); tile.goDescription = tile.lblDesc.gameObject;
+		tile.backgroundNormal = Obj("BackgroundNormal", t); tile.backgroundAwarded = Obj("BackgroundAwarded", t);
+		tile.progressWindow = Obj("ProgressWindow", t);
+		tile.progressBar = Obj("ProgressBar", tile.progressWindow.transform).transform;
+		tile.completed = Add<UILabel>("Completed", tile.progressWindow.transform);
+	}
+
+	/// <summary>The loader: it fades in, loads the scene named in "LoadScene" on top of itself and fades away once that scene reports it is loaded.</summary>
 	static void LoadScene()
 	{
+		Camera("Loader Camera");
+		MenuLoadScreen loader = Obj("LoadScreen", null).AddComponent<MenuLoadScreen>();
+		Transform t = loader.transform;
+		loader.thisScene = loader.gameObject;
+		loader.panelFade = Obj("PanelFade", t, typeof(BoxCollider), typeof(UISlicedSprite)).GetComponent<UISlicedSprite>();
+		loader.introGraphic = Add<UITexture>("IntroGraphic", t);
+		loader.border1 = Add<UITexture>("Border1", t);
+		loader.border2 = Add<UITexture>("Border2", t);
+		loader.box = Add<UITexture>("Box", t);
+		loader.text1 = Add<UILabel>("Text1", t);
+		loader.text2 = Add<UILabel>("Hints", t);
+		loader.text2.gameObject.AddComponent<HintsAndTips>();
 	}
 
 	/// <summary>The current profile's key figures, for the host's "show".</summary>
 	public static void ShowProfile(TextWriter o)
 	{
+		GameProfile p = Globals.CurrentProfile;
+		if (p == null) return;
+		GameLevel level = p.CurrentLevelPlaying;
+		o.WriteLine("profile " + p.ProfileID + "  coins " + p.TotalNumberOfCoins + "  last level " + p.LastLevelPlayed
+			+ (level == null ? "" : "  playing " + level.LevelNumber + " (" + level.GetType().Name + ")")
+			+ ((object)p.CurrentPlayer == null ? "" : "  as " + p.CurrentPlayer.PlayerSaveName));
 	}
 }

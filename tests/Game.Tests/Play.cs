@@ -1,4 +1,5 @@
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -15,12 +16,27 @@ public abstract class Play
 		Directory.CreateDirectory(dataPath);
 		Application.persistentDataPath = dataPath;
 		PlayerPrefs.DeleteAll();
-		Globals.CurrentProfile = null;
+		ResetStatics();
 		Engine.Reset();
 		Engine.SceneBuilder = Scenes.Build;
 	}
 
+	/// <summary>A fresh process would start with the game's statics at their first values.</summary>
+	static void ResetStatics()
+	{
+		Globals.CurrentProfile = null;
+		Globals.achievesCounted = false;
+		Globals.achieveTotal = Globals.achieveCount = 0;
+		Globals.levelLoaded = Globals.fadeOutLoadScene = false;
+		MenuMain.useDefaultMenuPosition = true;
+		MenuMain.achieveList.Clear();
+		typeof(MenuMain).GetField("onSlotClicked", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		MenuIntro.pane = 1;
+	}
+
 	protected static void Load(string scene) { Engine.LoadScene(scene, false); }
+	/// <summary>The host's tap, then one frame.</summary>
+	protected static void Tap(string name) { Host.Command("tap " + name); }
 	protected static void Wait(float seconds) { Engine.Run(seconds); }
 	protected static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 }
