@@ -202,8 +202,8 @@ namespace UnityEngine
 	public static class Random
 	{
 		static System.Random rng = new System.Random();
-		/// <summary>Integer form: max is exclusive (returns min when max &lt;= min).</summary>
-		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
+		/// <summary>Integer form: max is exclusive; when max is below min the two swap.</summary>
+		public static int Range(int min, int max) { return max < min ? rng.Next(max + 1, min + 1) : max == min ? min : rng.Next(min, max); }
 		/// <summary>Float form: max is inclusive.</summary>
 		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
 		public static float value { get { return (float)rng.NextDouble(); } }

@@ -113,7 +113,7 @@ namespace UnityEngine
 
 	public static class Resources
 	{
-		static readonly Dictionary<string, Object> registered = new Dictionary<string, Object>();
+		static readonly Dictionary<string, Object> registered = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
 		public static string Folder = Path.Combine(AppContext.BaseDirectory, "Resources");
 
 		/// <summary>What a scene or prefab file would hold: the host registers the prefab built for a path.</summary>

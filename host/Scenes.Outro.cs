@@ -1,0 +1,21 @@
+// The ending scene "_Outro", as the editor's scene would hold it: the pane strip that MenuOutro slides, in its outro mode.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	/// <summary>The ending: five panes side by side on one strip, each with Skip and Next, under a full-screen fade.</summary>
+	static partial void Outro()
+	{
+		GameObject strip = Obj("OutroPanels", null);
+		MenuOutro outro = strip.AddComponent<MenuOutro>();
+		outro.outro = true;
+		outro.panelFade = Obj("PanelFade", null, typeof(BoxCollider), typeof(UISlicedSprite)).GetComponent<UISlicedSprite>();
+		for (int i = 1; i <= 5; i++)
+		{
+			Transform pane = Obj("Pane" + i, strip.transform).transform;
+			pane.localPosition = new Vector3((i - 1) * 5120, 0, 0);
+			typeof(MenuOutro).GetField("btnSkip" + i).SetValue(outro, Button("btnSkip", pane));
+			typeof(MenuOutro).GetField("btnNext" + i).SetValue(outro, Button("btnNext" + i, pane));
+		}
+	}
+}
