@@ -94,17 +94,21 @@ public static class Host
 
 	static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
-	/// <summary>An active object by name or path.</summary>
+	/// <summary>An active object by name or path; NAME#N is the Nth active object of that name.</summary>
 	public static GameObject Need(string name)
 	{
-		GameObject go = GameObject.Find(name);
+		string[] nth = name.Split('#');
+		GameObject go = nth.Length == 1 ? GameObject.Find(name) : UnityEngine.Object.FindObjectsOfType(typeof(Transform)).Cast<Transform>()
+			.Where(t => t.name == nth[0]).Select(t => t.gameObject).ElementAtOrDefault(int.Parse(nth[1]) - 1);
 		if (go == null) throw new ArgumentException("no active object named " + name);
 		return go;
 	}
 
-	/// <summary>What NGUI's camera passes to the touched object's listener: press, release, click.</summary>
+	/// <summary>What NGUI's camera passes to the touched object's listener: press, release, click; a switched-off collider takes no touch.</summary>
 	public static void Tap(GameObject go)
 	{
+		Collider touched = go.GetComponent<Collider>();
+		if (touched != null && !touched.enabled) return;
 		UIEventListener listener = UIEventListener.Get(go);
 		if (listener.onPress != null) listener.onPress(go, true);
 		if (listener.onPress != null) listener.onPress(go, false);

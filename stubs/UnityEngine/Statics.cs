@@ -40,7 +40,7 @@ namespace UnityEngine
 	{
 		public static string loadedLevelName = "";
 		public static int targetFrameRate = -1;
-		static string dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "game");
+		static string dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "game");
 		/// <summary>The folder exists once asked for, as on a device.</summary>
 		public static string persistentDataPath { get { Directory.CreateDirectory(dataPath); return dataPath; } set { dataPath = value; } }
 		public static void LoadLevel(string name) { Engine.RequestLevel(name, false); }

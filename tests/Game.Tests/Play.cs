@@ -21,7 +21,7 @@ public abstract class Play
 		Engine.SceneBuilder = Scenes.Build;
 	}
 
-	/// <summary>A fresh process would start with the game's statics at their first values.</summary>
+	/// <summary>A fresh process would start with the game's statics at their first values, and with no handlers on its static relays.</summary>
 	static void ResetStatics()
 	{
 		Globals.CurrentProfile = null;
@@ -32,6 +32,9 @@ public abstract class Play
 		MenuMain.achieveList.Clear();
 		typeof(MenuMain).GetField("onSlotClicked", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		MenuIntro.pane = 1;
+		foreach (System.Type t in new[] { typeof(Main), typeof(Collisions), typeof(EnemyCollisions), typeof(EnemyHeadCollisions), typeof(ZombieArmCollisions), typeof(IceBallCollisions), typeof(BulletCollisions), typeof(VineCollisions) })
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				if (typeof(System.Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
 	}
 
 	protected static void Load(string scene) { Engine.LoadScene(scene, false); }

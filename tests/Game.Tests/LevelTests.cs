@@ -1,0 +1,237 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The level pieces in play: coins, crates and power-ups; checkpoints, death and retry; each world's level data.</summary>
+public class LevelTests : Play
+{
+	static GameProfile Profile { get { return Globals.CurrentProfile; } }
+	static GameLevel Level { get { return Globals.CurrentProfile.CurrentLevelPlaying; } }
+
+	/// <summary>Chooses the level as the menu does, loads the play scene and picks Nick.</summary>
+	static GameObject Start(int level)
+	{
+		Globals.SwitchCurrentGameProfile(1);
+		if (Globals.CurrentItemCatalog.JunkList.Count == 0) Globals.CurrentItemCatalog.LoadItems();
+		Profile.ChooseLevel(level);
+		Level.CutsceneWatched = true;
+		Load("_Play");
+		Wait(0.5f);
+		Host.Tap(GameObject.Find("btnSelectNick"));
+		Wait(0.5f);
+		return Profile.CurrentPlayer.Avatar;
+	}
+
+	static GameObject[] Pieces(string tag) { return Level.GameObjectsArray.Where(g => g.tag == tag).ToArray(); }
+
+	/// <summary>The avatar meets the piece, which the level draws first if it is still ahead.</summary>
+	static void Touch(GameObject avatar, GameObject piece)
+	{
+		piece.SetActive(true);
+		Engine.Contact(avatar, piece, true);
+		Engine.Frame(0.02f);
+	}
+
+	static void RunTo(GameObject piece)
+	{
+		for (int i = 0; i < 1000 && !piece.activeInHierarchy; i++) Engine.Frame(0.02f);
+		Assert.True(piece.activeInHierarchy);
+	}
+
+	static int Coins { get { return Profile.TotalNumberOfCoins; } }
+
+	[Fact]
+	public void CoinsCratesAndPowerUpsPayAndEquip()
+	{
+		GameObject nick = Start(6);
+		Touch(nick, Pieces("GearLarge")[0]);
+		Assert.Equal(5, Coins);
+		Assert.Equal("5", Find<UILabel>("TotalCoins").text);
+		Assert.Equal("1/4", Find<Main>("_Main").uiCollectibles._label.text);
+		Assert.Equal(1, Profile.CurrentPlayer.NumberOfGearsPlayerHasCollected);
+
+		GameObject crate = Pieces("Crate")[0];
+		Touch(nick, crate);
+		Assert.True(crate.transform.Find("Outline").gameObject.activeSelf);
+		Assert.False(crate.transform.Find("Mech").gameObject.activeSelf);
+		Assert.Equal(1, Level.NumberOfCratesCollectedForThisLevel);
+		Assert.Equal(1, Level.NumberOfCratesCollectedForThisWorld);
+		Assert.True(Coins > 5);
+
+		GameObject wings = GameObject.Find("_PowerUp_Wings");
+		Touch(nick, wings);
+		Assert.True(Profile.CurrentPlayer.WingsAreEquipped);
+		Wait(1);
+		Assert.Equal(-50000f, wings.transform.position.y);
+
+		int before = Coins;
+		Touch(nick, GameObject.Find("_PowerUp_MoneyBag"));
+		Wait(10);
+		Assert.Equal(before + 100, Coins);
+		Assert.Equal(Coins.ToString(), Find<UILabel>("TotalCoins").text);
+		Assert.Empty(Debug.Exceptions);
+	}
+
+	[Fact]
+	public void ACrateHoldsTheWorldsEmanPartOnceThenJunkWorthItsPrice()
+	{
+		GameObject nick = Start(8);
+		Level.NumberOfCratesCollectedForThisWorld = 25;
+		GameObject[] crates = Pieces("Crate");
+		Touch(nick, crates[0]);
+		Assert.Equal(8, Profile.EmanLegsFound);
+		Assert.Equal(0, Coins);
+		Assert.NotNull(GameObject.Find("Starburst(Clone)/eLegs(Clone)"));
+
+		Touch(nick, crates[1]);
+		Transform junk = ((CrateJunk)UnityEngine.Object.FindObjectsOfType(typeof(CrateJunk)).Last()).transform.GetChild(0);
+		JunkItem item = Globals.CurrentItemCatalog.JunkList.Values.Cast<JunkItem>().First(j => j.PrefabPath.EndsWith("/" + junk.name.Replace("(Clone)", "")));
+		Assert.Equal(item.CoinValue, Coins);
+		Assert.Equal(8, Profile.EmanLegsFound);
+		Assert.Empty(Debug.Exceptions);
+	}
+
+	[Fact]
+	public void TheFlagDoublesACoinAndATakenCoinPaysOnce()
+	{
+		PlayerPrefs.SetInt("1_OwnsTheFlag", 1);
+		GameObject nick = Start(1);
+		Touch(nick, GameObject.Find("_PowerUp_Flag"));
+		Assert.True(Profile.CurrentPlayer.FlagIsEquipped);
+		GameObject coin = Pieces("FireflyLarge")[0];
+		Touch(nick, coin);
+		Touch(nick, coin);
+		Assert.Equal(10, Coins);
+		Assert.Equal(10, Level.CurrentCoinValueCollectedThisRun);
+		Assert.Equal(1, Level.NumberOfCoinsCollectedForThisLevel);
+		Assert.Empty(Debug.Exceptions);
+	}
+
+	[Fact]
+	public void TheSafeComesOnlyOnceEveryCoinAndCrateIsTaken()
+	{
+		GameObject nick = Start(3);
+		GameObject safe = GameObject.Find("_PowerUp_Safe");
+		GameObject[] all = Level.GameObjectsArray.Where(g => g.GetComponent<CollectibleBaseScript>() != null).ToArray();
+		foreach (GameObject piece in all.Take(all.Length - 1)) Touch(nick, piece);
+		Assert.False(safe.collider.enabled);
+		Touch(nick, all.Last());
+		Assert.True(safe.collider.enabled);
+		Assert.Equal(Level.FinishLineX + 150f, safe.GetComponent<FloatStuff>().startPos.x);
+
+		int before = Coins;
+		Touch(nick, safe);
+		Wait(10);
+		Assert.Equal(before + 500, Coins);
+		Assert.Empty(Debug.Exceptions);
+	}
+
+	[Fact]
+	public void DeathRestartsFromTheLastCheckpoint()
+	{
+		GameObject nick = Start(1);
+		Main main = Find<Main>("_Main");
+		GameObject checkpoint = Pieces("Checkpoint")[0];
+		RunTo(checkpoint);
+		Touch(nick, checkpoint);
+		Assert.Equal(checkpoint.GetComponent<BaseObjectScript>().CollectableIndex, Level.LastCheckPointIndexCleared);
+
+		Wait(0.5f);
+		Touch(nick, GameObject.Find("WorldTriggerFloor"));
+		Assert.Equal(GamePlayStates.Died, main.CurrentPlayState);
+		for (int i = 0; i < 500 && main.CurrentPlayState != GamePlayStates.Playing; i++) Engine.Frame(0.02f);
+		Assert.Equal(GamePlayStates.Playing, main.CurrentPlayState);
+		Assert.InRange(nick.transform.position.x, checkpoint.transform.position.x + 75, checkpoint.transform.position.x + 100);
+		Assert.Same(nick, Profile.CurrentPlayer.Avatar);
+		Assert.Empty(Debug.Exceptions);
+	}
+
+	[Fact]
+	public void TheFogAndAFireballKillToo()
+	{
+		GameObject nick = Start(21);
+		Main main = Find<Main>("_Main");
+		Touch(nick, GameObject.Find("FogOfDeath"));
+		Assert.True(Profile.CurrentPlayer.IsPlayerDead);
+		Wait(4);
+		Assert.Equal(GamePlayStates.WaitingForPlayerToBePicked, main.CurrentPlayState);
+
+		Host.Tap(GameObject.Find("btnSelectNick"));
+		Wait(0.5f);
+		GameObject fireball = Pieces("Fireball")[0];
+		Touch(nick, fireball);
+		Assert.Equal(Main.GameState.FIREHIT, Main.gState);
+		Wait(1);
+		Assert.Equal(GamePlayStates.Playing, main.CurrentPlayState);
+		Wait(3);
+		Assert.Equal(GamePlayStates.WaitingForPlayerToBePicked, main.CurrentPlayState);
+		Assert.Empty(Debug.Exceptions);
+	}
+
+	[Fact]
+	public void ACoinTakenAfterTheCheckpointStaysTakenOnRetry()
+	{
+		GameObject nick = Start(1);
+		GameObject checkpoint = Pieces("Checkpoint")[0], coin = Level.GameObjectsArray.Last(g => g.tag == "FireflyLarge");
+		RunTo(checkpoint);
+		Touch(nick, checkpoint);
+		RunTo(coin);
+		Touch(nick, coin);
+		Wait(1);
+		Touch(nick, GameObject.Find("WorldTriggerFloor"));
+		Wait(3);
+		RunTo(coin);
+		Assert.True(coin.transform.Find("_Outline").gameObject.activeSelf);
+		Assert.False(coin.transform.Find("_Solid").gameObject.activeSelf);
+		Assert.False(coin.collider.enabled);
+		Touch(nick, coin);
+		Assert.Equal(5, Coins);
+		Assert.Empty(Debug.Exceptions);
+	}
+
+	[Fact]
+	public void DyingBeforeAnyCheckpointStartsTheLevelOver()
+	{
+		GameObject nick = Start(16);
+		Main main = Find<Main>("_Main");
+		Wait(1);
+		Touch(nick, GameObject.Find("WorldTriggerFloor"));
+		Wait(4);
+		Assert.Equal(GamePlayStates.WaitingForPlayerToBePicked, main.CurrentPlayState);
+		Assert.Null(Profile.CurrentPlayer);
+		Assert.Equal(Level.InitialStartingPosition, Level.LastSavePoint);
+		Assert.Equal(Level.InitialStartingPosition.x, nick.transform.position.x, 1);
+		Assert.Empty(Debug.Exceptions);
+	}
+
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void AnExtraCheckpointSavesOnlyWhenItsWorldsCheckpointsAreOwned(bool owned)
+	{
+		PlayerPrefs.SetInt("1_OwnsGraveCheckpoints", owned ? 1 : 0);
+		Start(2);
+		GameObject extra = Pieces("Checkpoint").Last();
+		Assert.Equal(!owned, extra.transform.Find("Outline").gameObject.activeSelf);
+		Assert.Equal(owned, extra.collider.enabled);
+	}
+
+	[Theory]
+	[InlineData(1, "Fence", "Tombstone", "ZombieArms", "Tree", "Wall1")]
+	[InlineData(6, "Fence", "MegaBot", "MiniBot", "Wall1", "GearSmall")]
+	[InlineData(11, "IceCluster", "IceBall", "RotatePlayer", "Avalanche", "RubySmall")]
+	[InlineData(16, "Tree", "CarniVine", "CarniPlant", "SwingVine", "GrabVine", "ChickenSmall")]
+	[InlineData(21, "Lava", "Fireball", "GatorLG", "GatorMED", "GatorSM")]
+	public void EachWorldsLevelHoldsItsOwnPiecesAndAGoalPastTheStart(int number, params string[] tags)
+	{
+		Start(number);
+		foreach (string tag in tags) Assert.True(Level.GameObjectsArray.Exists(g => g.GetComponentsInChildren(typeof(Transform), true).Any(t => t.tag == tag)), tag);
+		Assert.Equal(5, Pieces("Crate").Length);
+		Assert.Equal(2, Pieces("Checkpoint").Length);
+		Assert.Single(Pieces("Goal"));
+		Assert.True(Level.FinishLineX > Level.InitialStartingPosition.x + 1000);
+		Assert.Empty(Debug.Exceptions);
+	}
+}
