@@ -94,7 +94,7 @@ public static partial class Scenes
 
 		// The camera rig Main moves, with the cameras and the left, right and floor triggers.
 		main.goCam = Obj("_Camera", null);
-		GameObject camA = Obj("Camera_A", main.goCam.transform, typeof(Camera), typeof(AudioListener));
+		GameObject camA = Obj("Camera_A", main.goCam.transform, typeof(Camera), typeof(AudioListener), typeof(CameraBehavior));
 		camA.tag = "MainCamera";
 		main.mMainCam = camA.GetComponent<Camera>();
 		Obj("Camera_B", main.goCam.transform, typeof(Camera));
@@ -165,7 +165,7 @@ public static partial class Scenes
 		return go;
 	}
 
-	/// <summary>An avatar "_Player&lt;who&gt;" (tag Player) with the parts GamePlayer reaches: gun, wings, goggles, flag, vine trigger, the shooting bone; its portal and arrow.</summary>
+	/// <summary>An avatar "_Player&lt;who&gt;" (tag Player) with the parts GamePlayer reaches: gun, wings, goggles, flag, vine trigger, the shooting bone, the punch clips whose event lands the blow; its portal and arrow.</summary>
 	static T Player<T>(string who, string rig, Transform players, Main main, SwitchEquipment.Character character) where T : GamePlayer
 	{
 		GameObject avatar = Obj("_Player" + who, players, typeof(T), typeof(Animation), typeof(Rigidbody), typeof(CapsuleCollider), typeof(AnimEvents));
@@ -190,6 +190,9 @@ public static partial class Scenes
 		player.vineTrigger = Trigger("VineTrigger", avatar.transform).GetComponent<Collider>();
 		player.vineTrans = player.vineTrigger.transform;
 		player.suitAura = Add<ParticleSystem>("SuitAura", avatar.transform);
+		AnimationClip punch = new AnimationClip();
+		punch.AddEvent(new AnimationEvent { functionName = "HandlePunchLanded" });
+		foreach (string clip in new[] { "PunchLeft", "PunchRight", "JunglePunchLeft", "JunglePunchRight" }) avatar.animation.AddClip(punch, clip);
 		Obj("_Player" + who + "Portal", players, typeof(Animation), typeof(Portals)).GetComponent<Portals>().pTrans = avatar.transform;
 		Transform arrow = Obj("_Player" + who + "Arrow", players).transform;
 		Obj("ArrowPrefab", arrow);

@@ -37,10 +37,10 @@ public static partial class Scenes
 		foreach (string w in new[] { "Grave", "Bonus" }) Enemy<EnemyBaseScript>("_WorldPrefabs/_" + w + "/_" + w + "Fence", "Fence", State.STUCK, 1);
 		foreach (string w in new[] { "Grave", "Jungle", "Lava" }) Enemy<EnemyBaseScript>("_WorldPrefabs/_" + w + "/_" + w + "Tree", "Tree", State.STUCK, 1);
 
-		// Grave: the tomb a zombie's arms reach out of
-		GameObject tomb = Enemy<EnemyBaseScript>("_WorldPrefabs/_Grave/_GraveZombieTomb", "Tombstone", State.STUCK, 1).gameObject;
-		GameObject arms = Setup<Enemy_ZombieArms>(Part(tomb, "ZombieArms", "ZombieArms", true, typeof(Enemy_ZombieArms), typeof(Animation)), State.GRABBED, 6).gameObject;
+		// Grave: a zombie's arms reaching out of its tomb; the arms are the piece the level places and resets
+		GameObject arms = Enemy<Enemy_ZombieArms>("_WorldPrefabs/_Grave/_GraveZombieTomb", "ZombieArms", State.GRABBED, 6).gameObject;
 		Part(arms, "Arm", null, true, typeof(ZombieArmCollisions)).GetComponent<ZombieArmCollisions>().armNum = 1;
+		Setup<EnemyBaseScript>(Part(arms, "Tombstone", "Tombstone", true, typeof(EnemyBaseScript)), State.STUCK, 1);
 
 		// Mech: the laser fence, the MegaBot with its head and its two trigger zones, the MiniBot
 		Part(Enemy<EnemyBaseScript>("_WorldPrefabs/_Mech/_MechFence", "Fence", State.STUCK, 1).gameObject, "Laser", "Lazer", true);
@@ -60,7 +60,7 @@ public static partial class Scenes
 			ball.GetComponent<IceBallCollisions>().iceBallSmall = size == "Sm";
 		}
 		Enemy<IceRotatePlayer>("_WorldPrefabs/_Ice/_IceRotatePlayer", "RotatePlayer", State.PLAY, 1);
-		Enemy<Enemy_IceAvalanche>("_WorldPrefabs/_Ice/_IceAvalanche", "Avalanche", State.AVALANCHED, 1, typeof(Rigidbody));
+		Enemy<Enemy_IceAvalanche>("_WorldPrefabs/_Ice/_IceAvalanche", "Avalanche", State.DRIFTED, 1, typeof(Rigidbody));
 
 		// Jungle: the trip vine with its man-eating plant, the swing vine, the grab vine
 		GameObject trip = Enemy<EnemyBaseScript>("_WorldPrefabs/_Jungle/_JungleTripVine", "CarniVine", State.TRIPPED, 1).gameObject;

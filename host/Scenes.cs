@@ -89,16 +89,18 @@ public static partial class Scenes
 		for (int i = 0; i < menu.btnLevels.Length; i++) menu.btnLevels[i] = Button("btnLevel" + (i - 1), map);
 		Transform tiles = Obj("Achievements", menu.transform).transform;
 		foreach (string[] a in Achievements) Tile(a, tiles);
-		Obj("_Eman", menu.transform, typeof(Animation), typeof(EmanStartup));
+		Animation eman = Obj("_Eman", menu.transform, typeof(Animation), typeof(EmanStartup)).GetComponent<Animation>();
+		eman.clip = new AnimationClip { name = "Idle" };
+		eman.wrapMode = WrapMode.Loop;
 	}
 
 	/// <summary>The achievement tiles as the menu's editor scene sets them: name (digits), counted key, title, description, start, target, tier.</summary>
 	static readonly string[][] Achievements =
 	{
-		new[] { "1", "FirefliesCollected", "Firefly Catcher", "Collect 100 fireflies.", "0", "100", "0" },
-		new[] { "2", "CreatesCollected", "Crate Cracker", "Open 50 crates.", "0", "50", "1" },
-		new[] { "3", "GearsCollected", "Gear Head", "Collect 100 gears.", "0", "100", "2" },
-		new[] { "4", "ChickensCollected", "Chicken Chaser", "Catch 25 chickens.", "0", "25", "3" },
+		new[] { "1", "MortarboardAchieved", "Graduate", "Earn the mortarboard in the tutorial.", "0", "1", "0" },
+		new[] { "2", "WingsAchieved", "Take Flight", "Finish a Mech level.", "0", "1", "1" },
+		new[] { "3", "GogglesAchieved", "Brass Goggles", "Finish an Ice level.", "0", "1", "2" },
+		new[] { "4", "OutroWatched", "The End", "Watch the ending.", "0", "1", "3" },
 	};
 
 	static void Tile(string[] a, Transform parent)

@@ -24,6 +24,14 @@ public class Collectible_Chicken : CollectibleBaseScript {
 		transform.position = OriginalPosition + Vector3.right * (Mathf.PingPong(wander, 2 * wanderRange) - wanderRange);
 	}
 	
+	/// <summary>
+	/// A chicken taken in this clear run does not come back when the level draws it again.
+	/// </summary>
+	public override void Activate()
+	{
+		if (hit) { gameObject.SetActive(false); }
+	}
+	
 	public override void Collect()
 	{
 		hit = true;

@@ -29,9 +29,12 @@ public class Enemy_Fireball : EnemyBaseScript {
 		Globals.CurrentProfile.CurrentLevelPlaying.FireballCount++;
 	}
 	
+	/// <summary>
+	/// It flies only while a player is in the level.
+	/// </summary>
 	void Update()
 	{
-		if (flying) { Move(); }
+		if (flying && Globals.CurrentProfile.CurrentPlayer != null) { Move(); }
 	}
 	
 	/// <summary>

@@ -36,8 +36,12 @@ public class Enemy_LavaGator : EnemyBaseScript {
 		eState = EnemyState.Swim;
 	}
 	
+	/// <summary>
+	/// It swims only while a player is in the level.
+	/// </summary>
 	void Update()
 	{
+		if (Globals.CurrentProfile.CurrentPlayer == null) { return; }
 		switch (eState)
 		{
 			case EnemyState.Swim:

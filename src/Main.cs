@@ -1025,6 +1025,7 @@ public ScreenShatter shatterScreen;
                 
                 if ( Time.time - fireTime >= fireTimer )
                 {
+                    fireHit = false;
                     gState = Main.GameState.DEATH;
                 }
                 
@@ -1033,7 +1034,18 @@ public ScreenShatter shatterScreen;
                 SetAction();
             	break;
 
+            // Lava: a delay of lavaTimer before the death, as for the fire hit
             case Main.GameState.LAVA:
+                if ( !lavaHit )
+                {
+                    lavaHit = true;
+                    lavaTime = Time.time;
+                }
+                if ( Time.time - lavaTime >= lavaTimer )
+                {
+                    lavaHit = false;
+                    gState = Main.GameState.DEATH;
+                }
                 break;
 
             case Main.GameState.DEATH:

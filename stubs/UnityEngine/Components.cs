@@ -56,7 +56,13 @@ namespace UnityEngine
 	public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
 	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
 
-	public class AnimationClip : Object { }
+	/// <summary>A clip without art; it carries the events its asset would hold.</summary>
+	public class AnimationClip : Object
+	{
+		internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
+		public void AddEvent(AnimationEvent evt) { events.Add(evt); }
+	}
+	public class AnimationEvent { public string functionName; }
 
 	/// <summary>A clip without art: it lasts zero seconds.</summary>
 	public class AnimationState
@@ -68,10 +74,18 @@ namespace UnityEngine
 		public void AddMixingTransform(Transform mix) { }
 	}
 
-	/// <summary>Every named clip exists as a blank one; playing it ends at once.</summary>
+	/// <summary>Every named clip exists as a blank one; playing it ends at once, so an added clip's events are sent to the object in the frame's animation step.</summary>
 	public class Animation : Behaviour
 	{
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+		readonly Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
+		public void AddClip(AnimationClip c, string newName) { clips[newName] = c; }
+		string Fire(string name)
+		{
+			AnimationClip c;
+			if (clips.TryGetValue(name, out c)) foreach (AnimationEvent e in c.events) Engine.Schedule(0, () => Engine.Send(gameObject, e.functionName, null, false));
+			return name;
+		}
 		public WrapMode wrapMode;
 		public AnimationClip clip;
 		public AnimationState this[string name]
@@ -83,19 +97,21 @@ namespace UnityEngine
 				return s;
 			}
 		}
-		public bool isPlaying { get { return false; } }
+		bool looping;
+		/// <summary>A blank clip ends at once; only a looping default clip goes on until stopped.</summary>
+		public bool isPlaying { get { return looping; } }
 		public bool IsPlaying(string name) { return false; }
-		public bool Play() { return true; }
-		public bool Play(string name) { return true; }
-		public void CrossFade(string name) { }
-		public void CrossFade(string name, float fadeLength) { }
-		public void Blend(string name) { }
-		public void Blend(string name, float targetWeight, float fadeLength) { }
-		public AnimationState PlayQueued(string name) { return this[name]; }
-		public AnimationState PlayQueued(string name, QueueMode queue) { return this[name]; }
-		public AnimationState CrossFadeQueued(string name) { return this[name]; }
-		public AnimationState CrossFadeQueued(string name, float fadeLength, QueueMode queue) { return this[name]; }
-		public void Stop() { }
+		public bool Play() { looping = clip != null && wrapMode == WrapMode.Loop; return clip != null; }
+		public bool Play(string name) { Fire(name); return true; }
+		public void CrossFade(string name) { Fire(name); }
+		public void CrossFade(string name, float fadeLength) { Fire(name); }
+		public void Blend(string name) { Fire(name); }
+		public void Blend(string name, float targetWeight, float fadeLength) { Fire(name); }
+		public AnimationState PlayQueued(string name) { return this[Fire(name)]; }
+		public AnimationState PlayQueued(string name, QueueMode queue) { return this[Fire(name)]; }
+		public AnimationState CrossFadeQueued(string name) { return this[Fire(name)]; }
+		public AnimationState CrossFadeQueued(string name, float fadeLength, QueueMode queue) { return this[Fire(name)]; }
+		public void Stop() { looping = false; }
 		public void Stop(string name) { }
 		public void Rewind() { }
 		public void Sample() { }

@@ -27,14 +27,17 @@ public class MenuTests : Play
 	[Fact]
 	public void SlotSwitchesTheProfileAndTheTilesThenALevelGoesThroughTheLoader()
 	{
-		PlayerPrefs.SetInt("FirefliesCollected2", 40);
+		PlayerPrefs.SetInt("WingsAchieved2", 1);
 		Load("MainMenu");
 		Wait(0.1f);
-		Assert.Equal("0/100", GameObject.Find("MainMenu/Achievements/1/ProgressWindow/Completed").GetComponent<UILabel>().text);
+		Assert.Equal("0/1", GameObject.Find("MainMenu/Achievements/2/ProgressWindow/Completed").GetComponent<UILabel>().text);
+		Assert.Null(GameObject.Find("MainMenu/Achievements/2/BackgroundAwarded"));
 
 		Tap("btnSlot2");
 		Assert.Equal(2, Globals.CurrentProfile.ProfileID);
-		Assert.Equal("40/100", GameObject.Find("MainMenu/Achievements/1/ProgressWindow/Completed").GetComponent<UILabel>().text);
+		Assert.Null(GameObject.Find("MainMenu/Achievements/2/ProgressWindow/Completed"));
+		Assert.NotNull(GameObject.Find("MainMenu/Achievements/2/BackgroundAwarded"));
+		Assert.NotNull(GameObject.Find("MainMenu/Achievements/2/Trophy2"));
 		Assert.Equal(-768, GameObject.Find("MainMenu").transform.localPosition.y);
 
 		Tap("btnLevel3");

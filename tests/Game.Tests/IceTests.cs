@@ -1,0 +1,177 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The Ice world: the tilt trigger, ice balls, the avalanche's snow drift shaken free, the ice cluster, and the goggles for finishing.</summary>
+public class IceTests : Play
+{
+	static GameProfile Profile { get { return Globals.CurrentProfile; } }
+	static GameLevel Level { get { return Globals.CurrentProfile.CurrentLevelPlaying; } }
+	/// <summary>A fresh process starts with no avalanche coming, a still camera and an empty shake meter.</summary>
+	public IceTests()
+	{
+		Enemy_IceAvalanche.avalanches = false;
+		CameraBehavior.magnitude = Drift.shakeAmount = 0;
+	}
+
+	static float Tilt { get { return GameObject.Find("Camera_A").transform.eulerAngles.z; } }
+
+	/// <summary>Chooses the first Ice level as the menu does, loads the play scene and picks Nick.</summary>
+	static GameObject Start()
+	{
+		Globals.SwitchCurrentGameProfile(1);
+		if (Globals.CurrentItemCatalog.JunkList.Count == 0) Globals.CurrentItemCatalog.LoadItems();
+		Profile.ChooseLevel(11);
+		Level.CutsceneWatched = true;
+		Load("_Play");
+		Wait(0.5f);
+		Host.Tap(GameObject.Find("btnSelectNick"));
+		Wait(0.5f);
+		return Profile.CurrentPlayer.Avatar;
+	}
+
+	/// <summary>The first piece of the tag, once the level has drawn it.</summary>
+	static GameObject RunTo(string tag)
+	{
+		GameObject piece = Level.GameObjectsArray.Find(g => g.tag == tag);
+		for (int i = 0; i < 1000 && !piece.activeInHierarchy; i++) Engine.Frame(0.02f);
+		Assert.True(piece.activeInHierarchy);
+		return piece;
+	}
+
+	static void Touch(GameObject a, GameObject b) { Engine.Contact(a, b, true); Engine.Frame(0.02f); }
+	static void Shake() { Input.Press(KeyCode.Space); Engine.Frame(0.02f); }
+
+	[Fact]
+	public void AnIceLevelTiltsHitsDriftsAndAwardsTheGoggles()
+	{
+		GameObject nick = Start();
+		Assert.Equal(0f, Tilt);
+		Touch(nick, RunTo("RotatePlayer"));
+		Wait(2);
+		Assert.Equal(30f, Tilt, 2);
+		Assert.Equal(new Vector3(100, -1100, 0), Physics.gravity);
+		Assert.Equal("Slide", Level.WalkAnim);
+
+		GameObject ball = RunTo("IceBall");
+		Touch(GameObject.Find("WorldTriggerLeft"), ball);
+		Touch(nick, ball);
+		Assert.Equal(Main.GameState.ICEHIT, Main.gState);
+		Assert.True(Profile.CurrentPlayer.IsIceHit);
+		Wait(2);
+		Assert.Equal(Main.GameState.PLAY, Main.gState);
+		Assert.Equal(PlayerState.PLAYING, Profile.CurrentPlayer.CurrentState);
+
+		GameObject avalanche = RunTo("Avalanche");
+		Assert.Equal(3f, CameraBehavior.magnitude);
+		Touch(nick, avalanche);
+		Assert.Equal(Main.GameState.DRIFTED, Main.gState);
+		float x = nick.transform.position.x;
+		Wait(1);
+		Assert.Equal(x, nick.transform.position.x);
+		for (int i = 0; i < 6 && Main.gState == Main.GameState.DRIFTED; i++) { Shake(); Wait(0.2f); }
+		Assert.Equal(Main.GameState.PLAY, Main.gState);
+		Wait(0.5f);
+		Assert.True(nick.transform.position.x > x);
+
+		Main main = Find<Main>("_Main");
+		GameObject goal = RunTo("Goal");
+		Touch(nick, goal);
+		for (int i = 0; i < 1000 && main.CurrentPlayState != GamePlayStates.LevelIsFinished; i++) Engine.Frame(0.02f);
+		Assert.True(Profile.GogglesHaveBeenAchived);
+		Assert.Equal(1, PlayerPrefs.GetInt("GogglesAchieved1"));
+		Assert.Contains("GogglesAchieved1", File.ReadAllText(Path.Combine(dataPath, "PlayerPrefs.txt")));
+		Assert.Empty(Debug.Exceptions);
+	}
+
+	[Fact]
+	public void TheTiltTriggerTiltsBackAndARetryFromACheckpointStartsTilted()
+	{
+		GameObject nick = Start();
+		GameObject tilt = RunTo("RotatePlayer");
+		Touch(nick, tilt);
+		Wait(2);
+		Touch(nick, tilt);
+		Wait(1);
+		Assert.Equal(0f, Level.CameraRotation);
+		Assert.Equal(0f, Tilt);
+		Assert.Equal(Level.Gravity, Physics.gravity);
+		Assert.Equal("Run", Level.WalkAnim);
+
+		Touch(nick, RunTo("Checkpoint"));
+		Touch(nick, GameObject.Find("WorldTriggerFloor"));
+		Main main = Find<Main>("_Main");
+		for (int i = 0; i < 500 && main.CurrentPlayState != GamePlayStates.Playing; i++) Engine.Frame(0.02f);
+		Assert.Equal(GamePlayStates.Playing, main.CurrentPlayState);
+		Assert.Equal(30f, Level.CameraRotation);
+		Assert.Equal(30f, Tilt, 2);
+		Assert.Empty(Debug.Exceptions);
+	}
+
+	[Fact]
+	public void OnlyATumblingBallStopsThePlayerAndBallsOrAvalanchesRaiseTheFogUntilTheFloorTakesThem()
+	{
+		GameObject nick = Start();
+		GameObject ball = RunTo("IceBall"), floor = GameObject.Find("WorldTriggerFloor");
+		Assert.Equal(400f, Level.FOD_Offset_Y);
+		float x = nick.transform.position.x;
+		Touch(nick, ball);
+		Wait(0.2f);
+		Assert.False(Profile.CurrentPlayer.IsIceHit);
+		Assert.True(nick.transform.position.x > x);
+
+		Touch(GameObject.Find("WorldTriggerLeft"), ball);
+		Assert.True(ball.GetComponent<Enemy_IceBall>().tumbling);
+		Assert.Equal(500f, Level.FOD_Offset_Y);
+		Touch(ball, floor);
+		Assert.False(ball.activeSelf);
+		Assert.Equal(0, Level.IceBallCount);
+		Assert.Equal(400f, Level.FOD_Offset_Y);
+
+		GameObject avalanche = RunTo("Avalanche");
+		Assert.Equal(500f, Level.FOD_Offset_Y);
+		Touch(avalanche, floor);
+		Assert.False(avalanche.activeSelf);
+		Assert.Equal(400f, Level.FOD_Offset_Y);
+		Assert.Equal(0f, CameraBehavior.magnitude);
+		Assert.Empty(Debug.Exceptions);
+	}
+
+	[Fact]
+	public void AShortShakeLeavesThePlayerInTheDrift()
+	{
+		GameObject nick = Start();
+		Touch(nick, RunTo("Avalanche"));
+		float x = nick.transform.position.x;
+		Shake();
+		Wait(0.2f);
+		Assert.True(Drift.shakeAmount > 0);
+		Wait(1);
+		Assert.Equal(0f, Drift.shakeAmount);
+		Assert.Equal(Main.GameState.DRIFTED, Main.gState);
+		Assert.Equal(x, nick.transform.position.x);
+		Assert.Empty(Debug.Exceptions);
+	}
+
+	[Fact]
+	public void AnIceClusterHoldsThePlayerUntilTwoShotsShatterIt()
+	{
+		GameObject nick = Start();
+		GameObject cluster = RunTo("IceCluster");
+		Touch(nick, cluster);
+		Assert.True(Profile.CurrentPlayer.IsStuck);
+		for (int shot = 1; shot <= 2; shot++)
+		{
+			Assert.True(cluster.activeSelf);
+			Wait(0.5f);
+			Host.Tap(GameObject.Find("btnAction"));
+			Wait(0.1f);
+			Touch(GameObject.Find("Bullet(Clone)"), cluster);
+		}
+		Assert.False(cluster.activeSelf);
+		Assert.Equal(PlayerState.PLAYING, Profile.CurrentPlayer.CurrentState);
+		Assert.Equal(Main.GameState.PLAY, Main.gState);
+		Assert.Equal(1, Profile.CurrentPlayer.NumberOfIceClustersPlayerHasDestroyed);
+		Assert.Empty(Debug.Exceptions);
+	}
+}

@@ -1,0 +1,278 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The Jungle world's vines, plants and chickens and the Lava world's gators, fireballs and lava, met in their levels.</summary>
+public class JungleLavaTests : Play
+{
+	static GameProfile Profile { get { return Globals.CurrentProfile; } }
+	static GameLevel Level { get { return Globals.CurrentProfile.CurrentLevelPlaying; } }
+	static GamePlayer Player { get { return Globals.CurrentProfile.CurrentPlayer; } }
+	static Main Main { get { return Find<Main>("_Main"); } }
+
+	/// <summary>Chooses the level as the menu does, loads the play scene and picks Nick.</summary>
+	static GameObject Start(int level)
+	{
+		Globals.SwitchCurrentGameProfile(1);
+		if (Globals.CurrentItemCatalog.JunkList.Count == 0) Globals.CurrentItemCatalog.LoadItems();
+		Profile.ChooseLevel(level);
+		Level.CutsceneWatched = true;
+		Load("_Play");
+		Wait(0.5f);
+		return Pick();
+	}
+
+	static GameObject Pick()
+	{
+		Host.Tap(GameObject.Find("btnSelectNick"));
+		Wait(0.5f);
+		return Player.Avatar;
+	}
+
+	static GameObject Piece(string tag) { return Level.GameObjectsArray.First(g => g.tag == tag); }
+
+	/// <summary>The two meet, the level drawing the piece first if it is still ahead; then one frame.</summary>
+	static void Touch(GameObject a, GameObject piece)
+	{
+		piece.SetActive(true);
+		Engine.Contact(a, piece, true);
+		Engine.Frame(0.02f);
+	}
+
+	/// <summary>Runs until the level draws the piece.</summary>
+	static void RunTo(GameObject piece)
+	{
+		for (int i = 0; i < 1000 && !piece.activeInHierarchy; i++) Engine.Frame(0.02f);
+		Assert.True(piece.activeInHierarchy);
+	}
+
+	/// <summary>Left shift is the keyboard's action button: down for this frame, up two frames on.</summary>
+	static void HoldAction() { Input.Press(KeyCode.LeftShift); Engine.Frame(0.02f); }
+
+	/// <summary>Runs until the player is dead and the level is back waiting for a pick.</summary>
+	static void DieAndRetry()
+	{
+		for (int i = 0; i < 1000 && Main.CurrentPlayState != GamePlayStates.WaitingForPlayerToBePicked; i++) Engine.Frame(0.02f);
+		Assert.Equal(GamePlayStates.WaitingForPlayerToBePicked, Main.CurrentPlayState);
+	}
+
+	[Fact]
+	public void JungleVinesAreSwungFlippedAndLeftAndChickensCaught()
+	{
+		GameObject nick = Start(16);
+		GameObject chicken = Piece("ChickenSmall");
+		Touch(nick, chicken);
+		Assert.False(chicken.activeSelf);
+		Assert.Equal(1, Player.NumberOfChickensPlayerHasCollected);
+		Assert.Equal("1", Find<UILabel>("TotalCoins").text);
+		Assert.Equal("1/4", Main.uiCollectibles._label.text);
+
+		Enemy_SwingVine vine = Piece("SwingVine").GetComponent<Enemy_SwingVine>();
+		RunTo(vine.gameObject);
+		HoldAction();
+		Touch(nick, vine.transform.Find("Vine").gameObject);
+		Assert.Equal(PlayerState.VINESWING, Player.CurrentState);
+		Assert.Equal(Main.GameState.VINESWING, Main.gState);
+		Assert.Same(Player.vineTrigger.transform, nick.transform.parent);
+		Assert.True(vine.hasBeenGrabbedAlready);
+		Assert.Equal(1, Player.NumberOfVinesPlayerHasGrabbed);
+
+		Host.Tap(GameObject.Find("btnJump"));
+		Assert.Equal(PlayerState.VINEJUMP, Player.CurrentState);
+		Assert.Equal(Main.GameState.PLAY, Main.gState);
+		Assert.Equal("_Players", nick.transform.parent.name);
+		Assert.Equal(new Vector3(100, 400, 0), nick.rigidbody.velocity);
+		Touch(nick, Piece("Ground"));
+		Assert.Equal(PlayerState.PLAYING, Player.CurrentState);
+
+		Touch(nick, Piece("GrabVine"));
+		Host.Tap(GameObject.Find("btnAction"));
+		Assert.Equal(PlayerState.VINEGRAB, Player.CurrentState);
+		Wait(0.4f);
+		Assert.Equal(PlayerState.PLAYING, Player.CurrentState);
+		Assert.Equal(new Vector3(0, 1000, 0), nick.rigidbody.velocity);
+		Assert.Equal(GamePlayStates.Playing, Main.CurrentPlayState);
+		Assert.Empty(Debug.Exceptions);
+	}
+
+	[Fact]
+	public void LavaGatorsAreRiddenOrBiteAndFireballsAndLavaKill()
+	{
+		GameObject nick = Start(21), left = GameObject.Find("WorldTriggerLeft");
+		Enemy_LavaGator large = Piece("GatorLG").GetComponent<Enemy_LavaGator>();
+		Touch(left, large.gameObject);
+		Assert.Equal(Enemy_LavaGator.EnemyState.Swim, large.eState);
+		Touch(nick, large.gameObject);
+		Assert.Equal(Enemy_LavaGator.EnemyState.Rider, large.eState);
+		Assert.Equal(1, Player.NumberOfGatorsPlayerHasSurfed);
+
+		Enemy_LavaGator medium = Piece("GatorMED").GetComponent<Enemy_LavaGator>();
+		Touch(left, medium.gameObject);
+		Touch(left, Piece("GatorSM"));
+		Wait(0.5f);
+		Touch(nick, medium.transform.Find("Mouth").gameObject);
+		Assert.Equal(Main.GameState.GATORBITE, Main.gState);
+		Assert.Equal("Mouth", nick.transform.parent.name);
+		Wait(1);
+		Assert.Equal(Enemy_LavaGator.EnemyState.Sink, medium.eState);
+		DieAndRetry();
+		Assert.Equal(Enemy_LavaGator.EnemyState.Idle, medium.eState);
+
+		nick = Pick();
+		GameObject fireball = Piece("Fireball");
+		Touch(GameObject.Find("WorldTriggerRight"), fireball);
+		Touch(nick, fireball);
+		Assert.Equal(Main.GameState.FIREHIT, Main.gState);
+		Assert.Equal(new Vector3(-175, 700, 0), nick.rigidbody.velocity);
+		DieAndRetry();
+
+		nick = Pick();
+		Touch(nick, Piece("Lava"));
+		Wait(1);
+		Assert.Equal(Main.GameState.LAVA, Main.gState);
+		Assert.Equal(GamePlayStates.Playing, Main.CurrentPlayState);
+		DieAndRetry();
+		Assert.Null(Player);
+		Assert.Empty(Debug.Exceptions);
+	}
+
+	[Fact]
+	public void FireAndLavaTakeTheirTimeOnEveryLifeNotOnlyTheFirst()
+	{
+		GameObject nick = Start(21), fireball = Piece("Fireball"), lava = Piece("Lava");
+		for (int life = 0; life < 2; life++)
+		{
+			RunTo(fireball);
+			Touch(GameObject.Find("WorldTriggerRight"), fireball);
+			Touch(nick, fireball);
+			Wait(1);
+			Assert.Equal(Main.GameState.FIREHIT, Main.gState);
+			Assert.False(nick.collider.enabled);
+			DieAndRetry();
+			nick = Pick();
+		}
+		for (int life = 0; life < 2; life++)
+		{
+			RunTo(lava);
+			Touch(nick, lava);
+			Wait(1);
+			Assert.Equal(Main.GameState.LAVA, Main.gState);
+			DieAndRetry();
+			nick = Pick();
+		}
+		Assert.Empty(Debug.Exceptions);
+	}
+
+	[Fact]
+	public void ARollingPlayerPassesUnderAHighFireballThatThenCountsAsAvoided()
+	{
+		GameObject nick = Start(21), fireball = Piece("Fireball");
+		fireball.transform.position += new Vector3(0, 60, 0);
+		Touch(GameObject.Find("WorldTriggerRight"), fireball);
+		Assert.Equal(1, Level.FireballCount);
+		Host.Tap(GameObject.Find("btnAction"));
+		Assert.True(Player.Rolling);
+		Touch(nick, fireball);
+		Assert.Equal(Main.GameState.PLAY, Main.gState);
+		for (int i = 0; i < 500 && fireball.transform.position.x >= nick.transform.position.x; i++) Engine.Frame(0.02f);
+		Engine.Frame(0.02f);
+		Assert.Equal(0, Level.FireballCount);
+		Assert.Equal(1, Player.NumberOfFireballsPlayerHasAvoided);
+		Assert.Empty(Debug.Exceptions);
+	}
+
+	[Fact]
+	public void ASwingVineIsCaughtOnlyWithTheActionHeldAndOnceALife()
+	{
+		GameObject nick = Start(16), vine = Piece("SwingVine").transform.Find("Vine").gameObject;
+		RunTo(vine);
+		Touch(nick, vine);
+		Assert.Equal(PlayerState.PLAYING, Player.CurrentState);
+
+		HoldAction();
+		Touch(nick, vine);
+		Assert.True(Player.vineEngaged);
+		Wait(0.1f);
+		Assert.False(Player.vineEngaged);
+		Assert.True(Player.IsFalling);
+		Assert.Equal("_Players", nick.transform.parent.name);
+		Assert.Equal(Main.GameState.PLAY, Main.gState);
+
+		HoldAction();
+		Touch(nick, vine);
+		Assert.False(Player.vineEngaged);
+
+		Touch(nick, GameObject.Find("WorldTriggerFloor"));
+		DieAndRetry();
+		nick = Pick();
+		RunTo(vine);
+		HoldAction();
+		Touch(nick, vine);
+		Assert.True(Player.vineEngaged);
+		Assert.Equal(2, Player.NumberOfVinesPlayerHasGrabbed);
+		Assert.Empty(Debug.Exceptions);
+	}
+
+	[Fact]
+	public void AGrabVineFlipsOnlyWhileThePlayerIsAtIt()
+	{
+		GameObject nick = Start(16), grab = Piece("GrabVine");
+		Touch(nick, grab);
+		Engine.Contact(nick, grab, false);
+		Host.Tap(GameObject.Find("btnAction"));
+		Assert.Equal(PlayerState.PLAYING, Player.CurrentState);
+
+		HoldAction();
+		Touch(nick, grab);
+		Assert.Equal(PlayerState.VINEGRAB, Player.CurrentState);
+		Assert.Equal(0, Player.EngagedGrabVines);
+		Assert.Empty(Debug.Exceptions);
+	}
+
+	[Fact]
+	public void ATripVinesPlantHoldsThePlayerUntilPunchedToDeath()
+	{
+		GameObject nick = Start(16), trip = Piece("CarniVine");
+		Touch(nick, trip);
+		Assert.Equal(PlayerState.TRIPPED, Player.CurrentState);
+		Host.Tap(GameObject.Find("btnJump"));
+		Assert.False(Player.IsJumping);
+
+		Enemy_CarniPlant plant = trip.transform.Find("CarniPlant").GetComponent<Enemy_CarniPlant>();
+		Touch(nick, plant.gameObject);
+		Assert.Equal(PlayerState.PLANTED, Player.CurrentState);
+		Assert.Equal(Main.GameState.PLANTED, Main.gState);
+		float x = nick.transform.position.x;
+		Host.Tap(GameObject.Find("btnAction"));
+		Wait(0.5f);
+		Assert.Equal(PlayerState.PLANTED, Player.CurrentState);
+		Assert.Equal(x, nick.transform.position.x);
+
+		Tap("btnAction");
+		Assert.True(plant.hit);
+		Assert.Equal(PlayerState.PLAYING, Player.CurrentState);
+		Assert.Equal(Main.GameState.PLAY, Main.gState);
+		Assert.Null(Player.CurrentEnemyFighting);
+		Assert.Equal(1, Player.NumberOfCarniplantsPlayerHasKilled);
+		Assert.Empty(Debug.Exceptions);
+	}
+
+	[Fact]
+	public void AChickenCaughtAfterTheCheckpointStaysCaughtOnRetry()
+	{
+		GameObject nick = Start(16), checkpoint = Piece("Checkpoint"), chicken = Level.GameObjectsArray.Last(g => g.tag == "ChickenLarge");
+		RunTo(checkpoint);
+		Touch(nick, checkpoint);
+		RunTo(chicken);
+		Touch(nick, chicken);
+		Engine.Contact(nick, chicken, true);
+		Assert.Equal(5, Profile.TotalNumberOfCoins);
+		Touch(nick, GameObject.Find("WorldTriggerFloor"));
+		for (int i = 0; i < 1000 && Main.CurrentPlayState != GamePlayStates.Playing; i++) Engine.Frame(0.02f);
+		for (int i = 0; i < 1000 && Level.ObjectResetIndexStart < Level.GameObjectsArray.IndexOf(chicken); i++) Engine.Frame(0.02f);
+		Assert.False(chicken.activeSelf);
+		Assert.Equal(5, Profile.TotalNumberOfCoins);
+		Assert.Equal(1, Player.NumberOfChickensPlayerHasCollected);
+		Assert.Empty(Debug.Exceptions);
+	}
+}

@@ -1,0 +1,152 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Outfits: the worn outfit and the closet per profile and character, dressing the avatar and the set bonuses its pieces give; owned power-ups; the character statistics.</summary>
+public class StoreTests : Play
+{
+	static GameProfile Profile { get { return Globals.CurrentProfile; } }
+	static GameLevel Level { get { return Globals.CurrentProfile.CurrentLevelPlaying; } }
+
+	/// <summary>Chooses the level as the main menu does and loads the play scene.</summary>
+	static void Start(int profile, int level)
+	{
+		Globals.SwitchCurrentGameProfile(profile);
+		if (Globals.CurrentItemCatalog.EquipmentList.Count == 0) Globals.CurrentItemCatalog.LoadItems();
+		Profile.ChooseLevel(level);
+		Level.CutsceneWatched = true;
+		Load("_Play");
+		Wait(0.5f);
+	}
+
+	static GamePlayer Pick(string who)
+	{
+		Host.Tap(GameObject.Find("btnSelect" + who));
+		Wait(0.5f);
+		return Profile.CurrentPlayer;
+	}
+
+	/// <summary>The current outfit of a character (3 Nick, 5 Jane, 7 Eman) as the store leaves it: each catalogue item on its body part.</summary>
+	static void Wear(int profile, int character, params int[] ids)
+	{
+		if (Globals.CurrentItemCatalog.EquipmentList.Count == 0) Globals.CurrentItemCatalog.LoadItems();
+		foreach (int id in ids) new ClothingOutfit(profile, character.ToString(), "").EquipItem(((StoreItem)Globals.CurrentItemCatalog.EquipmentList[id]).BodyPart, id);
+	}
+
+	static bool Wears(GamePlayer player, string piece) { return player.Avatar.transform.Find(piece + "(Clone)") != null; }
+
+	static GameObject Piece(string tag) { return Level.GameObjectsArray.First(g => g.tag == tag); }
+
+	static void Touch(GamePlayer player, GameObject piece)
+	{
+		piece.SetActive(true);
+		Engine.Contact(player.Avatar, piece, true);
+		Engine.Frame(0.02f);
+	}
+
+	static readonly int[] HazMat = { 300035, 300068, 300098, 330105, 330113 };
+
+	[Fact]
+	public void TheSavedOutfitIsWornInPlayAndItsFullSuitGuardsAgainstFireballs()
+	{
+		Wear(1, GamePlayer.CharacterType.Nick, HazMat);
+		Start(1, 21);
+		GamePlayer nick = Pick("Nick");
+		foreach (string piece in new[] { "Nick_Head_Lava", "Nick_Chest_Lava", "Nick_Hands_Lava", "Nick_Legs_Lava", "Nick_Feet_Lava", "Nick_Eyes", "Nick_Gun" }) Assert.True(Wears(nick, piece), piece);
+		Assert.False(Wears(nick, "Nick_Hair_Bedhead"));
+		Assert.True(Wears(Profile.Jane, "Jane_Hair_Pony") && !Wears(Profile.Jane, "Jane_Chest_Lava"));
+
+		Touch(nick, Piece("Fireball"));
+		Assert.Equal(Main.GameState.PLAY, Main.gState);
+		Assert.True(nick.suitAura.isPlaying);
+
+		Globals.SwitchCurrentGameProfile(2);
+		Assert.Equal(0, Profile.Nick.CurrentOutfit.HeadID);
+		Globals.SwitchCurrentGameProfile(1);
+		Assert.Equal(300035, Profile.Nick.CurrentOutfit.HeadID);
+		Assert.Empty(Debug.Exceptions);
+	}
+
+	[Fact]
+	public void TheClosetSavesFromSlotOneUntilFullAndWearsOrRestoresASlot()
+	{
+		Start(1, 1);
+		GamePlayer nick = Profile.Nick;
+		nick.CurrentOutfit.EquipItem("HAIR", 300002);
+		Assert.Equal(1, nick.SaveCurrentOutfit());
+		Assert.Equal(2, nick.LoadMyCloset().Count);
+		Assert.Single(Profile.Jane.LoadMyCloset());
+		Assert.True(nick.IsOutfitEquipped(1));
+
+		nick.CurrentOutfit.EquipItem("HAIR", 300004);
+		Assert.False(nick.IsOutfitEquipped(1));
+		nick.DressAvatar(nick.Avatar, 1);
+		Engine.Frame(0.02f);
+		Assert.True(Wears(nick, "Nick_Hair_Afro") && !Wears(nick, "Nick_Hair_Mohawk"));
+		Assert.Equal(300004, nick.CurrentOutfit.HairID);
+		nick.LoadCurrentOutfitFromCloset("1");
+		Assert.Equal(300002, nick.CurrentOutfit.HairID);
+
+		for (int slot = 2; slot < 25; slot++) Assert.Equal(slot, nick.SaveCurrentOutfit());
+		Assert.Equal(0, nick.SaveCurrentOutfit());
+		nick.DeleteOutfit("7");
+		Assert.Equal(24, nick.LoadMyCloset().Count);
+		Assert.Equal(7, nick.SaveCurrentOutfit());
+		Assert.Empty(Debug.Exceptions);
+	}
+
+	[Fact]
+	public void APiecesBonusGoesWithThePieceWhenTheAvatarIsDressedAgain()
+	{
+		Wear(1, GamePlayer.CharacterType.Eman, 710002);
+		Globals.SwitchCurrentGameProfile(1);
+		Profile.EmanHeadFound = Profile.EmanChestFound = Profile.EmanHandsFound = Profile.EmanLegsFound = Profile.EmanFeetFound = 6;
+		Start(1, 6);
+		GamePlayer eman = Pick("Eman");
+		Assert.True(Wears(eman, "Eman_Chest_Level_2"));
+		GameObject wings = GameObject.Find("_PowerUp_Wings");
+		Touch(eman, wings);
+		Assert.False(eman.WingsAreEquipped);
+
+		eman.CurrentOutfit.EquipItem("CHEST", 0);
+		eman.DressAvatar();
+		Engine.Frame(0.02f);
+		Assert.True(Wears(eman, "eMan_Chest_Junk") && !Wears(eman, "Eman_Chest_Level_2"));
+		Touch(eman, wings);
+		Assert.True(eman.WingsAreEquipped);
+		Assert.Empty(Debug.Exceptions);
+	}
+
+	[Fact]
+	public void OwnedGogglesAndWingsFloatAheadInAnyWorld()
+	{
+		PlayerPrefs.SetInt("1_OwnsTheGoggles", 1);
+		PlayerPrefs.SetInt("1_OwnsTheWings", 1);
+		Start(1, 1);
+		float x = Level.InitialStartingPosition.x;
+		Assert.True(GameObject.Find("_PowerUp_Goggles").collider.enabled);
+		Assert.Equal(x + 150, GameObject.Find("_PowerUp_Goggles").GetComponent<FloatStuff>().startPos.x);
+		Assert.True(GameObject.Find("_PowerUp_Wings").collider.enabled);
+		Assert.Equal(x + 200, GameObject.Find("_PowerUp_Wings").GetComponent<FloatStuff>().startPos.x);
+
+		Start(2, 1);
+		Assert.False(GameObject.Find("_PowerUp_Goggles").collider.enabled);
+		Assert.False(GameObject.Find("_PowerUp_Wings").collider.enabled);
+		Assert.Empty(Debug.Exceptions);
+	}
+
+	[Fact]
+	public void StatisticsAreKeptPerProfileAndCharacter()
+	{
+		Start(1, 6);
+		Touch(Pick("Nick"), Piece("GearLarge"));
+		Start(2, 6);
+		GamePlayer jane = Pick("Jane");
+		Touch(jane, Piece("GearLarge"));
+		Touch(jane, Piece("GearSmall"));
+		Assert.Equal(1, PlayerPrefs.GetInt("1.3.TotalGears"));
+		Assert.Equal(2, PlayerPrefs.GetInt("2.5.TotalGears"));
+		Assert.Equal(0, Profile.Nick.NumberOfGearsPlayerHasCollected);
+		Assert.Empty(Debug.Exceptions);
+	}
+}
