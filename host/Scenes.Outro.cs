@@ -10,12 +10,6 @@ public static partial class Scenes
 		MenuOutro outro = strip.AddComponent<MenuOutro>();
 		outro.outro = true;
 		outro.panelFade = Obj("PanelFade", null, typeof(BoxCollider), typeof(UISlicedSprite)).GetComponent<UISlicedSprite>();
-		for (int i = 1; i <= 5; i++)
-		{
-			Transform pane = Obj("Pane" + i, strip.transform).transform;
-			pane.localPosition = new Vector3((i - 1) * 5120, 0, 0);
-			typeof(MenuOutro).GetField("btnSkip" + i).SetValue(outro, Button("btnSkip", pane));
-			typeof(MenuOutro).GetField("btnNext" + i).SetValue(outro, Button("btnNext" + i, pane));
-		}
+		Panes(outro, 5);
 	}
 }

@@ -67,12 +67,18 @@ public static partial class Scenes
 		intro.sfxLoop = Add<AudioSource>("SfxLoop", null);
 		intro.sfxOneShot = Add<AudioSource>("SfxOneShot", null);
 		intro.panelFade = Obj("PanelFade", null, typeof(BoxCollider), typeof(UISlicedSprite)).GetComponent<UISlicedSprite>();
-		for (int i = 1; i <= 7; i++)
+		Panes(intro, 7);
+	}
+
+	/// <summary>A story strip's panes, 5120 apart, each with the Skip and Next buttons the menu's btnSkipN and btnNextN fields hold.</summary>
+	static void Panes(MonoBehaviour menu, int count)
+	{
+		for (int i = 1; i <= count; i++)
 		{
-			Transform pane = Obj("Pane" + i, strip.transform).transform;
+			Transform pane = Obj("Pane" + i, menu.transform).transform;
 			pane.localPosition = new Vector3((i - 1) * 5120, 0, 0);
-			typeof(MenuIntro).GetField("btnSkip" + i).SetValue(intro, Button("btnSkip", pane));
-			typeof(MenuIntro).GetField("btnNext" + i).SetValue(intro, Button("btnNext" + i, pane));
+			menu.GetType().GetField("btnSkip" + i).SetValue(menu, Button("btnSkip", pane));
+			menu.GetType().GetField("btnNext" + i).SetValue(menu, Button("btnNext" + i, pane));
 		}
 	}
 

@@ -5,22 +5,13 @@ using Xunit;
 /// <summary>The Grave and Mech worlds' foes: fences, tombs and zombie arms; the MegaBot, MiniBots and laser fences; the wings a Mech level gives.</summary>
 public class GraveMechTests : Play
 {
-	static GameProfile Profile { get { return Globals.CurrentProfile; } }
-	static GameLevel Level { get { return Globals.CurrentProfile.CurrentLevelPlaying; } }
-	static GamePlayer Player { get { return Globals.CurrentProfile.CurrentPlayer; } }
-
-	/// <summary>Chooses the level on the profile as the menu does, loads the play scene and picks the character.</summary>
+	/// <summary>StartLevel with the character picked, past the first moments the game counts as a bash.</summary>
 	static Main Start(int level, string who = "Nick", int profile = 1)
 	{
-		Globals.SwitchCurrentGameProfile(profile);
-		if (Globals.CurrentItemCatalog.JunkList.Count == 0) Globals.CurrentItemCatalog.LoadItems();
-		Profile.ChooseLevel(level);
-		Level.CutsceneWatched = true;
-		Load("_Play");
-		Wait(0.5f);
-		Tap("btnSelect" + who);
+		Main main = StartLevel(level, profile);
+		Pick(who);
 		Wait(1);
-		return Find<Main>("_Main");
+		return main;
 	}
 
 	/// <summary>The level's first piece of that tag, drawn as the camera nears it.</summary>
@@ -29,12 +20,6 @@ public class GraveMechTests : Play
 		GameObject piece = Level.GameObjectsArray.First(g => g.tag == tag);
 		piece.SetActive(true);
 		return piece;
-	}
-
-	static void Touch(GameObject a, GameObject b)
-	{
-		Engine.Contact(a, b, true);
-		Engine.Frame(0.02f);
 	}
 
 	/// <summary>Once the gun has cooled down, fires in the shootout and lands the bullet on the target.</summary>

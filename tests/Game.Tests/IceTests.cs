@@ -5,41 +5,14 @@ using Xunit;
 /// <summary>The Ice world: the tilt trigger, ice balls, the avalanche's snow drift shaken free, the ice cluster, and the goggles for finishing.</summary>
 public class IceTests : Play
 {
-	static GameProfile Profile { get { return Globals.CurrentProfile; } }
-	static GameLevel Level { get { return Globals.CurrentProfile.CurrentLevelPlaying; } }
-	/// <summary>A fresh process starts with no avalanche coming, a still camera and an empty shake meter.</summary>
-	public IceTests()
-	{
-		Enemy_IceAvalanche.avalanches = false;
-		CameraBehavior.magnitude = Drift.shakeAmount = 0;
-	}
-
 	static float Tilt { get { return GameObject.Find("Camera_A").transform.eulerAngles.z; } }
 
-	/// <summary>Chooses the first Ice level as the menu does, loads the play scene and picks Nick.</summary>
-	static GameObject Start()
-	{
-		Globals.SwitchCurrentGameProfile(1);
-		if (Globals.CurrentItemCatalog.JunkList.Count == 0) Globals.CurrentItemCatalog.LoadItems();
-		Profile.ChooseLevel(11);
-		Level.CutsceneWatched = true;
-		Load("_Play");
-		Wait(0.5f);
-		Host.Tap(GameObject.Find("btnSelectNick"));
-		Wait(0.5f);
-		return Profile.CurrentPlayer.Avatar;
-	}
+	/// <summary>The first Ice level, with Nick picked.</summary>
+	static GameObject Start() { return Start(11); }
 
 	/// <summary>The first piece of the tag, once the level has drawn it.</summary>
-	static GameObject RunTo(string tag)
-	{
-		GameObject piece = Level.GameObjectsArray.Find(g => g.tag == tag);
-		for (int i = 0; i < 1000 && !piece.activeInHierarchy; i++) Engine.Frame(0.02f);
-		Assert.True(piece.activeInHierarchy);
-		return piece;
-	}
+	static GameObject RunTo(string tag) { return RunTo(Level.GameObjectsArray.Find(g => g.tag == tag)); }
 
-	static void Touch(GameObject a, GameObject b) { Engine.Contact(a, b, true); Engine.Frame(0.02f); }
 	static void Shake() { Input.Press(KeyCode.Space); Engine.Frame(0.02f); }
 
 	[Fact]

@@ -5,46 +5,9 @@ using Xunit;
 /// <summary>The Jungle world's vines, plants and chickens and the Lava world's gators, fireballs and lava, met in their levels.</summary>
 public class JungleLavaTests : Play
 {
-	static GameProfile Profile { get { return Globals.CurrentProfile; } }
-	static GameLevel Level { get { return Globals.CurrentProfile.CurrentLevelPlaying; } }
-	static GamePlayer Player { get { return Globals.CurrentProfile.CurrentPlayer; } }
 	static Main Main { get { return Find<Main>("_Main"); } }
 
-	/// <summary>Chooses the level as the menu does, loads the play scene and picks Nick.</summary>
-	static GameObject Start(int level)
-	{
-		Globals.SwitchCurrentGameProfile(1);
-		if (Globals.CurrentItemCatalog.JunkList.Count == 0) Globals.CurrentItemCatalog.LoadItems();
-		Profile.ChooseLevel(level);
-		Level.CutsceneWatched = true;
-		Load("_Play");
-		Wait(0.5f);
-		return Pick();
-	}
-
-	static GameObject Pick()
-	{
-		Host.Tap(GameObject.Find("btnSelectNick"));
-		Wait(0.5f);
-		return Player.Avatar;
-	}
-
 	static GameObject Piece(string tag) { return Level.GameObjectsArray.First(g => g.tag == tag); }
-
-	/// <summary>The two meet, the level drawing the piece first if it is still ahead; then one frame.</summary>
-	static void Touch(GameObject a, GameObject piece)
-	{
-		piece.SetActive(true);
-		Engine.Contact(a, piece, true);
-		Engine.Frame(0.02f);
-	}
-
-	/// <summary>Runs until the level draws the piece.</summary>
-	static void RunTo(GameObject piece)
-	{
-		for (int i = 0; i < 1000 && !piece.activeInHierarchy; i++) Engine.Frame(0.02f);
-		Assert.True(piece.activeInHierarchy);
-	}
 
 	/// <summary>Left shift is the keyboard's action button: down for this frame, up two frames on.</summary>
 	static void HoldAction() { Input.Press(KeyCode.LeftShift); Engine.Frame(0.02f); }
@@ -118,7 +81,7 @@ public class JungleLavaTests : Play
 		DieAndRetry();
 		Assert.Equal(Enemy_LavaGator.EnemyState.Idle, medium.eState);
 
-		nick = Pick();
+		nick = Pick("Nick").Avatar;
 		GameObject fireball = Piece("Fireball");
 		Touch(GameObject.Find("WorldTriggerRight"), fireball);
 		Touch(nick, fireball);
@@ -126,7 +89,7 @@ public class JungleLavaTests : Play
 		Assert.Equal(new Vector3(-175, 700, 0), nick.rigidbody.velocity);
 		DieAndRetry();
 
-		nick = Pick();
+		nick = Pick("Nick").Avatar;
 		Touch(nick, Piece("Lava"));
 		Wait(1);
 		Assert.Equal(Main.GameState.LAVA, Main.gState);
@@ -149,7 +112,7 @@ public class JungleLavaTests : Play
 			Assert.Equal(Main.GameState.FIREHIT, Main.gState);
 			Assert.False(nick.collider.enabled);
 			DieAndRetry();
-			nick = Pick();
+			nick = Pick("Nick").Avatar;
 		}
 		for (int life = 0; life < 2; life++)
 		{
@@ -158,7 +121,7 @@ public class JungleLavaTests : Play
 			Wait(1);
 			Assert.Equal(Main.GameState.LAVA, Main.gState);
 			DieAndRetry();
-			nick = Pick();
+			nick = Pick("Nick").Avatar;
 		}
 		Assert.Empty(Debug.Exceptions);
 	}
@@ -204,7 +167,7 @@ public class JungleLavaTests : Play
 
 		Touch(nick, GameObject.Find("WorldTriggerFloor"));
 		DieAndRetry();
-		nick = Pick();
+		nick = Pick("Nick").Avatar;
 		RunTo(vine);
 		HoldAction();
 		Touch(nick, vine);

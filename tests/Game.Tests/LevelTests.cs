@@ -7,38 +7,7 @@ using Xunit;
 /// <summary>The level pieces in play: coins, crates and power-ups; checkpoints, death and retry; each world's level data.</summary>
 public class LevelTests : Play
 {
-	static GameProfile Profile { get { return Globals.CurrentProfile; } }
-	static GameLevel Level { get { return Globals.CurrentProfile.CurrentLevelPlaying; } }
-
-	/// <summary>Chooses the level as the menu does, loads the play scene and picks Nick.</summary>
-	static GameObject Start(int level)
-	{
-		Globals.SwitchCurrentGameProfile(1);
-		if (Globals.CurrentItemCatalog.JunkList.Count == 0) Globals.CurrentItemCatalog.LoadItems();
-		Profile.ChooseLevel(level);
-		Level.CutsceneWatched = true;
-		Load("_Play");
-		Wait(0.5f);
-		Host.Tap(GameObject.Find("btnSelectNick"));
-		Wait(0.5f);
-		return Profile.CurrentPlayer.Avatar;
-	}
-
 	static GameObject[] Pieces(string tag) { return Level.GameObjectsArray.Where(g => g.tag == tag).ToArray(); }
-
-	/// <summary>The avatar meets the piece, which the level draws first if it is still ahead.</summary>
-	static void Touch(GameObject avatar, GameObject piece)
-	{
-		piece.SetActive(true);
-		Engine.Contact(avatar, piece, true);
-		Engine.Frame(0.02f);
-	}
-
-	static void RunTo(GameObject piece)
-	{
-		for (int i = 0; i < 1000 && !piece.activeInHierarchy; i++) Engine.Frame(0.02f);
-		Assert.True(piece.activeInHierarchy);
-	}
 
 	static int Coins { get { return Profile.TotalNumberOfCoins; } }
 

@@ -6,26 +6,8 @@ using Xunit;
 /// <summary>The play scene: a level played to the goal, the score and pause panels, the story and tutorial, sound and the date/time toggle.</summary>
 public class PlayTests : Play
 {
-	static GameProfile Profile { get { return Globals.CurrentProfile; } }
-	static GameLevel Level { get { return Globals.CurrentProfile.CurrentLevelPlaying; } }
-
-	/// <summary>Chooses the level as the main menu does and loads the play scene.</summary>
-	static Main Start(int level)
-	{
-		Globals.SwitchCurrentGameProfile(1);
-		if (Globals.CurrentItemCatalog.EquipmentList.Count == 0) Globals.CurrentItemCatalog.LoadItems();
-		Profile.ChooseLevel(level);
-		Load("_Play");
-		Wait(0.5f);
-		return Find<Main>("_Main");
-	}
-
-	static GamePlayer Pick(string who)
-	{
-		Host.Tap(GameObject.Find("btnSelect" + who));
-		Wait(0.5f);
-		return Profile.CurrentPlayer;
-	}
+	/// <summary>Its story not yet seen, as on a first visit.</summary>
+	static Main Start(int level) { return StartLevel(level, storySeen: false); }
 
 	static GameObject Piece(string tag)
 	{

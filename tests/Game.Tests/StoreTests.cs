@@ -5,27 +5,6 @@ using Xunit;
 /// <summary>Outfits: the worn outfit and the closet per profile and character, dressing the avatar and the set bonuses its pieces give; owned power-ups; the character statistics.</summary>
 public class StoreTests : Play
 {
-	static GameProfile Profile { get { return Globals.CurrentProfile; } }
-	static GameLevel Level { get { return Globals.CurrentProfile.CurrentLevelPlaying; } }
-
-	/// <summary>Chooses the level as the main menu does and loads the play scene.</summary>
-	static void Start(int profile, int level)
-	{
-		Globals.SwitchCurrentGameProfile(profile);
-		if (Globals.CurrentItemCatalog.EquipmentList.Count == 0) Globals.CurrentItemCatalog.LoadItems();
-		Profile.ChooseLevel(level);
-		Level.CutsceneWatched = true;
-		Load("_Play");
-		Wait(0.5f);
-	}
-
-	static GamePlayer Pick(string who)
-	{
-		Host.Tap(GameObject.Find("btnSelect" + who));
-		Wait(0.5f);
-		return Profile.CurrentPlayer;
-	}
-
 	/// <summary>The current outfit of a character (3 Nick, 5 Jane, 7 Eman) as the store leaves it: each catalogue item on its body part.</summary>
 	static void Wear(int profile, int character, params int[] ids)
 	{
@@ -37,26 +16,19 @@ public class StoreTests : Play
 
 	static GameObject Piece(string tag) { return Level.GameObjectsArray.First(g => g.tag == tag); }
 
-	static void Touch(GamePlayer player, GameObject piece)
-	{
-		piece.SetActive(true);
-		Engine.Contact(player.Avatar, piece, true);
-		Engine.Frame(0.02f);
-	}
-
 	static readonly int[] HazMat = { 300035, 300068, 300098, 330105, 330113 };
 
 	[Fact]
 	public void TheSavedOutfitIsWornInPlayAndItsFullSuitGuardsAgainstFireballs()
 	{
 		Wear(1, GamePlayer.CharacterType.Nick, HazMat);
-		Start(1, 21);
+		StartLevel(21, 1);
 		GamePlayer nick = Pick("Nick");
 		foreach (string piece in new[] { "Nick_Head_Lava", "Nick_Chest_Lava", "Nick_Hands_Lava", "Nick_Legs_Lava", "Nick_Feet_Lava", "Nick_Eyes", "Nick_Gun" }) Assert.True(Wears(nick, piece), piece);
 		Assert.False(Wears(nick, "Nick_Hair_Bedhead"));
 		Assert.True(Wears(Profile.Jane, "Jane_Hair_Pony") && !Wears(Profile.Jane, "Jane_Chest_Lava"));
 
-		Touch(nick, Piece("Fireball"));
+		Touch(nick.Avatar, Piece("Fireball"));
 		Assert.Equal(Main.GameState.PLAY, Main.gState);
 		Assert.True(nick.suitAura.isPlaying);
 
@@ -70,7 +42,7 @@ public class StoreTests : Play
 	[Fact]
 	public void TheClosetSavesFromSlotOneUntilFullAndWearsOrRestoresASlot()
 	{
-		Start(1, 1);
+		StartLevel(1, 1);
 		GamePlayer nick = Profile.Nick;
 		nick.CurrentOutfit.EquipItem("HAIR", 300002);
 		Assert.Equal(1, nick.SaveCurrentOutfit());
@@ -101,18 +73,18 @@ public class StoreTests : Play
 		Wear(1, GamePlayer.CharacterType.Eman, 710002);
 		Globals.SwitchCurrentGameProfile(1);
 		Profile.EmanHeadFound = Profile.EmanChestFound = Profile.EmanHandsFound = Profile.EmanLegsFound = Profile.EmanFeetFound = 6;
-		Start(1, 6);
+		StartLevel(6, 1);
 		GamePlayer eman = Pick("Eman");
 		Assert.True(Wears(eman, "Eman_Chest_Level_2"));
 		GameObject wings = GameObject.Find("_PowerUp_Wings");
-		Touch(eman, wings);
+		Touch(eman.Avatar, wings);
 		Assert.False(eman.WingsAreEquipped);
 
 		eman.CurrentOutfit.EquipItem("CHEST", 0);
 		eman.DressAvatar();
 		Engine.Frame(0.02f);
 		Assert.True(Wears(eman, "eMan_Chest_Junk") && !Wears(eman, "Eman_Chest_Level_2"));
-		Touch(eman, wings);
+		Touch(eman.Avatar, wings);
 		Assert.True(eman.WingsAreEquipped);
 		Assert.Empty(Debug.Exceptions);
 	}
@@ -122,14 +94,14 @@ public class StoreTests : Play
 	{
 		PlayerPrefs.SetInt("1_OwnsTheGoggles", 1);
 		PlayerPrefs.SetInt("1_OwnsTheWings", 1);
-		Start(1, 1);
+		StartLevel(1, 1);
 		float x = Level.InitialStartingPosition.x;
 		Assert.True(GameObject.Find("_PowerUp_Goggles").collider.enabled);
 		Assert.Equal(x + 150, GameObject.Find("_PowerUp_Goggles").GetComponent<FloatStuff>().startPos.x);
 		Assert.True(GameObject.Find("_PowerUp_Wings").collider.enabled);
 		Assert.Equal(x + 200, GameObject.Find("_PowerUp_Wings").GetComponent<FloatStuff>().startPos.x);
 
-		Start(2, 1);
+		StartLevel(1, 2);
 		Assert.False(GameObject.Find("_PowerUp_Goggles").collider.enabled);
 		Assert.False(GameObject.Find("_PowerUp_Wings").collider.enabled);
 		Assert.Empty(Debug.Exceptions);
@@ -138,12 +110,12 @@ public class StoreTests : Play
 	[Fact]
 	public void StatisticsAreKeptPerProfileAndCharacter()
 	{
-		Start(1, 6);
-		Touch(Pick("Nick"), Piece("GearLarge"));
-		Start(2, 6);
+		StartLevel(6, 1);
+		Touch(Pick("Nick").Avatar, Piece("GearLarge"));
+		StartLevel(6, 2);
 		GamePlayer jane = Pick("Jane");
-		Touch(jane, Piece("GearLarge"));
-		Touch(jane, Piece("GearSmall"));
+		Touch(jane.Avatar, Piece("GearLarge"));
+		Touch(jane.Avatar, Piece("GearSmall"));
 		Assert.Equal(1, PlayerPrefs.GetInt("1.3.TotalGears"));
 		Assert.Equal(2, PlayerPrefs.GetInt("2.5.TotalGears"));
 		Assert.Equal(0, Profile.Nick.NumberOfGearsPlayerHasCollected);

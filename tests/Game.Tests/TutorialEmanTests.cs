@@ -5,38 +5,16 @@ using Xunit;
 /// <summary>The tutorial level 0 with its hints and mortarboard, the bonus level, and Eman found in crates.</summary>
 public class TutorialEmanTests : Play
 {
-	static GameProfile Profile { get { return Globals.CurrentProfile; } }
-	static GameLevel Level { get { return Globals.CurrentProfile.CurrentLevelPlaying; } }
-
-	/// <summary>Chooses the level as the map does, its story already seen, and loads the play scene.</summary>
+	/// <summary>StartLevel, then past the first moments the game counts as a bash.</summary>
 	static Main Start(int level)
 	{
-		Globals.SwitchCurrentGameProfile(1);
-		if (Globals.CurrentItemCatalog.JunkList.Count == 0) Globals.CurrentItemCatalog.LoadItems();
-		Profile.ChooseLevel(level);
-		Level.CutsceneWatched = true;
-		Load("_Play");
-		Wait(1.5f);
-		return Find<Main>("_Main");
-	}
-
-	static GamePlayer Pick(string who)
-	{
-		Host.Tap(GameObject.Find("btnSelect" + who));
-		Wait(0.5f);
-		return Profile.CurrentPlayer;
+		Main main = StartLevel(level);
+		Wait(1);
+		return main;
 	}
 
 	static GameObject Piece(string tag) { return Level.GameObjectsArray.First(g => g.tag == tag); }
 	static GameObject[] Coins() { return Level.GameObjectsArray.Where(g => g.GetComponent<CollectibleBaseScript>() != null && g.tag != "Crate").ToArray(); }
-
-	/// <summary>The player meets the piece, which the level draws first if it is still ahead.</summary>
-	static void Touch(GameObject piece)
-	{
-		piece.SetActive(true);
-		Engine.Contact(Profile.CurrentPlayer.Avatar, piece, true);
-		Engine.Frame(0.02f);
-	}
 
 	static string Hint(GameObject box) { return box.activeSelf ? box.transform.Find("Label").GetComponent<UILabel>().text : null; }
 
@@ -54,14 +32,14 @@ public class TutorialEmanTests : Play
 	{
 		Main main = Start(0);
 		Pick("Nick");
-		Touch(Piece("Fence"));
+		Touch(Player.Avatar, Piece("Fence"));
 		Assert.Equal("Jump! Jump!", Hint(main.publicHelpJumpBox));
 		Assert.Equal("Bash! Bash!", Hint(main.publicHelpActionBox));
 		Tap("btnAction");
 		Assert.Null(Hint(main.publicHelpJumpBox));
 		Assert.Null(Hint(main.publicHelpActionBox));
 
-		foreach (GameObject coin in Coins()) Touch(coin);
+		foreach (GameObject coin in Coins()) Touch(Player.Avatar, coin);
 		Finish(main);
 		Assert.True(Profile.MortarboardAcheived);
 		Assert.Equal(1, PlayerPrefs.GetInt("MortarboardAchieved1"));
@@ -76,14 +54,14 @@ public class TutorialEmanTests : Play
 	{
 		Main main = Start(0);
 		Pick("Nick");
-		Touch(Piece("ZombieArms"));
+		Touch(Player.Avatar, Piece("ZombieArms"));
 		Assert.Equal("Punch! Punch!", Hint(main.publicHelpActionBox));
 		Assert.Null(Hint(main.publicHelpJumpBox));
 		Tap("btnAction");
 		Tap("btnAction");
 		Assert.Null(Hint(main.publicHelpActionBox));
 
-		Touch(Piece("Wall1"));
+		Touch(Player.Avatar, Piece("Wall1"));
 		Assert.Equal("Hold to Jump Higher!", Hint(main.publicHelpJumpBox));
 		Assert.Null(Hint(main.publicHelpActionBox));
 		Tap("btnAction");
@@ -97,7 +75,7 @@ public class TutorialEmanTests : Play
 		Main main = Start(0);
 		Pick("Nick");
 		GameObject[] coins = Coins();
-		foreach (GameObject coin in coins.Take(110)) Touch(coin);
+		foreach (GameObject coin in coins.Take(110)) Touch(Player.Avatar, coin);
 		Finish(main);
 		Assert.False(Profile.MortarboardAcheived);
 		Assert.NotEqual(310001, Profile.Nick.CurrentOutfit.HairID);
@@ -105,7 +83,7 @@ public class TutorialEmanTests : Play
 		Tap("btnScoreReplay");
 		Wait(3);
 		Pick("Nick");
-		Touch(coins[110]);
+		Touch(Player.Avatar, coins[110]);
 		Assert.Equal(111, Level.NumberOfCoinsCollectedForThisLevel);
 		Finish(main);
 		Assert.True(Profile.MortarboardAcheived);
@@ -127,7 +105,7 @@ public class TutorialEmanTests : Play
 		GamePlayer nick = Pick("Nick");
 		Assert.True(nick.WingsAreEquipped);
 		GameObject star = coins.First(c => c.tag == "StarLarge");
-		Touch(star);
+		Touch(Player.Avatar, star);
 		Assert.Equal(star.GetComponent<BaseObjectScript>().CoinValue, Profile.TotalNumberOfCoins);
 		Assert.Equal(Profile.TotalNumberOfCoins.ToString(), Find<UILabel>("TotalCoins").text);
 		GameObject jump = GameObject.Find("btnJump");
@@ -192,7 +170,7 @@ public class TutorialEmanTests : Play
 		Start(21);
 		Pick("Nick");
 		Level.NumberOfCratesCollectedForThisWorld = 25;
-		Touch(Piece("Crate"));
+		Touch(Player.Avatar, Piece("Crate"));
 		Assert.Equal(21, Profile.EmanHeadFound);
 		Assert.True(Profile.EmanFound);
 		Assert.NotNull(GameObject.Find("Starburst(Clone)/Junkman_Voltron(Clone)"));
