@@ -6,7 +6,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>Starts every test from an empty world, empty PlayerPrefs and a fresh data folder.</summary>
-public abstract class Play
+public abstract class Play : System.IDisposable
 {
 	protected readonly string dataPath;
 
@@ -20,6 +20,8 @@ public abstract class Play
 		Engine.Reset();
 		Engine.SceneBuilder = Scenes.Build;
 	}
+
+	public void Dispose() { Directory.Delete(dataPath, true); }
 
 	/// <summary>A fresh process would start with the game's statics at their first values, and with no handlers on its static relays.</summary>
 	static void ResetStatics()
