@@ -1,27 +1,16 @@
 using UnityEngine;
 
 /// <summary>
-/// A chicken coin. It wanders to and fro about where it was placed and leaves once taken.
+/// A chicken coin. It leaves once taken.
 /// </summary>
 public class Collectible_Chicken : CollectibleBaseScript {
 	
-	const float wanderRange = 30f;
-	const float wanderSpeed = 20f;
-	float wander;
-	
 	/// <summary>
-	/// Starts the wander again from the placed position.
+	/// Puts the chicken back where it was placed.
 	/// </summary>
 	public void OnEnable()
 	{
-		wander = wanderRange;
 		transform.position = OriginalPosition;
-	}
-	
-	void Update()
-	{
-		wander += wanderSpeed * Time.deltaTime;
-		transform.position = OriginalPosition + Vector3.right * (Mathf.PingPong(wander, 2 * wanderRange) - wanderRange);
 	}
 	
 	/// <summary>

@@ -6,7 +6,7 @@ public class WorldTriggerFOD : MonoBehaviour
 	/// <summary>
 	/// Static, so one flag governs every instance; player contact kills only while it is true.
 	/// </summary>
-	public static bool DeathBringer = true;
+	public static bool DeathBringer = false;
 	Vector3 playerOffset = new Vector3(-329, 0, -35);
 	protected bool reseting = false;
 	

@@ -158,14 +158,6 @@ namespace UnityEngine
 	{
 		public float aspect = 4f / 3f;
 		public RenderTexture targetTexture;
-		public static Camera main
-		{
-			get
-			{
-				GameObject go = GameObject.FindGameObjectWithTag("MainCamera");
-				return go == null ? null : go.GetComponent<Camera>();
-			}
-		}
 		public Vector3 WorldToViewportPoint(Vector3 p) { Vector3 d = p - transform.position; return new Vector3(d.x / Screen.width + 0.5f, d.y / Screen.height + 0.5f, d.z); }
 		public Vector3 ViewportToWorldPoint(Vector3 p) { return transform.position + new Vector3((p.x - 0.5f) * Screen.width, (p.y - 0.5f) * Screen.height, p.z); }
 		public void Render() { }

@@ -380,7 +380,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Loads a scene now: unless additive, every object not kept with DontDestroyOnLoad goes first.</summary>
+		/// <summary>Loads a scene now: unless additive, every object of the last scene goes first.</summary>
 		public static void LoadScene(string name, bool additive)
 		{
 			if (!additive)
@@ -398,6 +398,7 @@ namespace UnityEngine
 		public static void Contact(GameObject a, GameObject b, bool enter)
 		{
 			Collider ca = a.GetComponent<Collider>(), cb = b.GetComponent<Collider>();
+			if (!a.activeInHierarchy || !b.activeInHierarchy || (ca != null && !ca.enabled) || (cb != null && !cb.enabled)) return;
 			bool trigger = (ca != null && ca.isTrigger) || (cb != null && cb.isTrigger);
 			string suffix = enter ? "Enter" : "Exit";
 			if (trigger)

@@ -11,12 +11,7 @@ namespace UnityEngine
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public class WaitForFixedUpdate : YieldInstruction { }
-	public class WaitForEndOfFrame : YieldInstruction { }
-	public class AsyncOperation : YieldInstruction
-	{
-		public float progress = 1;
-	}
+	public class AsyncOperation : YieldInstruction { }
 
 	/// <summary>A running coroutine: nested IEnumerators are stepped through a stack.</summary>
 	public class Coroutine : YieldInstruction
@@ -94,7 +89,4 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
-	[AttributeUsage(AttributeTargets.Class)] public class AddComponentMenu : Attribute { public AddComponentMenu(string s) { } }
-	[AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
 }

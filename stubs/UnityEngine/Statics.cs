@@ -188,7 +188,7 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		/// <summary>Where Debug.Log writes; nothing until the host sets it.</summary>
+		/// <summary>Where Debug.Log writes when set; nothing sets it, so messages are dropped.</summary>
 		public static TextWriter Output;
 		public static void Log(object message) { if (Output != null) Output.WriteLine(message); }
 		public static void Log(object message, Object context) { Log(message); }

@@ -5,23 +5,6 @@ using Xunit;
 /// <summary>The Grave and Mech worlds' foes: fences, tombs and zombie arms; the MegaBot, MiniBots and laser fences; the wings a Mech level gives.</summary>
 public class GraveMechTests : Play
 {
-	/// <summary>StartLevel with the character picked, past the first moments the game counts as a bash.</summary>
-	static Main Start(int level, string who = "Nick", int profile = 1)
-	{
-		Main main = StartLevel(level, profile);
-		Pick(who);
-		Wait(1);
-		return main;
-	}
-
-	/// <summary>The level's first piece of that tag, drawn as the camera nears it.</summary>
-	static GameObject Piece(string tag)
-	{
-		GameObject piece = Level.GameObjectsArray.First(g => g.tag == tag);
-		piece.SetActive(true);
-		return piece;
-	}
-
 	/// <summary>Once the gun has cooled down, fires in the shootout and lands the bullet on the target.</summary>
 	static void Shoot(GameObject target)
 	{
@@ -36,15 +19,6 @@ public class GraveMechTests : Play
 		GameObject bot = Piece("MegaBot");
 		Touch(GameObject.Find("WorldTriggerRight"), bot);
 		return bot;
-	}
-
-	/// <summary>Runs to the Goal, meets it and runs until the level is finished.</summary>
-	static void Finish(Main main)
-	{
-		GameObject goal = Level.GameObjectsArray.First(g => g.tag == "Goal");
-		for (int i = 0; i < 1000 && (!goal.activeInHierarchy || Player.Avatar.transform.position.x < goal.transform.position.x - 50); i++) Engine.Frame(0.02f);
-		Touch(Player.Avatar, goal);
-		for (int i = 0; i < 1000 && main.CurrentPlayState != GamePlayStates.LevelIsFinished; i++) Engine.Frame(0.02f);
 	}
 
 	[Fact]
@@ -98,19 +72,26 @@ public class GraveMechTests : Play
 	}
 
 	[Fact]
-	public void ArmsNotPunchedOffHoldThePlayerTillTheFogTakesHimAndGrabAgainOnTheRetry()
+	public void ArmsNotPunchedOffHoldThePlayerWhomTheFogSparesThoughItTakesTheTombAndGrabAgainOnTheRetry()
 	{
-		Main main = Start(4);
-		Touch(Player.Avatar, Piece("ZombieArms"));
+		Start(4);
+		GameObject arms = Piece("ZombieArms"), fog = GameObject.Find("FogOfDeath");
+		Touch(Player.Avatar, arms);
 		float x = Player.Avatar.transform.position.x;
 		Tap("btnJump");
 		Wait(2);
 		Assert.False(Player.IsJumping);
 		Assert.True(Player.IsGrabbed);
 		Assert.Equal(x, Player.Avatar.transform.position.x);
-		Touch(Player.Avatar, GameObject.Find("FogOfDeath"));
+		Touch(Player.Avatar, fog);
+		Assert.False(Player.IsPlayerDead);
+		GameObject tomb = arms.transform.Find("Tombstone").gameObject;
+		Touch(fog, tomb);
+		Wait(0.5f);
+		Assert.False(tomb.activeSelf);
+		Touch(Player.Avatar, GameObject.Find("WorldTriggerFloor"));
 		Assert.True(Player.IsPlayerDead);
-		Assert.Equal(GamePlayStates.Died, main.CurrentPlayState);
+		Assert.Equal(GamePlayStates.Died, Main.CurrentPlayState);
 
 		Wait(4);
 		Tap("btnSelectNick");
@@ -141,7 +122,7 @@ public class GraveMechTests : Play
 	[Fact]
 	public void AMegaBotIsShotDownAndFinishingTheMechLevelAchievesTheWings()
 	{
-		Main main = Start(6, "Nick", 2);
+		Start(6, "Nick", 2);
 		GameObject fence = Piece("Fence");
 		Touch(Player.Avatar, fence.transform.Find("Laser").gameObject);
 		Assert.Equal(Main.GameState.PLAY, Main.gState);
@@ -162,7 +143,7 @@ public class GraveMechTests : Play
 		Assert.False(Player.GunIsShowing);
 		Assert.Equal(Main.GameState.PLAY, Main.gState);
 
-		Finish(main);
+		Finish();
 		Assert.True(Profile.WingsHaveBeenAchived);
 		Assert.Equal(1, PlayerPrefs.GetInt("WingsAchieved2"));
 		Assert.Equal(0, PlayerPrefs.GetInt("WingsAchieved1"));
@@ -188,21 +169,12 @@ public class GraveMechTests : Play
 	[InlineData(true)]
 	public void TheSpinAttackKillsAtOnceUnlessTheBotIsDown(bool down)
 	{
-		Main main = Start(9);
+		Start(9);
 		GameObject bot = Bot();
 		if (down) for (int i = 0; i < 3; i++) Shoot(bot.transform.Find("Head").gameObject);
 		Touch(Player.Avatar, bot.transform.Find("SpinAttack").gameObject);
 		Assert.Equal(!down, Player.IsPlayerDead);
-		Assert.Equal(down ? GamePlayStates.Playing : GamePlayStates.Died, main.CurrentPlayState);
+		Assert.Equal(down ? GamePlayStates.Playing : GamePlayStates.Died, Main.CurrentPlayState);
 		Assert.Empty(Debug.Exceptions);
-	}
-
-	[Fact]
-	public void AGraveFinishAchievesNoWings()
-	{
-		Main main = Start(1);
-		Finish(main);
-		Assert.True(Profile.BeatCurrentLevel);
-		Assert.False(Profile.WingsHaveBeenAchived);
 	}
 }

@@ -7,26 +7,18 @@ public class IceTests : Play
 {
 	static float Tilt { get { return GameObject.Find("Camera_A").transform.eulerAngles.z; } }
 
-	/// <summary>The first Ice level, with Nick picked.</summary>
-	static GameObject Start() { return Start(11); }
-
-	/// <summary>The first piece of the tag, once the level has drawn it.</summary>
-	static GameObject RunTo(string tag) { return RunTo(Level.GameObjectsArray.Find(g => g.tag == tag)); }
-
-	static void Shake() { Input.Press(KeyCode.Space); Engine.Frame(0.02f); }
-
 	[Fact]
 	public void AnIceLevelTiltsHitsDriftsAndAwardsTheGoggles()
 	{
-		GameObject nick = Start();
+		GameObject nick = Start(11);
 		Assert.Equal(0f, Tilt);
-		Touch(nick, RunTo("RotatePlayer"));
+		Touch(nick, Piece("RotatePlayer"));
 		Wait(2);
 		Assert.Equal(30f, Tilt, 2);
 		Assert.Equal(new Vector3(100, -1100, 0), Physics.gravity);
 		Assert.Equal("Slide", Level.WalkAnim);
 
-		GameObject ball = RunTo("IceBall");
+		GameObject ball = Piece("IceBall");
 		Touch(GameObject.Find("WorldTriggerLeft"), ball);
 		Touch(nick, ball);
 		Assert.Equal(Main.GameState.ICEHIT, Main.gState);
@@ -35,22 +27,17 @@ public class IceTests : Play
 		Assert.Equal(Main.GameState.PLAY, Main.gState);
 		Assert.Equal(PlayerState.PLAYING, Profile.CurrentPlayer.CurrentState);
 
-		GameObject avalanche = RunTo("Avalanche");
-		Assert.Equal(3f, CameraBehavior.magnitude);
-		Touch(nick, avalanche);
+		Touch(nick, Piece("Avalanche"));
 		Assert.Equal(Main.GameState.DRIFTED, Main.gState);
 		float x = nick.transform.position.x;
 		Wait(1);
 		Assert.Equal(x, nick.transform.position.x);
-		for (int i = 0; i < 6 && Main.gState == Main.GameState.DRIFTED; i++) { Shake(); Wait(0.2f); }
+		for (int i = 0; i < 6 && Main.gState == Main.GameState.DRIFTED; i++) { Key(KeyCode.Space); Wait(0.2f); }
 		Assert.Equal(Main.GameState.PLAY, Main.gState);
 		Wait(0.5f);
 		Assert.True(nick.transform.position.x > x);
 
-		Main main = Find<Main>("_Main");
-		GameObject goal = RunTo("Goal");
-		Touch(nick, goal);
-		for (int i = 0; i < 1000 && main.CurrentPlayState != GamePlayStates.LevelIsFinished; i++) Engine.Frame(0.02f);
+		Finish();
 		Assert.True(Profile.GogglesHaveBeenAchived);
 		Assert.Equal(1, PlayerPrefs.GetInt("GogglesAchieved1"));
 		Assert.Contains("GogglesAchieved1", File.ReadAllText(Path.Combine(dataPath, "PlayerPrefs.txt")));
@@ -60,8 +47,8 @@ public class IceTests : Play
 	[Fact]
 	public void TheTiltTriggerTiltsBackAndARetryFromACheckpointStartsTilted()
 	{
-		GameObject nick = Start();
-		GameObject tilt = RunTo("RotatePlayer");
+		GameObject nick = Start(11);
+		GameObject tilt = Piece("RotatePlayer");
 		Touch(nick, tilt);
 		Wait(2);
 		Touch(nick, tilt);
@@ -71,11 +58,10 @@ public class IceTests : Play
 		Assert.Equal(Level.Gravity, Physics.gravity);
 		Assert.Equal("Run", Level.WalkAnim);
 
-		Touch(nick, RunTo("Checkpoint"));
+		Touch(nick, Piece("Checkpoint"));
 		Touch(nick, GameObject.Find("WorldTriggerFloor"));
-		Main main = Find<Main>("_Main");
-		for (int i = 0; i < 500 && main.CurrentPlayState != GamePlayStates.Playing; i++) Engine.Frame(0.02f);
-		Assert.Equal(GamePlayStates.Playing, main.CurrentPlayState);
+		for (int i = 0; i < 500 && Main.CurrentPlayState != GamePlayStates.Playing; i++) Engine.Frame(0.02f);
+		Assert.Equal(GamePlayStates.Playing, Main.CurrentPlayState);
 		Assert.Equal(30f, Level.CameraRotation);
 		Assert.Equal(30f, Tilt, 2);
 		Assert.Empty(Debug.Exceptions);
@@ -84,8 +70,8 @@ public class IceTests : Play
 	[Fact]
 	public void OnlyATumblingBallStopsThePlayerAndBallsOrAvalanchesRaiseTheFogUntilTheFloorTakesThem()
 	{
-		GameObject nick = Start();
-		GameObject ball = RunTo("IceBall"), floor = GameObject.Find("WorldTriggerFloor");
+		GameObject nick = Start(11);
+		GameObject ball = RunTo(Piece("IceBall")), floor = GameObject.Find("WorldTriggerFloor");
 		Assert.Equal(400f, Level.FOD_Offset_Y);
 		float x = nick.transform.position.x;
 		Touch(nick, ball);
@@ -101,7 +87,7 @@ public class IceTests : Play
 		Assert.Equal(0, Level.IceBallCount);
 		Assert.Equal(400f, Level.FOD_Offset_Y);
 
-		GameObject avalanche = RunTo("Avalanche");
+		GameObject avalanche = RunTo(Piece("Avalanche"));
 		Assert.Equal(500f, Level.FOD_Offset_Y);
 		Touch(avalanche, floor);
 		Assert.False(avalanche.activeSelf);
@@ -113,10 +99,10 @@ public class IceTests : Play
 	[Fact]
 	public void AShortShakeLeavesThePlayerInTheDrift()
 	{
-		GameObject nick = Start();
-		Touch(nick, RunTo("Avalanche"));
+		GameObject nick = Start(11);
+		Touch(nick, Piece("Avalanche"));
 		float x = nick.transform.position.x;
-		Shake();
+		Key(KeyCode.Space);
 		Wait(0.2f);
 		Assert.True(Drift.shakeAmount > 0);
 		Wait(1);
@@ -129,8 +115,8 @@ public class IceTests : Play
 	[Fact]
 	public void AnIceClusterHoldsThePlayerUntilTwoShotsShatterIt()
 	{
-		GameObject nick = Start();
-		GameObject cluster = RunTo("IceCluster");
+		GameObject nick = Start(11);
+		GameObject cluster = Piece("IceCluster");
 		Touch(nick, cluster);
 		Assert.True(Profile.CurrentPlayer.IsStuck);
 		for (int shot = 1; shot <= 2; shot++)

@@ -5,13 +5,6 @@ using Xunit;
 /// <summary>The Jungle world's vines, plants and chickens and the Lava world's gators, fireballs and lava, met in their levels.</summary>
 public class JungleLavaTests : Play
 {
-	static Main Main { get { return Find<Main>("_Main"); } }
-
-	static GameObject Piece(string tag) { return Level.GameObjectsArray.First(g => g.tag == tag); }
-
-	/// <summary>Left shift is the keyboard's action button: down for this frame, up two frames on.</summary>
-	static void HoldAction() { Input.Press(KeyCode.LeftShift); Engine.Frame(0.02f); }
-
 	/// <summary>Runs until the player is dead and the level is back waiting for a pick.</summary>
 	static void DieAndRetry()
 	{
@@ -32,7 +25,7 @@ public class JungleLavaTests : Play
 
 		Enemy_SwingVine vine = Piece("SwingVine").GetComponent<Enemy_SwingVine>();
 		RunTo(vine.gameObject);
-		HoldAction();
+		Key(KeyCode.LeftShift);
 		Touch(nick, vine.transform.Find("Vine").gameObject);
 		Assert.Equal(PlayerState.VINESWING, Player.CurrentState);
 		Assert.Equal(Main.GameState.VINESWING, Main.gState);
@@ -59,7 +52,7 @@ public class JungleLavaTests : Play
 	}
 
 	[Fact]
-	public void LavaGatorsAreRiddenOrBiteAndFireballsAndLavaKill()
+	public void LavaGatorsAreRiddenOrBite()
 	{
 		GameObject nick = Start(21), left = GameObject.Find("WorldTriggerLeft");
 		Enemy_LavaGator large = Piece("GatorLG").GetComponent<Enemy_LavaGator>();
@@ -80,47 +73,33 @@ public class JungleLavaTests : Play
 		Assert.Equal(Enemy_LavaGator.EnemyState.Sink, medium.eState);
 		DieAndRetry();
 		Assert.Equal(Enemy_LavaGator.EnemyState.Idle, medium.eState);
-
-		nick = Pick("Nick").Avatar;
-		GameObject fireball = Piece("Fireball");
-		Touch(GameObject.Find("WorldTriggerRight"), fireball);
-		Touch(nick, fireball);
-		Assert.Equal(Main.GameState.FIREHIT, Main.gState);
-		Assert.Equal(new Vector3(-175, 700, 0), nick.rigidbody.velocity);
-		DieAndRetry();
-
-		nick = Pick("Nick").Avatar;
-		Touch(nick, Piece("Lava"));
-		Wait(1);
-		Assert.Equal(Main.GameState.LAVA, Main.gState);
-		Assert.Equal(GamePlayStates.Playing, Main.CurrentPlayState);
-		DieAndRetry();
-		Assert.Null(Player);
 		Assert.Empty(Debug.Exceptions);
 	}
 
 	[Fact]
-	public void FireAndLavaTakeTheirTimeOnEveryLifeNotOnlyTheFirst()
+	public void AFireballOrLavaKillsAfterItsTimeOnEveryLifeNotOnlyTheFirst()
 	{
 		GameObject nick = Start(21), fireball = Piece("Fireball"), lava = Piece("Lava");
 		for (int life = 0; life < 2; life++)
 		{
-			RunTo(fireball);
 			Touch(GameObject.Find("WorldTriggerRight"), fireball);
 			Touch(nick, fireball);
-			Wait(1);
 			Assert.Equal(Main.GameState.FIREHIT, Main.gState);
+			Assert.Equal(new Vector3(-175, 700, 0), nick.rigidbody.velocity);
+			Wait(1);
+			Assert.Equal(GamePlayStates.Playing, Main.CurrentPlayState);
 			Assert.False(nick.collider.enabled);
 			DieAndRetry();
 			nick = Pick("Nick").Avatar;
 		}
 		for (int life = 0; life < 2; life++)
 		{
-			RunTo(lava);
 			Touch(nick, lava);
 			Wait(1);
 			Assert.Equal(Main.GameState.LAVA, Main.gState);
+			Assert.Equal(GamePlayStates.Playing, Main.CurrentPlayState);
 			DieAndRetry();
+			Assert.Null(Player);
 			nick = Pick("Nick").Avatar;
 		}
 		Assert.Empty(Debug.Exceptions);
@@ -152,7 +131,7 @@ public class JungleLavaTests : Play
 		Touch(nick, vine);
 		Assert.Equal(PlayerState.PLAYING, Player.CurrentState);
 
-		HoldAction();
+		Key(KeyCode.LeftShift);
 		Touch(nick, vine);
 		Assert.True(Player.vineEngaged);
 		Wait(0.1f);
@@ -161,7 +140,7 @@ public class JungleLavaTests : Play
 		Assert.Equal("_Players", nick.transform.parent.name);
 		Assert.Equal(Main.GameState.PLAY, Main.gState);
 
-		HoldAction();
+		Key(KeyCode.LeftShift);
 		Touch(nick, vine);
 		Assert.False(Player.vineEngaged);
 
@@ -169,7 +148,7 @@ public class JungleLavaTests : Play
 		DieAndRetry();
 		nick = Pick("Nick").Avatar;
 		RunTo(vine);
-		HoldAction();
+		Key(KeyCode.LeftShift);
 		Touch(nick, vine);
 		Assert.True(Player.vineEngaged);
 		Assert.Equal(2, Player.NumberOfVinesPlayerHasGrabbed);
@@ -185,7 +164,7 @@ public class JungleLavaTests : Play
 		Host.Tap(GameObject.Find("btnAction"));
 		Assert.Equal(PlayerState.PLAYING, Player.CurrentState);
 
-		HoldAction();
+		Key(KeyCode.LeftShift);
 		Touch(nick, grab);
 		Assert.Equal(PlayerState.VINEGRAB, Player.CurrentState);
 		Assert.Equal(0, Player.EngagedGrabVines);

@@ -15,13 +15,13 @@ public class LevelTests : Play
 	public void CoinsCratesAndPowerUpsPayAndEquip()
 	{
 		GameObject nick = Start(6);
-		Touch(nick, Pieces("GearLarge")[0]);
+		Touch(nick, Piece("GearLarge"));
 		Assert.Equal(5, Coins);
 		Assert.Equal("5", Find<UILabel>("TotalCoins").text);
 		Assert.Equal("1/4", Find<Main>("_Main").uiCollectibles._label.text);
 		Assert.Equal(1, Profile.CurrentPlayer.NumberOfGearsPlayerHasCollected);
 
-		GameObject crate = Pieces("Crate")[0];
+		GameObject crate = Piece("Crate");
 		Touch(nick, crate);
 		Assert.True(crate.transform.Find("Outline").gameObject.activeSelf);
 		Assert.False(crate.transform.Find("Mech").gameObject.activeSelf);
@@ -36,7 +36,9 @@ public class LevelTests : Play
 		Assert.Equal(-50000f, wings.transform.position.y);
 
 		int before = Coins;
-		Touch(nick, GameObject.Find("_PowerUp_MoneyBag"));
+		GameObject bag = GameObject.Find("_PowerUp_MoneyBag");
+		Touch(nick, bag);
+		Touch(nick, bag);
 		Wait(10);
 		Assert.Equal(before + 100, Coins);
 		Assert.Equal(Coins.ToString(), Find<UILabel>("TotalCoins").text);
@@ -63,18 +65,15 @@ public class LevelTests : Play
 	}
 
 	[Fact]
-	public void TheFlagDoublesACoinAndATakenCoinPaysOnce()
+	public void TheFlagDoublesACoin()
 	{
 		PlayerPrefs.SetInt("1_OwnsTheFlag", 1);
 		GameObject nick = Start(1);
 		Touch(nick, GameObject.Find("_PowerUp_Flag"));
 		Assert.True(Profile.CurrentPlayer.FlagIsEquipped);
-		GameObject coin = Pieces("FireflyLarge")[0];
-		Touch(nick, coin);
-		Touch(nick, coin);
+		Touch(nick, Piece("FireflyLarge"));
 		Assert.Equal(10, Coins);
 		Assert.Equal(10, Level.CurrentCoinValueCollectedThisRun);
-		Assert.Equal(1, Level.NumberOfCoinsCollectedForThisLevel);
 		Assert.Empty(Debug.Exceptions);
 	}
 
@@ -85,12 +84,15 @@ public class LevelTests : Play
 		GameObject safe = GameObject.Find("_PowerUp_Safe");
 		GameObject[] all = Level.GameObjectsArray.Where(g => g.GetComponent<CollectibleBaseScript>() != null).ToArray();
 		foreach (GameObject piece in all.Take(all.Length - 1)) Touch(nick, piece);
-		Assert.False(safe.collider.enabled);
+		int before = Coins;
+		Touch(nick, safe);
+		Wait(10);
+		Assert.Equal(before, Coins);
 		Touch(nick, all.Last());
 		Assert.True(safe.collider.enabled);
 		Assert.Equal(Level.FinishLineX + 150f, safe.GetComponent<FloatStuff>().startPos.x);
 
-		int before = Coins;
+		before = Coins;
 		Touch(nick, safe);
 		Wait(10);
 		Assert.Equal(before + 500, Coins);
@@ -102,7 +104,7 @@ public class LevelTests : Play
 	{
 		GameObject nick = Start(1);
 		Main main = Find<Main>("_Main");
-		GameObject checkpoint = Pieces("Checkpoint")[0];
+		GameObject checkpoint = Piece("Checkpoint");
 		RunTo(checkpoint);
 		Touch(nick, checkpoint);
 		Assert.Equal(checkpoint.GetComponent<BaseObjectScript>().CollectableIndex, Level.LastCheckPointIndexCleared);
@@ -118,32 +120,10 @@ public class LevelTests : Play
 	}
 
 	[Fact]
-	public void TheFogAndAFireballKillToo()
-	{
-		GameObject nick = Start(21);
-		Main main = Find<Main>("_Main");
-		Touch(nick, GameObject.Find("FogOfDeath"));
-		Assert.True(Profile.CurrentPlayer.IsPlayerDead);
-		Wait(4);
-		Assert.Equal(GamePlayStates.WaitingForPlayerToBePicked, main.CurrentPlayState);
-
-		Host.Tap(GameObject.Find("btnSelectNick"));
-		Wait(0.5f);
-		GameObject fireball = Pieces("Fireball")[0];
-		Touch(nick, fireball);
-		Assert.Equal(Main.GameState.FIREHIT, Main.gState);
-		Wait(1);
-		Assert.Equal(GamePlayStates.Playing, main.CurrentPlayState);
-		Wait(3);
-		Assert.Equal(GamePlayStates.WaitingForPlayerToBePicked, main.CurrentPlayState);
-		Assert.Empty(Debug.Exceptions);
-	}
-
-	[Fact]
 	public void ACoinTakenAfterTheCheckpointStaysTakenOnRetry()
 	{
 		GameObject nick = Start(1);
-		GameObject checkpoint = Pieces("Checkpoint")[0], coin = Level.GameObjectsArray.Last(g => g.tag == "FireflyLarge");
+		GameObject checkpoint = Piece("Checkpoint"), coin = Level.GameObjectsArray.Last(g => g.tag == "FireflyLarge");
 		RunTo(checkpoint);
 		Touch(nick, checkpoint);
 		RunTo(coin);

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -50,8 +51,10 @@ public abstract class Play : System.IDisposable
 	protected static GameProfile Profile { get { return Globals.CurrentProfile; } }
 	protected static GameLevel Level { get { return Globals.CurrentProfile.CurrentLevelPlaying; } }
 	protected static GamePlayer Player { get { return Globals.CurrentProfile.CurrentPlayer; } }
+	protected static Main Main { get { return Find<Main>("_Main"); } }
 
-	/// <summary>Chooses the level on the profile as the map does (its story seen, unless told) and loads the play scene.</summary>
+	/// <summary>Chooses the level on the profile as the map does (its story seen, unless told), loads the play scene and waits
+	/// there until the clock is past the first 1.5 s, which the game would count as a bash.</summary>
 	protected static Main StartLevel(int level, int profile = 1, bool storySeen = true)
 	{
 		Globals.SwitchCurrentGameProfile(profile);
@@ -59,15 +62,15 @@ public abstract class Play : System.IDisposable
 		Profile.ChooseLevel(level);
 		if (storySeen) Level.CutsceneWatched = true;
 		Load("_Play");
-		Wait(0.5f);
+		Wait(Mathf.Max(0.5f, 1.6f - Time.time));
 		return Find<Main>("_Main");
 	}
 
-	/// <summary>StartLevel, then Nick picked; his avatar.</summary>
-	protected static GameObject Start(int level)
+	/// <summary>StartLevel, then the character picked (Nick unless told); the avatar.</summary>
+	protected static GameObject Start(int level, string who = "Nick", int profile = 1)
 	{
-		StartLevel(level);
-		return Pick("Nick").Avatar;
+		StartLevel(level, profile);
+		return Pick(who).Avatar;
 	}
 
 	protected static GamePlayer Pick(string who)
@@ -77,12 +80,27 @@ public abstract class Play : System.IDisposable
 		return Player;
 	}
 
-	/// <summary>The two meet, the level drawing the piece first if it is still ahead; then one frame.</summary>
+	/// <summary>The two meet, once the level has drawn the piece if it is still ahead; then one frame.</summary>
 	protected static void Touch(GameObject a, GameObject piece)
 	{
-		piece.SetActive(true);
+		if (!piece.activeInHierarchy) RunTo(piece);
 		Engine.Contact(a, piece, true);
 		Engine.Frame(0.02f);
+	}
+
+	/// <summary>The level's first piece of that tag.</summary>
+	protected static GameObject Piece(string tag) { return Level.GameObjectsArray.First(g => g.tag == tag); }
+
+	/// <summary>The key goes down for this frame, up two frames on.</summary>
+	protected static void Key(KeyCode key) { Input.Press(key); Engine.Frame(0.02f); }
+
+	/// <summary>Runs until the player nears the Goal, meets it, and runs until the level is finished.</summary>
+	protected static void Finish()
+	{
+		GameObject goal = Piece("Goal");
+		for (int i = 0; i < 4000 && (!goal.activeInHierarchy || Player.Avatar.transform.position.x < goal.transform.position.x - 50); i++) Engine.Frame(0.02f);
+		Touch(Player.Avatar, goal);
+		for (int i = 0; i < 1000 && Main.CurrentPlayState != GamePlayStates.LevelIsFinished; i++) Engine.Frame(0.02f);
 	}
 
 	/// <summary>Runs until the level draws the piece.</summary>

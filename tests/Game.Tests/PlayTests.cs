@@ -6,32 +6,12 @@ using Xunit;
 /// <summary>The play scene: a level played to the goal, the score and pause panels, the story and tutorial, sound and the date/time toggle.</summary>
 public class PlayTests : Play
 {
-	/// <summary>Its story not yet seen, as on a first visit.</summary>
-	static Main Start(int level) { return StartLevel(level, storySeen: false); }
-
-	static GameObject Piece(string tag)
-	{
-		return Level.GameObjectsArray.Find(g => g != null && g.tag == tag && g.activeInHierarchy);
-	}
-
-	/// <summary>Runs until the player reaches the Goal, meets it and runs until the score buttons show.</summary>
-	static void Finish(Main main)
-	{
-		GameObject goal = null;
-		for (int i = 0; i < 1000 && ((goal = Piece("Goal")) == null || Profile.CurrentPlayer.Avatar.transform.position.x < goal.transform.position.x - 50); i++) Engine.Frame(0.02f);
-		Assert.NotNull(goal);
-		Engine.Contact(Profile.CurrentPlayer.Avatar, goal, true);
-		for (int i = 0; i < 1000 && main.CurrentPlayState != GamePlayStates.LevelIsFinished; i++) Engine.Frame(0.02f);
-		Wait(1);
-	}
-
 	static void Drag(GameObject go, float dx) { UIEventListener.Get(go).onDrag(go, new Vector2(dx, 0)); Engine.Frame(0.02f); }
-	static void Key(KeyCode key) { Input.Press(key); Engine.Frame(0.02f); }
 
 	[Fact]
 	public void ALevelIsPlayedFromThePortalsToTheGoal()
 	{
-		Main main = Start(1);
+		Main main = StartLevel(1);
 		Assert.Equal(GamePlayStates.WaitingForPlayerToBePicked, main.CurrentPlayState);
 		Assert.True(Level.GameObjectsArray.Count > 0 && Level.GameObjectsArray.TrueForAll(g => g.transform.parent == GameObject.Find("_Level").transform));
 		Assert.True(GameObject.Find("btnSelectNick").collider.enabled);
@@ -47,11 +27,12 @@ public class PlayTests : Play
 		Assert.Equal(450f, nick.Avatar.rigidbody.velocity.y);
 		Wait(0.5f);
 		Assert.True(nick.IsFalling);
-		Engine.Contact(nick.Avatar, Piece("Ground"), true);
+		Touch(nick.Avatar, Piece("Ground"));
 		Assert.True(nick.IsGrounded);
 		Assert.True(nick.Avatar.transform.position.x > x);
 
-		Finish(main);
+		Finish();
+		Wait(1);
 		Assert.Equal(PanelWinner.WinnerStatus.IN, main.wPanel.winnerStatus);
 		Assert.True(GameObject.Find("btnScoreContinue") != null && GameObject.Find("btnScoreReplay") != null);
 		Assert.Equal("Zombification Emancipation -- Level 1 -- 100% Complete", Find<UILabel>("WorldLevel").text);
@@ -63,25 +44,25 @@ public class PlayTests : Play
 	[Fact]
 	public void EveryCoinAndCrateMakesAClearThatOffersThemAgain()
 	{
-		Main main = Start(1);
+		Main main = StartLevel(1);
 		GamePlayer nick = Pick("Nick");
 		GameObject coin = Level.GameObjectsArray.Find(g => g.tag == "FireflySmall");
-		Engine.Contact(nick.Avatar, coin, true);
-		Engine.Contact(nick.Avatar, coin, true);
+		Touch(nick.Avatar, coin);
+		Touch(nick.Avatar, coin);
 		Assert.Equal(1, Level.NumberOfCoinsCollectedForThisLevel);
 		Assert.Equal("1/4", main.uiCollectibles._label.text);
 		Assert.Equal(Profile.TotalNumberOfCoins.ToString(), Find<UILabel>("TotalCoins").text);
-		Finish(main);
+		Finish();
 		Assert.Equal(1, Level.CurrentCountOfHowManyTimesThePlayerHasClearedThisLevel);
 
 		Host.Tap(GameObject.Find("btnScoreReplay"));
 		Wait(3);
 		Pick("Nick");
 		foreach (GameObject piece in Level.GameObjectsArray.ToArray())
-			if (piece.tag == "FireflySmall" || piece.tag == "FireflyLarge" || piece.tag == "Crate") Engine.Contact(nick.Avatar, piece, true);
+			if (piece.tag == "FireflySmall" || piece.tag == "FireflyLarge" || piece.tag == "Crate") Touch(nick.Avatar, piece);
 		Assert.Equal(4, Level.NumberOfCoinsCollectedForThisLevel);
 		Assert.Equal(5, Level.NumberOfCratesCollectedForThisLevel);
-		Finish(main);
+		Finish();
 		Assert.Equal(2, Level.CurrentCountOfHowManyTimesThePlayerHasClearedThisLevel);
 		Assert.Equal(0, Level.NumberOfCoinsCollectedForThisLevel);
 		Assert.False(Level.IsCoinAlreadyCollected(coin.GetComponent<BaseObjectScript>().CollectableIndex));
@@ -91,9 +72,9 @@ public class PlayTests : Play
 	[Fact]
 	public void ContinueAfterTheLevelPlaysTheNextLevel()
 	{
-		Main main = Start(1);
+		Main main = StartLevel(1);
 		Pick("Jane");
-		Finish(main);
+		Finish();
 		Host.Tap(GameObject.Find("btnScoreContinue"));
 		Wait(1);
 		Assert.Equal(2, Level.LevelNumber);
@@ -107,13 +88,13 @@ public class PlayTests : Play
 	[Fact]
 	public void ScoreButtonsWaitForTheEndThenReplayLeaveOrEnd()
 	{
-		Main main = Start(1);
+		Main main = StartLevel(1);
 		Pick("Nick");
 		Host.Tap(main.wPanel.btnScoreMap);
 		Engine.Frame(0.02f);
 		Assert.Equal("_Play", Application.loadedLevelName);
 		Assert.False(PlayerPrefs.HasKey("LoadScene"));
-		Finish(main);
+		Finish();
 		Host.Tap(GameObject.Find("btnScoreReplay"));
 		Wait(3);
 		Assert.Equal(1, Level.LevelNumber);
@@ -121,7 +102,7 @@ public class PlayTests : Play
 		Assert.Null(Profile.CurrentPlayer);
 
 		Pick("Nick");
-		Finish(main);
+		Finish();
 		Host.Tap(GameObject.Find("btnScoreStore"));
 		Assert.Equal("MainMenu", PlayerPrefs.GetString("LoadScene"));
 		Assert.Equal(-1024, PlayerPrefs.GetInt("MainMenuPosX"));
@@ -129,9 +110,9 @@ public class PlayTests : Play
 		Engine.Frame(0.02f);
 		Assert.Equal("LoadScene", Application.loadedLevelName);
 
-		main = Start(25);
+		main = StartLevel(25);
 		Pick("Nick");
-		Finish(main);
+		Finish();
 		Host.Tap(GameObject.Find("btnScoreContinue"));
 		Assert.Equal("_Outro", PlayerPrefs.GetString("LoadScene"));
 		Assert.Empty(Debug.Exceptions);
@@ -140,7 +121,7 @@ public class PlayTests : Play
 	[Fact]
 	public void PauseStopsTheLevelAndADragOnThePanelResumesIt()
 	{
-		Main main = Start(1);
+		Main main = StartLevel(1);
 		GamePlayer nick = Pick("Nick");
 		Key(KeyCode.P);
 		Wait(0.5f);
@@ -165,10 +146,7 @@ public class PlayTests : Play
 	[Fact]
 	public void PauseButtonsRestartOrLeaveAndShowOnlyWhereTheyApply()
 	{
-		Globals.SwitchCurrentGameProfile(1);
-		Profile.ChooseLevel(0);
-		Level.CutsceneWatched = true;
-		Main main = Start(0);
+		Main main = StartLevel(0);
 		Drag(GameObject.Find("btnJump"), -30);
 		Assert.Equal(PanelPause.PauseStatus.OUT, main.pPanel.pauseStatus);
 		Drag(GameObject.Find("btnJump"), -200);
@@ -177,7 +155,7 @@ public class PlayTests : Play
 		Assert.Null(GameObject.Find("btnPauseRestart"));
 		Assert.Null(GameObject.Find("btnPauseMap"));
 
-		main = Start(2);
+		main = StartLevel(2);
 		GamePlayer nick = Pick("Nick");
 		Wait(1);
 		Key(KeyCode.P);
@@ -204,7 +182,7 @@ public class PlayTests : Play
 	[Fact]
 	public void AWorldsFirstLevelTellsItsStoryAndItsTutorialShowsOnce()
 	{
-		Main main = Start(6);
+		Main main = StartLevel(6, storySeen: false);
 		GameObject panel = main.cPanel.gameObject;
 		Assert.True(panel.activeSelf);
 		Assert.True(main.cPanel.pages.Find("5").gameObject.activeSelf);
@@ -232,7 +210,7 @@ public class PlayTests : Play
 		Assert.True(hud.activeSelf);
 		Assert.Null(GameObject.Find("_Tutorial"));
 
-		main = Start(6);
+		main = StartLevel(6, storySeen: false);
 		Assert.False(main.cPanel.gameObject.activeSelf);
 		Assert.Null(GameObject.Find("_Tutorial"));
 		Assert.NotNull(GameObject.Find("HUD"));
@@ -243,16 +221,16 @@ public class PlayTests : Play
 	[Fact]
 	public void TheStoryOpensEachLaterWorldAndTheTutorialEachWorld()
 	{
-		Main main = Start(1);
+		Main main = StartLevel(1, storySeen: false);
 		Assert.False(main.cPanel.gameObject.activeSelf);
 		Assert.NotNull(GameObject.Find("_Tutorial"));
 
-		Start(6);
-		main = Start(7);
+		StartLevel(6, storySeen: false);
+		main = StartLevel(7, storySeen: false);
 		Assert.False(main.cPanel.gameObject.activeSelf);
 		Assert.Null(GameObject.Find("_Tutorial"));
 
-		main = Start(11);
+		main = StartLevel(11, storySeen: false);
 		Assert.True(main.cPanel.pages.Find("10").gameObject.activeSelf);
 		Assert.NotNull(GameObject.Find("_Tutorial"));
 		Assert.Empty(Debug.Exceptions);
@@ -261,7 +239,7 @@ public class PlayTests : Play
 	[Fact]
 	public void SoundSlidersSetEveryVolumeAndKeepIt()
 	{
-		Main main = Start(1);
+		Main main = StartLevel(1);
 		Key(KeyCode.P);
 		Wait(0.5f);
 		Find<UISlider>("SoundVolume").sliderValue = 0.3f;
@@ -273,7 +251,7 @@ public class PlayTests : Play
 		Assert.Equal(0.3f, PlayerPrefs.GetFloat("SoundVolume"));
 		Assert.Equal(0.2f, PlayerPrefs.GetFloat("MusicVolume"));
 
-		main = Start(1);
+		main = StartLevel(1);
 		Assert.Equal(0.3f, main.fodSoundFar.volume);
 		Assert.Equal(0.3f, GameObject.Find("PlayMenu").GetComponent<MenuPlay>().soundVolume.sliderValue);
 		Assert.Equal(0.2f, GameObject.Find("PlayMenu").GetComponent<MenuPlay>().musicVolume.sliderValue);
@@ -283,7 +261,7 @@ public class PlayTests : Play
 	[Fact]
 	public void TheDateTimeToggleShowsTheClockAndIsSavedWithTheProfile()
 	{
-		Main main = Start(1);
+		Main main = StartLevel(1);
 		Assert.False(main.dateTimeLabel.enabled);
 		Key(KeyCode.P);
 		Wait(0.5f);
@@ -291,7 +269,7 @@ public class PlayTests : Play
 		Assert.True(main.dateTimeLabel.enabled && main.dateTimeMark.enabled);
 		Assert.True(Profile.ShowDateTime);
 
-		main = Start(1);
+		main = StartLevel(1);
 		Assert.True(main.dateTimeLabel.enabled && main.dateTimeMark.enabled);
 		Globals.SwitchCurrentGameProfile(2);
 		Assert.False(Profile.ShowDateTime);

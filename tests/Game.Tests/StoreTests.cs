@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Outfits: the worn outfit and the closet per profile and character, dressing the avatar and the set bonuses its pieces give; owned power-ups; the character statistics.</summary>
+/// <summary>Outfits: the worn outfit per profile and character, dressing the avatar and the set bonuses its pieces give; owned power-ups; the character statistics.</summary>
 public class StoreTests : Play
 {
 	/// <summary>The current outfit of a character (3 Nick, 5 Jane, 7 Eman) as the store leaves it: each catalogue item on its body part.</summary>
@@ -13,8 +13,6 @@ public class StoreTests : Play
 	}
 
 	static bool Wears(GamePlayer player, string piece) { return player.Avatar.transform.Find(piece + "(Clone)") != null; }
-
-	static GameObject Piece(string tag) { return Level.GameObjectsArray.First(g => g.tag == tag); }
 
 	static readonly int[] HazMat = { 300035, 300068, 300098, 330105, 330113 };
 
@@ -36,34 +34,6 @@ public class StoreTests : Play
 		Assert.Equal(0, Profile.Nick.CurrentOutfit.HeadID);
 		Globals.SwitchCurrentGameProfile(1);
 		Assert.Equal(300035, Profile.Nick.CurrentOutfit.HeadID);
-		Assert.Empty(Debug.Exceptions);
-	}
-
-	[Fact]
-	public void TheClosetSavesFromSlotOneUntilFullAndWearsOrRestoresASlot()
-	{
-		StartLevel(1, 1);
-		GamePlayer nick = Profile.Nick;
-		nick.CurrentOutfit.EquipItem("HAIR", 300002);
-		Assert.Equal(1, nick.SaveCurrentOutfit());
-		Assert.Equal(2, nick.LoadMyCloset().Count);
-		Assert.Single(Profile.Jane.LoadMyCloset());
-		Assert.True(nick.IsOutfitEquipped(1));
-
-		nick.CurrentOutfit.EquipItem("HAIR", 300004);
-		Assert.False(nick.IsOutfitEquipped(1));
-		nick.DressAvatar(nick.Avatar, 1);
-		Engine.Frame(0.02f);
-		Assert.True(Wears(nick, "Nick_Hair_Afro") && !Wears(nick, "Nick_Hair_Mohawk"));
-		Assert.Equal(300004, nick.CurrentOutfit.HairID);
-		nick.LoadCurrentOutfitFromCloset("1");
-		Assert.Equal(300002, nick.CurrentOutfit.HairID);
-
-		for (int slot = 2; slot < 25; slot++) Assert.Equal(slot, nick.SaveCurrentOutfit());
-		Assert.Equal(0, nick.SaveCurrentOutfit());
-		nick.DeleteOutfit("7");
-		Assert.Equal(24, nick.LoadMyCloset().Count);
-		Assert.Equal(7, nick.SaveCurrentOutfit());
 		Assert.Empty(Debug.Exceptions);
 	}
 

@@ -5,32 +5,14 @@ using Xunit;
 /// <summary>The tutorial level 0 with its hints and mortarboard, the bonus level, and Eman found in crates.</summary>
 public class TutorialEmanTests : Play
 {
-	/// <summary>StartLevel, then past the first moments the game counts as a bash.</summary>
-	static Main Start(int level)
-	{
-		Main main = StartLevel(level);
-		Wait(1);
-		return main;
-	}
-
-	static GameObject Piece(string tag) { return Level.GameObjectsArray.First(g => g.tag == tag); }
 	static GameObject[] Coins() { return Level.GameObjectsArray.Where(g => g.GetComponent<CollectibleBaseScript>() != null && g.tag != "Crate").ToArray(); }
 
 	static string Hint(GameObject box) { return box.activeSelf ? box.transform.Find("Label").GetComponent<UILabel>().text : null; }
 
-	/// <summary>Runs until the goal is reached, meets it and runs until the score buttons show.</summary>
-	static void Finish(Main main)
-	{
-		GameObject goal = Piece("Goal");
-		for (int i = 0; i < 4000 && (!goal.activeInHierarchy || Profile.CurrentPlayer.Avatar.transform.position.x < goal.transform.position.x - 50); i++) Engine.Frame(0.02f);
-		Engine.Contact(Profile.CurrentPlayer.Avatar, goal, true);
-		for (int i = 0; i < 1000 && main.CurrentPlayState != GamePlayStates.LevelIsFinished; i++) Engine.Frame(0.02f);
-	}
-
 	[Fact]
 	public void TheTutorialHintsEachMoveAndEveryCoinEarnsTheMortarboard()
 	{
-		Main main = Start(0);
+		Main main = StartLevel(0);
 		Pick("Nick");
 		Touch(Player.Avatar, Piece("Fence"));
 		Assert.Equal("Jump! Jump!", Hint(main.publicHelpJumpBox));
@@ -40,7 +22,7 @@ public class TutorialEmanTests : Play
 		Assert.Null(Hint(main.publicHelpActionBox));
 
 		foreach (GameObject coin in Coins()) Touch(Player.Avatar, coin);
-		Finish(main);
+		Finish();
 		Assert.True(Profile.MortarboardAcheived);
 		Assert.Equal(1, PlayerPrefs.GetInt("MortarboardAchieved1"));
 		Assert.Equal(310001, Profile.Nick.CurrentOutfit.HairID);
@@ -52,7 +34,7 @@ public class TutorialEmanTests : Play
 	[Fact]
 	public void ArmsAskForPunchesAndAWallOnlyForAHigherJump()
 	{
-		Main main = Start(0);
+		Main main = StartLevel(0);
 		Pick("Nick");
 		Touch(Player.Avatar, Piece("ZombieArms"));
 		Assert.Equal("Punch! Punch!", Hint(main.publicHelpActionBox));
@@ -72,11 +54,11 @@ public class TutorialEmanTests : Play
 	[Fact]
 	public void TheMortarboardWaitsForTheHundredAndEleventhCoinAcrossRuns()
 	{
-		Main main = Start(0);
+		Main main = StartLevel(0);
 		Pick("Nick");
 		GameObject[] coins = Coins();
 		foreach (GameObject coin in coins.Take(110)) Touch(Player.Avatar, coin);
-		Finish(main);
+		Finish();
 		Assert.False(Profile.MortarboardAcheived);
 		Assert.NotEqual(310001, Profile.Nick.CurrentOutfit.HairID);
 
@@ -85,7 +67,7 @@ public class TutorialEmanTests : Play
 		Pick("Nick");
 		Touch(Player.Avatar, coins[110]);
 		Assert.Equal(111, Level.NumberOfCoinsCollectedForThisLevel);
-		Finish(main);
+		Finish();
 		Assert.True(Profile.MortarboardAcheived);
 		Assert.Empty(Debug.Exceptions);
 	}
@@ -122,7 +104,7 @@ public class TutorialEmanTests : Play
 	[Fact]
 	public void OutsideTheBonusTheAirJumpsRunOut()
 	{
-		Start(1);
+		StartLevel(1);
 		GamePlayer nick = Pick("Nick");
 		GameObject jump = GameObject.Find("btnJump");
 		Host.Tap(jump);
@@ -138,17 +120,17 @@ public class TutorialEmanTests : Play
 	{
 		Globals.SwitchCurrentGameProfile(1);
 		Profile.ChooseLevel(7);
-		Main main = Start(-1);
+		Main main = StartLevel(-1);
 		Pick("Jane");
-		Input.Press(KeyCode.P);
+		Key(KeyCode.P);
 		Wait(0.5f);
 		Assert.Equal(PanelPause.PauseStatus.IN, main.pPanel.pauseStatus);
 		Assert.Null(GameObject.Find("btnPauseRestart"));
 		Assert.Null(GameObject.Find("btnPauseMap"));
-		Input.Press(KeyCode.P);
+		Key(KeyCode.P);
 		Wait(0.5f);
 
-		Finish(main);
+		Finish();
 		Assert.NotNull(GameObject.Find("btnScoreContinue"));
 		Assert.Null(GameObject.Find("btnScoreReplay"));
 		Assert.Equal(7, Profile.LastLevelPlayed);
@@ -167,7 +149,7 @@ public class TutorialEmanTests : Play
 		Profile.EmanLegsFound = 6;
 		Profile.EmanChestFound = 11;
 		Profile.EmanHandsFound = 16;
-		Start(21);
+		StartLevel(21);
 		Pick("Nick");
 		Level.NumberOfCratesCollectedForThisWorld = 25;
 		Touch(Player.Avatar, Piece("Crate"));
@@ -175,7 +157,7 @@ public class TutorialEmanTests : Play
 		Assert.True(Profile.EmanFound);
 		Assert.NotNull(GameObject.Find("Starburst(Clone)/Junkman_Voltron(Clone)"));
 
-		Start(22);
+		StartLevel(22);
 		Assert.True(GameObject.Find("btnSelectEman").collider.enabled);
 		Assert.IsType<PlayerEman>(Pick("Eman"));
 		Assert.Equal(GamePlayStates.Playing, Find<Main>("_Main").CurrentPlayState);
@@ -194,7 +176,7 @@ public class TutorialEmanTests : Play
 		Profile.EmanLegsFound = 6;
 		Profile.EmanChestFound = 11;
 		Profile.EmanHeadFound = 21;
-		Start(2);
+		StartLevel(2);
 		Assert.Equal(Vector3.zero, Profile.Eman.Avatar.transform.position);
 		Assert.Equal(RigidbodyConstraints.FreezeAll, Profile.Eman.Avatar.rigidbody.constraints);
 		Assert.False(GameObject.Find("btnSelectEman").collider.enabled);
