@@ -207,7 +207,6 @@ public class JungleLavaTests : Play
 		Touch(nick, checkpoint);
 		RunTo(chicken);
 		Touch(nick, chicken);
-		Engine.Contact(nick, chicken, true);
 		Assert.Equal(5, Profile.TotalNumberOfCoins);
 		Touch(nick, GameObject.Find("WorldTriggerFloor"));
 		for (int i = 0; i < 1000 && Main.CurrentPlayState != GamePlayStates.Playing; i++) Engine.Frame(0.02f);
