@@ -14,6 +14,7 @@ public class LevelTests : Play
 	[Fact]
 	public void CoinsCratesAndPowerUpsPayAndEquip()
 	{
+		PlayerPrefs.SetInt("1_EmanLegs", 6);
 		GameObject nick = Start(6);
 		Touch(nick, Piece("GearLarge"));
 		Assert.Equal(5, Coins);
