@@ -19,7 +19,7 @@ public class LevelTests : Play
 		Touch(nick, Piece("GearLarge"));
 		Assert.Equal(5, Coins);
 		Assert.Equal("5", Find<UILabel>("TotalCoins").text);
-		Assert.Equal("1/4", Find<Main>("_Main").uiCollectibles._label.text);
+		Assert.Equal("1/4", Main.uiCollectibles._label.text);
 		Assert.Equal(1, Profile.CurrentPlayer.NumberOfGearsPlayerHasCollected);
 
 		GameObject crate = Piece("Crate");
@@ -104,7 +104,6 @@ public class LevelTests : Play
 	public void DeathRestartsFromTheLastCheckpoint()
 	{
 		GameObject nick = Start(1);
-		Main main = Find<Main>("_Main");
 		GameObject checkpoint = Piece("Checkpoint");
 		RunTo(checkpoint);
 		Touch(nick, checkpoint);
@@ -112,9 +111,9 @@ public class LevelTests : Play
 
 		Wait(0.5f);
 		Touch(nick, GameObject.Find("WorldTriggerFloor"));
-		Assert.Equal(GamePlayStates.Died, main.CurrentPlayState);
-		for (int i = 0; i < 500 && main.CurrentPlayState != GamePlayStates.Playing; i++) Engine.Frame(0.02f);
-		Assert.Equal(GamePlayStates.Playing, main.CurrentPlayState);
+		Assert.Equal(GamePlayStates.Died, Main.CurrentPlayState);
+		for (int i = 0; i < 500 && Main.CurrentPlayState != GamePlayStates.Playing; i++) Engine.Frame(0.02f);
+		Assert.Equal(GamePlayStates.Playing, Main.CurrentPlayState);
 		Assert.InRange(nick.transform.position.x, checkpoint.transform.position.x + 75, checkpoint.transform.position.x + 100);
 		Assert.Same(nick, Profile.CurrentPlayer.Avatar);
 		Assert.Empty(Debug.Exceptions);
@@ -145,11 +144,10 @@ public class LevelTests : Play
 	public void DyingBeforeAnyCheckpointStartsTheLevelOver()
 	{
 		GameObject nick = Start(16);
-		Main main = Find<Main>("_Main");
 		Wait(1);
 		Touch(nick, GameObject.Find("WorldTriggerFloor"));
 		Wait(4);
-		Assert.Equal(GamePlayStates.WaitingForPlayerToBePicked, main.CurrentPlayState);
+		Assert.Equal(GamePlayStates.WaitingForPlayerToBePicked, Main.CurrentPlayState);
 		Assert.Null(Profile.CurrentPlayer);
 		Assert.Equal(Level.InitialStartingPosition, Level.LastSavePoint);
 		Assert.Equal(Level.InitialStartingPosition.x, nick.transform.position.x, 1);

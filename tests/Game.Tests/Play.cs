@@ -63,7 +63,7 @@ public abstract class Play : System.IDisposable
 		if (storySeen) Level.CutsceneWatched = true;
 		Load("_Play");
 		Wait(Mathf.Max(0.5f, 1.6f - Time.time));
-		return Find<Main>("_Main");
+		return Main;
 	}
 
 	/// <summary>StartLevel, then the character picked (Nick unless told); the avatar.</summary>

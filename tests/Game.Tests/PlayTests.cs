@@ -110,8 +110,7 @@ public class PlayTests : Play
 		Engine.Frame(0.02f);
 		Assert.Equal("LoadScene", Application.loadedLevelName);
 
-		main = StartLevel(25);
-		Pick("Nick");
+		Start(25);
 		Finish();
 		Host.Tap(GameObject.Find("btnScoreContinue"));
 		Assert.Equal("_Outro", PlayerPrefs.GetString("LoadScene"));

@@ -80,8 +80,7 @@ public class StoreTests : Play
 	[Fact]
 	public void StatisticsAreKeptPerProfileAndCharacter()
 	{
-		StartLevel(6, 1);
-		Touch(Pick("Nick").Avatar, Piece("GearLarge"));
+		Touch(Start(6), Piece("GearLarge"));
 		StartLevel(6, 2);
 		GamePlayer jane = Pick("Jane");
 		Touch(jane.Avatar, Piece("GearLarge"));

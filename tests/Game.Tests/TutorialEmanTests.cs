@@ -54,8 +54,7 @@ public class TutorialEmanTests : Play
 	[Fact]
 	public void TheMortarboardWaitsForTheHundredAndEleventhCoinAcrossRuns()
 	{
-		Main main = StartLevel(0);
-		Pick("Nick");
+		Start(0);
 		GameObject[] coins = Coins();
 		foreach (GameObject coin in coins.Take(110)) Touch(Player.Avatar, coin);
 		Finish();
@@ -149,8 +148,7 @@ public class TutorialEmanTests : Play
 		Profile.EmanLegsFound = 6;
 		Profile.EmanChestFound = 11;
 		Profile.EmanHandsFound = 16;
-		StartLevel(21);
-		Pick("Nick");
+		Start(21);
 		Level.NumberOfCratesCollectedForThisWorld = 25;
 		Touch(Player.Avatar, Piece("Crate"));
 		Assert.Equal(21, Profile.EmanHeadFound);
@@ -160,7 +158,7 @@ public class TutorialEmanTests : Play
 		StartLevel(22);
 		Assert.True(GameObject.Find("btnSelectEman").collider.enabled);
 		Assert.IsType<PlayerEman>(Pick("Eman"));
-		Assert.Equal(GamePlayStates.Playing, Find<Main>("_Main").CurrentPlayState);
+		Assert.Equal(GamePlayStates.Playing, Main.CurrentPlayState);
 
 		Load("MainMenu");
 		Wait(1.1f);
