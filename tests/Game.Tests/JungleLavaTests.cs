@@ -127,7 +127,6 @@ public class JungleLavaTests : Play
 	public void ASwingVineIsCaughtOnlyWithTheActionHeldAndOnceALife()
 	{
 		GameObject nick = Start(16), vine = Piece("SwingVine").transform.Find("Vine").gameObject;
-		RunTo(vine);
 		Touch(nick, vine);
 		Assert.Equal(PlayerState.PLAYING, Player.CurrentState);
 
@@ -203,9 +202,7 @@ public class JungleLavaTests : Play
 	public void AChickenCaughtAfterTheCheckpointStaysCaughtOnRetry()
 	{
 		GameObject nick = Start(16), checkpoint = Piece("Checkpoint"), chicken = Level.GameObjectsArray.Last(g => g.tag == "ChickenLarge");
-		RunTo(checkpoint);
 		Touch(nick, checkpoint);
-		RunTo(chicken);
 		Touch(nick, chicken);
 		Assert.Equal(5, Profile.TotalNumberOfCoins);
 		Touch(nick, GameObject.Find("WorldTriggerFloor"));

@@ -105,7 +105,6 @@ public class LevelTests : Play
 	{
 		GameObject nick = Start(1);
 		GameObject checkpoint = Piece("Checkpoint");
-		RunTo(checkpoint);
 		Touch(nick, checkpoint);
 		Assert.Equal(checkpoint.GetComponent<BaseObjectScript>().CollectableIndex, Level.LastCheckPointIndexCleared);
 
@@ -124,9 +123,7 @@ public class LevelTests : Play
 	{
 		GameObject nick = Start(1);
 		GameObject checkpoint = Piece("Checkpoint"), coin = Level.GameObjectsArray.Last(g => g.tag == "FireflyLarge");
-		RunTo(checkpoint);
 		Touch(nick, checkpoint);
-		RunTo(coin);
 		Touch(nick, coin);
 		Wait(1);
 		Touch(nick, GameObject.Find("WorldTriggerFloor"));

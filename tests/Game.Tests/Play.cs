@@ -83,8 +83,7 @@ public abstract class Play : System.IDisposable
 	/// <summary>The two meet, once the level has drawn the piece if it is still ahead; then one frame.</summary>
 	protected static void Touch(GameObject a, GameObject piece)
 	{
-		if (!piece.activeInHierarchy) RunTo(piece);
-		Engine.Contact(a, piece, true);
+		Engine.Contact(a, RunTo(piece), true);
 		Engine.Frame(0.02f);
 	}
 
