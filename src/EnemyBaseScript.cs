@@ -77,6 +77,17 @@ public class EnemyBaseScript : BaseObjectScript {
 		if (_LogDeath) player.LogEnemyDeath(tag);
 	}
 	
+	/// <summary>
+	/// Lets the player go on if it is this enemy they are fighting.
+	/// </summary>
+	protected void DisengageIfFighting()
+	{
+		if (Globals.CurrentProfile.CurrentPlayer.CurrentEnemyFighting == gameObject)
+		{
+			Globals.CurrentProfile.CurrentLevelPlaying.ExecuteDisengageEnemy(gameObject);
+		}
+	}
+	
 	public virtual void Move()
 	{
 	}

@@ -14,10 +14,7 @@ public class Enemy_CarniPlant : EnemyBaseScript {
 	
 	public override void Die(bool _LogDeath)
 	{
-		if (Globals.CurrentProfile.CurrentPlayer.CurrentEnemyFighting == gameObject)
-		{
-			Globals.CurrentProfile.CurrentLevelPlaying.ExecuteDisengageEnemy(gameObject);
-		}
+		DisengageIfFighting();
 		
 		base.Die(_LogDeath);
 		if (_LogDeath) { Globals.CurrentProfile.CurrentPlayer.NumberOfCarniplantsPlayerHasKilled++; }

@@ -49,7 +49,7 @@ public class Enemy_Fireball : EnemyBaseScript {
 		transform.position = pos;
 		if (furthest) { MaxFireBallX = pos.x; }
 		
-		if (!avoided && pos.x < Globals.CurrentProfile.CurrentPlayer.Avatar.transform.position.x)
+		if (!avoided && pos.x < Globals.CurrentProfile.CurrentPlayer.WorldPosition.x)
 		{
 			avoided = true;
 			Globals.CurrentProfile.CurrentLevelPlaying.FireballCount--;

@@ -31,7 +31,7 @@ public class Enemy_IceBall : EnemyBaseScript {
 	{
 		if (tumbling && !avoided)
 		{
-			Vector3 player = Globals.CurrentProfile.CurrentPlayer.Avatar.transform.position;
+			Vector3 player = Globals.CurrentProfile.CurrentPlayer.WorldPosition;
 			if (transform.position.x - player.x > 100 && Mathf.Abs(transform.position.y - player.y) < 200)
 			{
 				avoided = true;

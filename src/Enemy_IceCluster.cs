@@ -8,10 +8,7 @@ public class Enemy_IceCluster : EnemyBaseScript {
 	
 	public override void Die(bool _LogDeath)
 	{
-		if (Globals.CurrentProfile.CurrentPlayer.CurrentEnemyFighting == gameObject)
-		{
-			Globals.CurrentProfile.CurrentLevelPlaying.ExecuteDisengageEnemy(gameObject);
-		}
+		DisengageIfFighting();
 		
 		base.Die(_LogDeath);
 		if (_LogDeath) { Globals.CurrentProfile.CurrentPlayer.NumberOfIceClustersPlayerHasDestroyed++; }

@@ -24,6 +24,14 @@ public class Enemy_LavaGator : EnemyBaseScript {
 	public float gatorSpeed = 12.0f;
 	
 	protected Vector3 swimPos;
+	
+	/// <summary>
+	/// Swimming, and no more than 190 behind the player.
+	/// </summary>
+	protected bool NearPlayer
+	{
+		get { return eState == EnemyState.Swim && transform.position.x - Globals.CurrentProfile.CurrentPlayer.WorldPosition.x > -190; }
+	}
 	bool movedUp;
 	bool rideCounted;
 	
@@ -84,7 +92,7 @@ public class Enemy_LavaGator : EnemyBaseScript {
 		
 		GameLevel level = Globals.CurrentProfile.CurrentLevelPlaying;
 		Vector3 move = transform.position;
-		if (eState == EnemyState.Rider || move.x - Globals.CurrentProfile.CurrentPlayer.Avatar.transform.position.x > 50)
+		if (eState == EnemyState.Rider || move.x - Globals.CurrentProfile.CurrentPlayer.WorldPosition.x > 50)
 		{
 			move.x += level.CurrentLevelSpeed * Time.deltaTime * 38.0f * level.PlayingSpeedFactor;
 		}

@@ -15,7 +15,7 @@ public class Enemy_LavaGatorMED : Enemy_LavaGator {
 	{
 		base.Move();
 		
-		if (eState == EnemyState.Swim && !leapt && transform.position.x - Globals.CurrentProfile.CurrentPlayer.Avatar.transform.position.x > -190)
+		if (!leapt && NearPlayer)
 		{
 			leapt = true;
 			leapVelocity = leapSpeed;

@@ -12,7 +12,7 @@ public class Enemy_LavaGatorSM : Enemy_LavaGator {
 		
 		base.Move();
 		
-		if (eState == EnemyState.Swim && transform.position.x - Globals.CurrentProfile.CurrentPlayer.Avatar.transform.position.x > -190)
+		if (NearPlayer)
 		{
 			// The player's lane is at z -358.
 			Vector3 pos = transform.position;

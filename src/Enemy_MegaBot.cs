@@ -77,11 +77,8 @@ public class Enemy_MegaBot : EnemyBaseScript {
 		CancelInvoke("Shoot");
 		walking = false;
 		
-		if (Globals.CurrentProfile.CurrentPlayer.CurrentEnemyFighting == gameObject)
-		{
-			// Puts the gun away and lets the player run on.
-			Globals.CurrentProfile.CurrentLevelPlaying.ExecuteDisengageEnemy(gameObject);
-		}
+		// Puts the gun away and lets the player run on.
+		DisengageIfFighting();
 		
 		base.Die(_LogDeath);
 		if (_LogDeath) { Globals.CurrentProfile.CurrentPlayer.NumberOfMegabotsPlayerHasDestroyed++; }
