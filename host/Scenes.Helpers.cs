@@ -44,10 +44,9 @@ public static partial class Scenes
 		dialog.goSuccess = Obj("Success", panel.transform);
 		dialog.successProfileName = Add<UILabel>("SuccessProfileName", dialog.goSuccess.transform);
 		dialog.goSuccess.SetActive(false);
-		GameObject fade = Obj("DialogFade", null, typeof(BoxCollider), typeof(UISlicedSprite));
-		dialog.fadeSprite = fade.GetComponent<UISlicedSprite>();
+		dialog.fadeSprite = Fade("DialogFade", null);
 		dialog.fadeSprite.enabled = false;
-		dialog.fadeCollider = fade.GetComponent<BoxCollider>();
+		dialog.fadeCollider = dialog.fadeSprite.GetComponent<BoxCollider>();
 		dialog.fadeCollider.enabled = false;
 		dialog.btnOK = Button("btnOK", panel.transform);
 		dialog.btnOK.SetActive(false);
@@ -90,15 +89,13 @@ public static partial class Scenes
 		LightCones cone = Obj("LightCone", null, typeof(MeshRenderer), typeof(LightCones)).GetComponent<LightCones>();
 		cone.transform.localPosition = new Vector3(1000, 0, 0);
 		cone.enabled = false;
-		GameObject trigger = Obj("LightConeTrigger", null, typeof(BoxCollider), typeof(LightConeTrigger));
-		trigger.collider.isTrigger = true;
+		GameObject trigger = Trigger("LightConeTrigger", null, typeof(LightConeTrigger));
 		trigger.GetComponent<LightConeTrigger>().lightCones = cone;
 		GameObject player = Obj("Player", null, typeof(CapsuleCollider));
 		player.tag = "Player";
 		player.transform.localPosition = new Vector3(887.5f, 0, 0);
 
-		GameObject powerUp = Obj("PowerUp", null, typeof(BoxCollider), typeof(FloatStuff), typeof(PowerUpFX));
-		powerUp.collider.isTrigger = true;
+		GameObject powerUp = Trigger("PowerUp", null, typeof(FloatStuff), typeof(PowerUpFX));
 		PowerUpFX fx = powerUp.GetComponent<PowerUpFX>();
 		fx.mRend = new Renderer[] { Obj("Model", powerUp.transform, typeof(MeshRenderer)).renderer };
 		fx.aura = Obj("Aura", powerUp.transform, typeof(ParticleSystem)).particleSystem;

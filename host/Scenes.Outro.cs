@@ -9,7 +9,7 @@ public static partial class Scenes
 		GameObject strip = Obj("OutroPanels", null);
 		MenuOutro outro = strip.AddComponent<MenuOutro>();
 		outro.outro = true;
-		outro.panelFade = Obj("PanelFade", null, typeof(BoxCollider), typeof(UISlicedSprite)).GetComponent<UISlicedSprite>();
+		outro.panelFade = Fade("PanelFade", null);
 		Panes(outro, 5);
 	}
 }

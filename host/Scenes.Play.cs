@@ -13,15 +13,10 @@ public static partial class Scenes
 	/// <summary>Every outfit piece the avatars can wear: a prefab holding one skinned mesh, registered under its path.</summary>
 	public static void Gear()
 	{
-		foreach (string path in DefaultGear) Piece(path);
+		foreach (string path in DefaultGear) Prefab(path, null, null, typeof(SkinnedMeshRenderer));
 		foreach (string[,] table in new[] { StoreNick.storeItems, StoreJane.storeItems, StoreEman.storeItems })
 			for (int i = 0; i <= table.GetUpperBound(0); i++)
-				if (table[i, 10].Length > 0) Piece(table[i, 10]);
-	}
-
-	static void Piece(string path)
-	{
-		Resources.Register(path, Obj(path.Substring(path.LastIndexOf('/') + 1), null, typeof(SkinnedMeshRenderer)));
+				if (table[i, 10].Length > 0) Prefab(table[i, 10], null, null, typeof(SkinnedMeshRenderer));
 	}
 
 	static partial void Play()
@@ -65,7 +60,7 @@ public static partial class Scenes
 		menu.panelScore = main.wPanel.gameObject;
 
 		menu.panelScreenFade = Obj("PanelScreenFade", ui);
-		menu.panelFade = Obj("PanelFade", menu.panelScreenFade.transform, typeof(BoxCollider), typeof(UISlicedSprite)).GetComponent<UISlicedSprite>();
+		menu.panelFade = Fade("PanelFade", menu.panelScreenFade.transform);
 
 		// The story panel: one page per cutscene, named by the number Main gives it (a world's first level less one).
 		main.cPanel = Add<Cutscenes>("PanelCutscene", ui);
@@ -141,7 +136,7 @@ public static partial class Scenes
 		tutorial.btnNext1 = Button("btnNext1", tutorial.transform);
 		tutorial.btnNext2 = Button("btnNext2", Obj("Page2", tutorial.transform).transform);
 		tutorial.btnNext2.transform.parent.localPosition = new Vector3(5120, 0, 0);
-		tutorial.panelFade = Obj("TutorialFade", tutorial.transform, typeof(BoxCollider), typeof(UISlicedSprite)).GetComponent<UISlicedSprite>();
+		tutorial.panelFade = Fade("TutorialFade", tutorial.transform);
 	}
 
 	static GameObject HelpBox(string name, Transform parent)

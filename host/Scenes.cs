@@ -48,6 +48,12 @@ public static partial class Scenes
 		return Obj(name, parent, typeof(BoxCollider), typeof(UISlicedSprite));
 	}
 
+	/// <summary>A screen fade: a sprite whose collider holds back taps while it shows.</summary>
+	static UISlicedSprite Fade(string name, Transform parent)
+	{
+		return Button(name, parent).GetComponent<UISlicedSprite>();
+	}
+
 	public static void Camera(string name)
 	{
 		Obj(name, null, typeof(Camera), typeof(AudioListener)).tag = "MainCamera";
@@ -66,7 +72,7 @@ public static partial class Scenes
 		intro.audioParent = Obj("IntroMusic", null, typeof(AudioSource)).transform;
 		intro.sfxLoop = Add<AudioSource>("SfxLoop", null);
 		intro.sfxOneShot = Add<AudioSource>("SfxOneShot", null);
-		intro.panelFade = Obj("PanelFade", null, typeof(BoxCollider), typeof(UISlicedSprite)).GetComponent<UISlicedSprite>();
+		intro.panelFade = Fade("PanelFade", null);
 		Panes(intro, 7);
 	}
 
@@ -133,7 +139,7 @@ public static partial class Scenes
 		MenuLoadScreen loader = Obj("LoadScreen", null).AddComponent<MenuLoadScreen>();
 		Transform t = loader.transform;
 		loader.thisScene = loader.gameObject;
-		loader.panelFade = Obj("PanelFade", t, typeof(BoxCollider), typeof(UISlicedSprite)).GetComponent<UISlicedSprite>();
+		loader.panelFade = Fade("PanelFade", t);
 		loader.introGraphic = Add<UITexture>("IntroGraphic", t);
 		loader.border1 = Add<UITexture>("Border1", t);
 		loader.border2 = Add<UITexture>("Border2", t);
