@@ -131,11 +131,11 @@ namespace UnityEngine
 	public class Texture2D : Texture { }
 	public class RenderTexture : Texture { }
 
+	/// <summary>Nothing draws, so a shader property set on it goes nowhere.</summary>
 	public class Material : Object
 	{
-		readonly Dictionary<string, object> values = new Dictionary<string, object>();
-		public void SetColor(string property, Color c) { values[property] = c; }
-		public void SetVector(string property, Vector4 v) { values[property] = v; }
+		public void SetColor(string property, Color c) { }
+		public void SetVector(string property, Vector4 v) { }
 	}
 
 	public class Renderer : Component

@@ -12,7 +12,7 @@ namespace UnityEngine
 		static readonly List<GameObject> live = new List<GameObject>();
 		static readonly Dictionary<GameObject, bool> activeCache = new Dictionary<GameObject, bool>();
 		static List<GameObject> suspended;
-		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
 
 		class Timed { public float at; public float repeat = -1; public MonoBehaviour owner; public string method; public Action action; public bool cancelled; }
 		static readonly List<Timed> timed = new List<Timed>();
@@ -83,7 +83,7 @@ namespace UnityEngine
 			if (mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Call(mb, "OnEnable");
 		}
 
-		internal static void ActiveChanged(GameObject go, bool was)
+		internal static void ActiveChanged(GameObject go)
 		{
 			if (go.isAsset) return;
 			foreach (Transform t in Tree(go.transform)) Refresh(t.gameObject);
@@ -229,19 +229,9 @@ namespace UnityEngine
 
 		// ---- messages ----
 
-		internal static Type FindType(string name)
-		{
-			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-			{
-				Type t = a.GetType(name);
-				if (t != null) return t;
-			}
-			return null;
-		}
-
 		static MethodInfo Find(Type type, string name, bool hasValue)
 		{
-			string key = type.FullName + ":" + name + ":" + hasValue;
+			(Type, string, bool) key = (type, name, hasValue);
 			MethodInfo m;
 			if (methods.TryGetValue(key, out m)) return m;
 			for (Type t = type; t != null && m == null; t = t.BaseType)
@@ -321,10 +311,10 @@ namespace UnityEngine
 		static IEnumerable<MonoBehaviour> Running()
 		{
 			List<MonoBehaviour> r = new List<MonoBehaviour>();
-			foreach (GameObject go in live.ToArray())
+			foreach (GameObject go in live)
 			{
 				if (go.destroyed || !go.activeInHierarchy) continue;
-				foreach (Component c in go.components.ToArray())
+				foreach (Component c in go.components)
 				{
 					MonoBehaviour mb = c as MonoBehaviour;
 					if (mb != null && mb.awoken && mb.enabled) r.Add(mb);

@@ -72,6 +72,7 @@ namespace UnityEngine
 
 		internal void StepCoroutines()
 		{
+			if (coroutines.Count == 0) return;
 			foreach (Coroutine c in coroutines.ToArray())
 			{
 				if (destroyed || !gameObject.activeInHierarchy) break;

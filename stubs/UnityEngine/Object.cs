@@ -88,15 +88,13 @@ namespace UnityEngine
 		public void SetActive(bool value)
 		{
 			if (activeSelfValue == value) return;
-			bool was = activeInHierarchy;
 			activeSelfValue = value;
-			Engine.ActiveChanged(this, was);
+			Engine.ActiveChanged(this);
 		}
 		public void SetActiveRecursively(bool value)
 		{
-			bool was = activeInHierarchy;
 			SetSelfTree(value);
-			Engine.ActiveChanged(this, was);
+			Engine.ActiveChanged(this);
 		}
 		void SetSelfTree(bool value)
 		{

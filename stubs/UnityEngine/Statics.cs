@@ -40,7 +40,7 @@ namespace UnityEngine
 	{
 		public static string loadedLevelName = "";
 		public static int targetFrameRate = -1;
-		static string dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "game");
+		internal static string dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "game");
 		/// <summary>The folder exists once asked for, as on a device.</summary>
 		public static string persistentDataPath { get { Directory.CreateDirectory(dataPath); return dataPath; } set { dataPath = value; } }
 		public static void LoadLevel(string name) { Engine.RequestLevel(name, false); }
@@ -60,9 +60,9 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (values != null && loadedFrom == Application.persistentDataPath) return values;
+				if (values != null && loadedFrom == Application.dataPath) return values;
 				values = new Dictionary<string, object>();
-				loadedFrom = Application.persistentDataPath;
+				loadedFrom = Application.dataPath;
 				if (System.IO.File.Exists(File))
 					foreach (string line in System.IO.File.ReadAllLines(File))
 					{
@@ -79,7 +79,6 @@ namespace UnityEngine
 
 		public static void Save()
 		{
-			Directory.CreateDirectory(Application.persistentDataPath);
 			List<string> lines = new List<string>();
 			foreach (KeyValuePair<string, object> kv in Values)
 			{
@@ -153,21 +152,21 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), held = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
 		static readonly List<KeyCode> pressed = new List<KeyCode>();
 		public static DeviceOrientation deviceOrientation = DeviceOrientation.LandscapeLeft;
 		public static Vector3 acceleration = Vector3.zero;
 
 		/// <summary>The host's key: down for the next frame, up for the one after.</summary>
-		public static void Press(KeyCode key) { down.Add(key); held.Add(key); pressed.Add(key); }
+		public static void Press(KeyCode key) { down.Add(key); pressed.Add(key); }
 		internal static void EndFrame()
 		{
 			up.Clear();
-			foreach (KeyCode k in pressed) if (!down.Contains(k)) { held.Remove(k); up.Add(k); }
+			foreach (KeyCode k in pressed) if (!down.Contains(k)) up.Add(k);
 			pressed.RemoveAll(k => up.Contains(k));
 			down.Clear();
 		}
-		internal static void Clear() { down.Clear(); held.Clear(); up.Clear(); pressed.Clear(); }
+		internal static void Clear() { down.Clear(); up.Clear(); pressed.Clear(); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
 	}

@@ -21,13 +21,12 @@ namespace UnityEngine
 			{
 				Vector3 p = position;
 				Quaternion r = rotation;
-				bool was = gameObject.activeInHierarchy;
 				if (parentValue != null) parentValue.children.Remove(this);
 				parentValue = value;
 				if (value != null) value.children.Add(this);
 				position = p;
 				rotation = r;
-				Engine.ActiveChanged(gameObject, was);
+				Engine.ActiveChanged(gameObject);
 			}
 		}
 		/// <summary>Sets the parent keeping the local values (the host uses this when it builds a scene).</summary>
