@@ -8,5 +8,5 @@ public class BulletCollisions : MonoBehaviour {
 	public delegate void TriggerHandler(Collider collider);
 	public static event TriggerHandler onTriggerEnter;
 	
-	public void OnTriggerEnter(Collider collider) { onTriggerEnter(collider); }
+	public void OnTriggerEnter(Collider collider) { if (onTriggerEnter != null) onTriggerEnter(collider); }
 }

@@ -13,8 +13,8 @@ public class Collisions : MonoBehaviour {
 	public static event CollisionHandler onCollisionEnter;
 	public static event CollisionHandler onCollisionExit;
 	
-	public void OnTriggerEnter(Collider collider) { onTriggerEnter(collider, this.gameObject); }
-	public void OnTriggerExit(Collider collider) { onTriggerExit(collider, this.gameObject); }
-	public void OnCollisionEnter(Collision collision) { onCollisionEnter(collision); }
-	public void OnCollisionExit(Collision collision) { onCollisionExit(collision); }
+	public void OnTriggerEnter(Collider collider) { if (onTriggerEnter != null) onTriggerEnter(collider, this.gameObject); }
+	public void OnTriggerExit(Collider collider) { if (onTriggerExit != null) onTriggerExit(collider, this.gameObject); }
+	public void OnCollisionEnter(Collision collision) { if (onCollisionEnter != null) onCollisionEnter(collision); }
+	public void OnCollisionExit(Collision collision) { if (onCollisionExit != null) onCollisionExit(collision); }
 }

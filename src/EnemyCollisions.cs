@@ -9,5 +9,5 @@ public class EnemyCollisions : MonoBehaviour {
 	public delegate void TriggerHandler(Collider collider, GameObject go);
 	public static event TriggerHandler onTriggerEnter;
 	
-	public void OnTriggerEnter(Collider collider) { onTriggerEnter(collider, this.gameObject); }
+	public void OnTriggerEnter(Collider collider) { if (onTriggerEnter != null) onTriggerEnter(collider, this.gameObject); }
 }

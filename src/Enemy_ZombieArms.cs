@@ -3,14 +3,15 @@ using UnityEngine;
 public class Enemy_ZombieArms : EnemyBaseScript
 {
 	/// <summary>
-	/// Clip names are built from the object name, so each object needs its own "_Start", "_Attack"
-	/// and "_Struggle" clips.
+	/// Clip names are built from the object name without "(Clone)", so each object needs its own
+	/// "_Start", "_Attack" and "_Struggle" clips.
 	/// </summary>
 	public void WakeUp(){
 		Animation anim = gameObject.animation;
-		anim.Play(transform.name+"_Start");
-		anim.CrossFadeQueued(transform.name+"_Attack");
-		anim.CrossFadeQueued (transform.name+"_Struggle");
+		string clip = transform.name.Replace("(Clone)", string.Empty);
+		anim.Play(clip+"_Start");
+		anim.CrossFadeQueued(clip+"_Attack");
+		anim.CrossFadeQueued (clip+"_Struggle");
 		// Delays the sound by half a second after the rise begins.
 		Invoke ("AttackSound", 0.5f);
 	}
@@ -56,16 +57,17 @@ public class Enemy_ZombieArms : EnemyBaseScript
 		base.Reset (show);
 		
 		Animation anim = gameObject.animation;
+		string clip = transform.name.Replace("(Clone)", string.Empty);
 		
 		// Rewinds every clip to its first frame so a reused enemy starts from its initial pose.
 		anim.Stop();
-		anim[transform.name+"_Start"].time = 0;
+		anim[clip+"_Start"].time = 0;
 		gameObject.SampleAnimation(anim.clip, 0);
-		anim[transform.name+"_Attack"].time = 0;
+		anim[clip+"_Attack"].time = 0;
 		gameObject.SampleAnimation(anim.clip, 0);
-		anim[transform.name+"_Struggle"].time = 0;
+		anim[clip+"_Struggle"].time = 0;
 		gameObject.SampleAnimation(anim.clip,0);
-		anim[transform.name+"_Die"].time = 0;
+		anim[clip+"_Die"].time = 0;
 		gameObject.SampleAnimation(anim.clip,0);
 	}
 	

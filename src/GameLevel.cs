@@ -352,9 +352,10 @@ public class GameLevel
             // Numbers from 26 to 49 are clamped to 25, the last level of LAVA. Numbers of 50 and
             // above, including the endless numbers, are left as they are.
             if (currentLevel < 50 && currentLevel > 25 && currentLevel < 50) { currentLevel = 25; }
-            // Changing level zeroes this run's coin and crate tallies before the level is
-            // re-initialised.
+            // Changing level zeroes this run's coin and crate tallies and forgets the cached clear
+            // count before the level is re-initialised.
             CurrentCoinValueCollectedThisRun = CurrentCratesCollectedThisRun = 0;
+            CurrentClearRun = -1;
 
             InitializeTheLevel();
         }
@@ -2111,8 +2112,7 @@ public class GameLevel
     #region object distroy/reset/assignation
     /// <summary>
     /// Destroys up to the given number of objects, starting at ObjectResetIndexStart. It returns
-    /// the next index, or 0 once the list has been cleared. The last object is not passed to
-    /// Destroy; it is only removed by Clear.
+    /// the next index, or 0 once the last object is destroyed, the list cleared and the index reset.
     /// </summary>
     public int DestroyEntireLevel(int howManyObjectsToDestroy_)
     {
@@ -2125,7 +2125,9 @@ public class GameLevel
 
             if (ObjectResetIndexStart == GameObjectsArray.Count - 1)
             {
+                UnityEngine.Object.Destroy((GameObject)GameObjectsArray[ObjectResetIndexStart]);
                 GameObjectsArray.Clear();
+                ObjectResetIndexStart = 0;
                 return 0;
             }
             else
@@ -2396,10 +2398,10 @@ public class GameLevel
 
 #region interp movement
 
-        float currentCameraX = Mathf.Lerp(_cam.transform.position.x, playerCurrentPosition.x + 56f, Time.deltaTime * deltaStep_);
+        float currentCameraX = Mathf.Lerp(_cam.transform.position.x, destination.x, Time.deltaTime * deltaStep_);
         float currentCameraZ = Mathf.Lerp(_cam.transform.position.z, destination.z, Time.deltaTime * deltaStep_);
 
-        destination.x = Mathf.Abs(currentCameraX - playerCurrentPosition.x + 56f) > 0.1f ? currentCameraX : playerCurrentPosition.x + 56f;
+        destination.x = Mathf.Abs(currentCameraX - destination.x) > 0.1f ? currentCameraX : destination.x;
         destination.z = Mathf.Abs(currentCameraZ - destination.z) > 5 ? currentCameraZ : destination.z;
 
         // The final camera x is published globally for other scripts.
@@ -2751,7 +2753,7 @@ public class GameLevel
         }
         set
         {
-            can_character_shoot = true;
+            can_character_shoot = value;
         }
     }
     public bool isFireBallPresent { get { return false; } }

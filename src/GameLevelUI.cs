@@ -83,14 +83,16 @@ public class GameLevelUI : MonoBehaviour {
 	public GamePlayStates CurrentPlayState = GamePlayStates.Intro;
 	
 	/// <summary>
-	/// Stamps timeOfLastPlayStateChange only when the requested state differs from
-	/// CurrentPlayState, so repeated requests for the same state keep the original timestamp.
-	/// CurrentPlayState is not written here, and the method returns false on every path.
+	/// Switches to the requested state and stamps timeOfLastPlayStateChange only when it differs
+	/// from CurrentPlayState, so repeated requests for the same state keep the original timestamp.
+	/// Returns whether the state changed.
 	/// </summary>
 	public bool ChangeGamePlayState(GamePlayStates _newState) {
 		if (CurrentPlayState != _newState) {
 			//Change the game play current time, so that we can retrive it if the state changed of need to display some animation that takes time
 			timeOfLastPlayStateChange = Time.realtimeSinceStartup;
+			CurrentPlayState = _newState;
+			return true;
 		}
 		return false;
 	}

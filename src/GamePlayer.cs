@@ -1953,11 +1953,10 @@ public class GamePlayer : MonoBehaviour
         }
 
         // The resistance value is a probability. A bonus total of 0.3 gives a 30% chance of
-        // immunity per check. With no bonus key the chance is 0, and Range can still return 0f, so
-        // a roll of exactly 0 passes.
+        // immunity per check. With no bonus key the chance is 0, and no roll passes.
         float _generatedChance = UnityEngine.Random.Range(0f,1f);
 
-        if (_generatedChance <= _playerResistantTo)
+        if (_generatedChance < _playerResistantTo)
         {
             SuitAuraPlay();
             _result = true;

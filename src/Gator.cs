@@ -58,8 +58,9 @@ public class Gator : World {
             rideCounted = false;
             eState = EnemyState.SWIM;
             gatorAnim.Play("Swim");
-            // These events are static, so every active gator receives every collision;
-            // unsubscribing in ReturnToPool keeps handlers from piling up across reuses.
+            // These events are static, so every active gator receives every collision and acts
+            // only on its own; unsubscribing in ReturnToPool keeps handlers from piling up across
+            // reuses.
             GatorCollisions.onCollisionEnter += HandleCollision;
             GatorCollisions.onTriggerEnter += GatorMouthCollision;
             // gatorPos records the spawn height so MoveGator can rise exactly 90 units above it.
@@ -77,9 +78,9 @@ public class Gator : World {
             
         }
 
-        // Runs every frame outside JUMP, so a non-jumping gator is returned to the pool and
-        // re-initialised on the next call.
-        if (eState != EnemyState.JUMP)
+        // A gator that is not jumping goes back to the pool once it is more than 800 units behind
+        // the camera, and is re-initialised on its next use.
+        if (Globals.cameraPosX - mTrans.position.x > 800.0f && eState != EnemyState.JUMP)
         {
             ReturnToPool();
         }
@@ -87,8 +88,8 @@ public class Gator : World {
         
 
 
-        // Only objNum 14 checks player distance and switches into JUMP.
-        if (objNum == 14)
+        // Only the jumping types, 13 and 14, check player distance and switch into JUMP.
+        if (objNum == 13 || objNum == 14)
         {
             AttackTest();
         }
@@ -132,6 +133,7 @@ public class Gator : World {
                             // overwrites moveY each frame.
                             setAttack = true;
                             moveY = 40;
+                            startJumpTime = Time.time;
                         }
                         Jump();
                     }
@@ -159,7 +161,7 @@ public class Gator : World {
 	}
 
     /// <summary>
-    /// Height offset 15 - t²; startJumpTime is never set here, so t is measured from time zero.
+    /// Height offset 15 - t², with t measured from the start of the leap.
     /// Example: t = 2 gives 15 - 4 = 11 above the current y.
     /// </summary>
     private void Jump()
@@ -178,21 +180,22 @@ public class Gator : World {
     }
 
     /// <summary>
-    /// Reparents whatever touches the mouth trigger to the jaw bone so it moves with the bite.
+    /// Reparents whatever touches this gator's mouth trigger to the jaw bone so it moves with the
+    /// bite.
     /// </summary>
-    private void GatorMouthCollision(Collider collider)
+    private void GatorMouthCollision(Collider collider, GameObject go)
     {
-        collider.transform.parent = gatorMouth;
+        if (go.transform.IsChildOf(mTrans)) collider.transform.parent = gatorMouth;
     }
 
 
     /// <summary>
-    /// Any collision on a non-14 gator counts as a ride; rideCounted limits the log to once per
-    /// spawn.
+    /// Any collision on this gator, if not type 14, counts as a ride; rideCounted limits the log to
+    /// once per spawn.
     /// </summary>
-    private void HandleCollision(Collision collision)
+    private void HandleCollision(Collision collision, GameObject go)
     {
-        if (objNum != 14)
+        if (objNum != 14 && go.transform.IsChildOf(mTrans))
         {
             if (!rideCounted)
             {

@@ -1,13 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// Forwards physics callbacks to static events so gators can listen without a direct reference.
+/// Forwards physics callbacks to static events so gators can listen without a direct reference,
+/// passing the GameObject that received them.
 /// </summary>
 public class GatorCollisions : MonoBehaviour {
 
-    public delegate void CollisionHandler(Collision collision);
+    public delegate void CollisionHandler(Collision collision, GameObject go);
     public static event CollisionHandler onCollisionEnter;
-    public delegate void TriggerHandler(Collider collider);
+    public delegate void TriggerHandler(Collider collider, GameObject go);
     public static event TriggerHandler onTriggerEnter;
 
 
@@ -15,13 +16,13 @@ public class GatorCollisions : MonoBehaviour {
     {
         // Null check avoids an exception when no gator is subscribed.
         if (onTriggerEnter != null)
-            onTriggerEnter(collider);
+            onTriggerEnter(collider, this.gameObject);
     }
 
     public void OnCollisionEnter(Collision collision) {
         
 		if (onCollisionEnter != null)
-			onCollisionEnter(collision);
+			onCollisionEnter(collision, this.gameObject);
         
     }
 }

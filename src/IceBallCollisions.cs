@@ -14,7 +14,7 @@ public class IceBallCollisions : MonoBehaviour
 
     public void OnTriggerEnter(Collider collider)
     {
-        if (collider.tag == "Player" )
+        if (collider.tag == "Player" && onTriggerEnter != null)
             onTriggerEnter(collider);
 		
 		if (collider.tag == "Ground" )

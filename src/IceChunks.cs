@@ -48,7 +48,9 @@ public class IceChunks : World
 		
 		dTime = Time.deltaTime;
 		
-		Shake();
+		// Shaking stops once the fall begins, so the fall's start time is taken only once.
+		if(shake)
+			Shake();
 	
 		// The fall offset grows with t squared and is added to the current position every frame.
 		// At t = 2 s one frame moves +50 x and -100 y.

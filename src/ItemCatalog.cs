@@ -423,32 +423,37 @@ public class PlayerCollisions : UnityEngine.MonoBehaviour
 
     public void OnTriggerEnter(UnityEngine.Collider collider)
     {
-        // Raising an event with no handler throws NullReferenceException, and the trigger events
-        // get no default handler.
-        onTriggerEnter(collider);
+        // An event is raised only when it has a handler.
+        if (onTriggerEnter != null) onTriggerEnter(collider);
     }
 
     public void OnTriggerExit(UnityEngine.Collider collider)
     {
-        onTriggerExit(collider);
+        if (onTriggerExit != null) onTriggerExit(collider);
     }
 
     public void OnCollisionEnter(UnityEngine.Collision collision)
     {
-        onCollisionEnter(collision);
+        if (onCollisionEnter != null) onCollisionEnter(collision);
     }
 
     public void OnCollisionExit(UnityEngine.Collision collision)
     {
-        onCollisionExit(collision);
+        if (onCollisionExit != null) onCollisionExit(collision);
     }
 
     private void Start()
     {
-        // Gives the collision events a handler so raising them never meets a null delegate. Each
-        // instance's Start adds one more.
+        // Gives the collision events a handler; each instance's Start adds one, and its OnDestroy
+        // takes it away again.
         onCollisionEnter += new CollisionHandler(CollisionTrap);
         onCollisionExit += new CollisionHandler(CollisionTrap);
+    }
+
+    private void OnDestroy()
+    {
+        onCollisionEnter -= new CollisionHandler(CollisionTrap);
+        onCollisionExit -= new CollisionHandler(CollisionTrap);
     }
 
     private void CollisionTrap(UnityEngine.Collision collision)
@@ -951,8 +956,8 @@ public class Player_Bullet : UnityEngine.MonoBehaviour
 
     private void OnTriggerEnter(UnityEngine.Collider other)
     {
-        // hit stops a MegaBot bullet from dealing damage twice before it is destroyed; IceCluster
-        // hits do not set it.
+        // hit stops a bullet from dealing damage twice, or dying twice, before it is destroyed; a
+        // strong bullet passing through an IceCluster does not set it.
         if (!hit)
         {
             switch (other.tag)
@@ -989,10 +994,11 @@ public class Player_Bullet : UnityEngine.MonoBehaviour
                         Globals.CurrentProfile.CurrentPlayer.ExecuteWalk();
                     }
                     MenuPlay.SFX_Sounds_NoPitch.PlayOneShot(iceHitSounds[UnityEngine.Random.Range(0,4)]);
-                    if (bulletStrength < 5000) KillThis();
+                    if (bulletStrength < 5000) { hit = true; KillThis(); }
                     break;
 
                 case "WorldTrigger":
+                    hit = true;
                     KillThis();
                     break;
                 case "RotatePlayer":

@@ -161,20 +161,21 @@ public class Level_Jungle : GameLevel
 			SyncedWithCamera = true;
 		}
 		
-		// All branches chase a point 56 units ahead of the player. Vine jumping and normal play
-		// use t = deltaTime*10, which closes about 1/6 of the gap per frame at 60 fps. Swinging
-		// uses a factor of 1, about 1/60, so the camera lags behind the swing.
+		// All branches chase the point above, 56 units ahead of the player or, on the very first
+		// frame, of the save point. Vine jumping and normal play use t = deltaTime*10, which closes
+		// about 1/6 of the gap per frame at 60 fps. Swinging uses a factor of 1, about 1/60, so the
+		// camera lags behind the swing.
 		if (Globals.CurrentProfile.CurrentPlayer.vineJumped)
 		{
-			cameraPos.x = Mathf.Lerp(_cam.transform.position.x, (playerPos_.x+56), Time.deltaTime * 10.0f);
+			cameraPos.x = Mathf.Lerp(_cam.transform.position.x, cameraPos.x, Time.deltaTime * 10.0f);
 		}
 		else if (Globals.CurrentProfile.CurrentPlayer.vineEngaged)
 		{
-			cameraPos.x = Mathf.Lerp(_cam.transform.position.x, (playerPos_.x+56), Time.deltaTime * 1.0f);
+			cameraPos.x = Mathf.Lerp(_cam.transform.position.x, cameraPos.x, Time.deltaTime * 1.0f);
 		}
 		else
 		{
-			cameraPos.x = Mathf.Lerp(_cam.transform.position.x, (playerPos_.x+56), Time.deltaTime * 10.0f);
+			cameraPos.x = Mathf.Lerp(_cam.transform.position.x, cameraPos.x, Time.deltaTime * 10.0f);
 		}
 
 		// Published so other code can read the camera x.

@@ -288,6 +288,9 @@ public ScreenShatter shatterScreen;
 
     protected bool
         paused;
+    // The effect sounds that the pause stopped, to be played again on resume.
+    protected bool
+        pausedNoPitch2, pausedNoPitch3;
     protected bool
         iced;
     protected float
@@ -326,6 +329,8 @@ public ScreenShatter shatterScreen;
 	public bool ChangeGamePlayState(GamePlayStates _newState){
 		if(CurrentPlayState != _newState){
 			timeOfLastPlayStateChange = Time.realtimeSinceStartup;
+			CurrentPlayState = _newState;
+			return true;
 		}
 		return false;
 	}
@@ -1561,10 +1566,12 @@ public ScreenShatter shatterScreen;
 		
 		if(pPanel.pauseStatus == PanelPause.PauseStatus.OUT ){
 			//Pause it
-			if(MenuPlay.SFX_Sounds_NoPitch3.isPlaying){
+			pausedNoPitch3 = MenuPlay.SFX_Sounds_NoPitch3.isPlaying;
+			if(pausedNoPitch3){
 				MenuPlay.SFX_Sounds_NoPitch3.Pause();	
 			}
-			if(MenuPlay.SFX_Sounds_NoPitch2.isPlaying){
+			pausedNoPitch2 = MenuPlay.SFX_Sounds_NoPitch2.isPlaying;
+			if(pausedNoPitch2){
 				MenuPlay.SFX_Sounds_NoPitch2.Pause();	
 			}
 			fodSoundFar.Pause();
@@ -1590,10 +1597,10 @@ public ScreenShatter shatterScreen;
 		}
 		
 		if(pPanel.pauseStatus == PanelPause.PauseStatus.IN){
-			if(MenuPlay.SFX_Sounds_NoPitch3.isPlaying){
+			if(pausedNoPitch3){
 				MenuPlay.SFX_Sounds_NoPitch3.Play();	
 			}
-			if(MenuPlay.SFX_Sounds_NoPitch2.isPlaying){
+			if(pausedNoPitch2){
 				MenuPlay.SFX_Sounds_NoPitch2.Play();	
 			}
 			fodSoundFar.Play();
@@ -1791,7 +1798,7 @@ public ScreenShatter shatterScreen;
 			if(Globals.CurrentProfile.CurrentLevelPlaying.LevelNumber == 25){
 				//Outro(Adjusted) has its own back and play button
 				PlayerPrefs.SetString("LoadScene", "_Outro");
-				Application.LoadLevel("LoadScene");
+				QuitPlayingGame();
 				break;
 			}
 			

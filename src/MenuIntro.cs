@@ -423,16 +423,13 @@ public class MenuIntro : MonoBehaviour {
                 switch (go.name)
                 {
                     case "btnSkip":
-                        // Each slide is accepted only while no slide is running. A second press
-                        // during a slide would otherwise reset curPos partway through and leave
-                        // the strip between panels.
+                        // Skip is accepted only while no slide is running. It fades out, and the
+                        // main menu then loads through the skipped check in the STOP case.
                         if (moveState == MoveState.STOP)
                         {
-                            moveState = MoveState.MOVEX;
-                            curPos = transform.localPosition;
-                            SetMoveX(1);
                             degTick = degStart;
-                            pane--;
+                            fadeScreen = FadeScreen.OUTRO;
+                            skipped = true;
                             sfxLoop.Stop();
                             sfxOneShot.Stop();
                         }

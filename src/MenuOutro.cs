@@ -196,6 +196,7 @@ public class MenuOutro : MonoBehaviour
           musicPlaying = true;
           // The stored music volume is used when it exists. Otherwise the source keeps its own
           // volume.
+          introSound = audioParent.GetComponent<AudioSource>();
           if (PlayerPrefs.HasKey("MusicVolume"))
           {
             introSound.volume = PlayerPrefs.GetFloat("MusicVolume");
@@ -659,7 +660,7 @@ public class MenuOutro : MonoBehaviour
             }
           break;
           
-          // The last intro pane. It stores IntroPlayed = 1 and then leaves through the same
+          // The last intro pane. It stores IntroHasPlayed = 1 and then leaves through the same
           // fade-and-load path as Skip.
           case "btnNext7":
             if (moveState == MoveState.STOP)
@@ -670,7 +671,7 @@ public class MenuOutro : MonoBehaviour
                 fadeScreen = FadeScreen.OUTRO;
                 skipped = true;
                 pane++;
-                PlayerPrefs.SetInt("IntroPlayed", 1);
+                PlayerPrefs.SetInt("IntroHasPlayed", 1);
                 Globals.DebuggerLog("INTRO PLAYED");
               }
             }
@@ -748,6 +749,14 @@ public class MenuOutro : MonoBehaviour
     UIEventListener.Get(btnNext3).onPress += ClickHandler;
     UIEventListener.Get(btnNext4).onPress += ClickHandler;
     UIEventListener.Get(btnNext5).onPress += ClickHandler;
+    // The intro has two more panes than the outro.
+    if (!outro)
+    {
+      UIEventListener.Get(btnSkip6).onPress += ClickHandler;
+      UIEventListener.Get(btnSkip7).onPress += ClickHandler;
+      UIEventListener.Get(btnNext6).onPress += ClickHandler;
+      UIEventListener.Get(btnNext7).onPress += ClickHandler;
+    }
             
   }
   
@@ -764,6 +773,13 @@ public class MenuOutro : MonoBehaviour
     UIEventListener.Get(btnNext3).onPress -= ClickHandler;
     UIEventListener.Get(btnNext4).onPress -= ClickHandler;
     UIEventListener.Get(btnNext5).onPress -= ClickHandler;
+    if (!outro)
+    {
+      UIEventListener.Get(btnSkip6).onPress -= ClickHandler;
+      UIEventListener.Get(btnSkip7).onPress -= ClickHandler;
+      UIEventListener.Get(btnNext6).onPress -= ClickHandler;
+      UIEventListener.Get(btnNext7).onPress -= ClickHandler;
+    }
   }
   
 }

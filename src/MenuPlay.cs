@@ -16,7 +16,7 @@ public class MenuPlay : MonoBehaviour
 	/// </summary>
 	public const float degStart = 270.0f;
 	public const float degEnd = 90.0f;
-	public const float fadeSpeed = 500;
+	public const float fadeSpeed = 0.05f;
 	/// <summary>
 	/// Degrees per unit of Main.deltaTime, so a full 180-degree slide takes 180/500 = 0.36 units.
 	/// </summary>

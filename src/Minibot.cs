@@ -24,6 +24,7 @@ public class MiniBot : World
 		if(Globals.cameraPosX - mTrans.position.x > 800)
 		{
 			ReturnToPool();
+			return;
 		}
 
 		if(!mColl.enabled)

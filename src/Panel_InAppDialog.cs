@@ -156,9 +156,8 @@ public class Panel_InAppDialog : MonoBehaviour {
 				radians = degTick * Mathf.Deg2Rad;
 				sine = Mathf.Sin (radians) / 2 + 0.5f;
 				panelPos.x = panelMoveAmount * sine;
-				// Alpha is reduced by a growing amount each step rather than set, so it reaches
-				// zero partway through the slide.
-				fadeSprite.alpha -= 0.3f * sine;
+				// The dimming falls from 0.3 alpha to 0 as the panel slides out.
+				fadeSprite.alpha = 0.3f - 0.3f * sine;
 				mTrans.localPosition = panelPos;
 				degTick -= Time.deltaTime * 750.0f;
 		} while (degTick >= degEnd);

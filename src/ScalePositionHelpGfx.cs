@@ -21,8 +21,7 @@ public class ScalePositionHelpGfx : MonoBehaviour {
 		Vector3 scale =  new Vector3(1,1,1);
 			
 		// The aspect is rounded to three places and compared as text, so only these exact strings
-		// match; 1.3333 rounds to "1.333", not "1.33", so a 4:3 screen falls to the default
-		// branch.
+		// match. iScreens passes the ratio already rounded to two places, so 4:3 arrives as 1.33.
 		string knownAspect = System.Math.Round( _aspect, 3 ).ToString();
 		
 		switch(knownAspect) 

@@ -33,7 +33,7 @@ public class StaticTreeLighting : MonoBehaviour {
 			
 			// With z at 10882 percent is 0 and gives nearColor, and at 36880 it gives distColor;
 			// other z values extrapolate past them.
-			zPos = transform.localPosition.z - nearPos;
+			zPos = transform.position.z - nearPos;
 			percent = zPos / (distPos-nearPos);
 							
 			transform.renderer.material.SetColor("_echoRGBA", nearColor + _difference * percent);

@@ -460,7 +460,7 @@ public class StoreJane
 		{
 			string.Empty, 
 			"HEAD", 
-			"HAIR", 
+			"HEAD", 
 			"Chicken Head", 
 			"Put some Pluck in your Cluck with this trendy Chicken Head.", 
 			string.Empty, 

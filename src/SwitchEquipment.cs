@@ -368,7 +368,7 @@ public class SwitchEquipment : MonoBehaviour {
 			
 			NewRenderer.sharedMesh = ThisRenderer.sharedMesh;
 			
-			NewRenderer.materials = ThisRenderer.materials;
+			NewRenderer.sharedMaterials = ThisRenderer.sharedMaterials;
 			
 			// Skinning and bounds keep updating off screen, so the copied piece is not culled by
 			// stale bounds.

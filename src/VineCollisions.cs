@@ -11,7 +11,7 @@ public class VineCollisions : MonoBehaviour {
 	public static event TriggerHandler onTriggerExit;
 	public static event TriggerHandler onTriggerStay;
 	
-	public void OnTriggerEnter(Collider collider) { onTriggerEnter(collider, this.gameObject); }
-	public void OnTriggerExit(Collider collider) { onTriggerExit(collider, this.gameObject); }
-	public void OnTriggerStay(Collider collider) { onTriggerStay(collider, this.gameObject); }
+	public void OnTriggerEnter(Collider collider) { if (onTriggerEnter != null) onTriggerEnter(collider, this.gameObject); }
+	public void OnTriggerExit(Collider collider) { if (onTriggerExit != null) onTriggerExit(collider, this.gameObject); }
+	public void OnTriggerStay(Collider collider) { if (onTriggerStay != null) onTriggerStay(collider, this.gameObject); }
 }

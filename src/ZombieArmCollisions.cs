@@ -12,6 +12,7 @@ public class ZombieArmCollisions : EnemyObject {
 
     public void OnTriggerEnter(Collider collider)
     {
-        onTriggerEnter(collider, armNum);
+        if (onTriggerEnter != null)
+            onTriggerEnter(collider, armNum);
     }
 }

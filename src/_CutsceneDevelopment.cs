@@ -105,9 +105,9 @@ public class _CutsceneDevelopment : MonoBehaviour
         sfxLoop.volume = PlayerPrefs.GetFloat("SoundVolume", 1);
         sfxOneShot.volume = PlayerPrefs.GetFloat("SoundVolume", 1);
 
-        // When intro is set, or the intro has never been marked as played, this branch does
-        // nothing.
+        // When intro is set, or the intro has never been marked as played, the sequence starts.
         if (intro || !PlayerPrefs.HasKey("IntroHasPlayed")) { 
+            IntroOutro();
         }
 
         else

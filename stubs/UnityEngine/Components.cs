@@ -144,6 +144,7 @@ namespace UnityEngine
 		Material materialValue;
 		public Material material { get { return materialValue ?? (materialValue = new Material()); } set { materialValue = value; } }
 		public Material[] materials { get { return new[] { material }; } set { if (value.Length > 0) material = value[0]; } }
+		public Material[] sharedMaterials { get { return materials; } set { materials = value; } }
 	}
 	public class MeshRenderer : Renderer { }
 	public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh; public Transform[] bones = new Transform[0]; public bool updateWhenOffscreen; }

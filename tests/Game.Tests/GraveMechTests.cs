@@ -83,6 +83,7 @@ public class GraveMechTests : Play
 		Assert.False(Player.IsJumping);
 		Assert.True(Player.IsGrabbed);
 		Assert.Equal(x, Player.Avatar.transform.position.x);
+		Assert.Equal(x + 56, Main.goCam.transform.position.x);
 		Touch(Player.Avatar, fog);
 		Assert.False(Player.IsPlayerDead);
 		GameObject tomb = arms.transform.Find("Tombstone").gameObject;

@@ -112,8 +112,13 @@ public class PlayTests : Play
 
 		Start(25);
 		Finish();
+		GameObject last = Level.GameObjectsArray[Level.GameObjectsArray.Count - 1];
 		Host.Tap(GameObject.Find("btnScoreContinue"));
 		Assert.Equal("_Outro", PlayerPrefs.GetString("LoadScene"));
+		// leaving for the ending unloads the level, its last piece too, and lets go of the relays
+		Assert.True(last == null);
+		Assert.Null(typeof(Collisions).GetField("onTriggerEnter", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
+		Engine.Frame(0.02f);
 		Assert.Empty(Debug.Exceptions);
 	}
 
