@@ -3,12 +3,17 @@ using UnityEngine;
 public class Enemy_ZombieArms : EnemyBaseScript
 {
 	/// <summary>
-	/// Clip names are built from the object name without "(Clone)", so each object needs its own
-	/// "_Start", "_Attack" and "_Struggle" clips.
+	/// The object's name without "(Clone)", so spawned instances find the same clips.
+	/// </summary>
+	string ClipName { get { return transform.name.Replace("(Clone)", string.Empty); } }
+	
+	/// <summary>
+	/// Clip names are built from ClipName, so each object needs its own "_Start", "_Attack" and
+	/// "_Struggle" clips.
 	/// </summary>
 	public void WakeUp(){
 		Animation anim = gameObject.animation;
-		string clip = transform.name.Replace("(Clone)", string.Empty);
+		string clip = ClipName;
 		anim.Play(clip+"_Start");
 		anim.CrossFadeQueued(clip+"_Attack");
 		anim.CrossFadeQueued (clip+"_Struggle");
@@ -43,8 +48,7 @@ public class Enemy_ZombieArms : EnemyBaseScript
 		
 		base.Die (_LogDeath);
 		
-		// Strips "(Clone)" so spawned instances find the same "_Die" clip.
-		gameObject.animation.CrossFade(transform.name.Replace("(Clone)", string.Empty)+"_Die");
+		gameObject.animation.CrossFade(ClipName+"_Die");
 	}
 	
 	public override void Move ()
@@ -57,7 +61,7 @@ public class Enemy_ZombieArms : EnemyBaseScript
 		base.Reset (show);
 		
 		Animation anim = gameObject.animation;
-		string clip = transform.name.Replace("(Clone)", string.Empty);
+		string clip = ClipName;
 		
 		// Rewinds every clip to its first frame so a reused enemy starts from its initial pose.
 		anim.Stop();
