@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The ending (job 18) and the small screens and helpers on the Helpers bench (job 20).</summary>
+/// <summary>The ending, and the small screens and helpers on the Helpers bench.</summary>
 public class BenchTests : Play
 {
 	[Fact]
