@@ -231,7 +231,7 @@ public class GameLevel
         }
         set
         {
-            PlayerPrefs.SetInt(LevelPrefsKey + "sceneWatched", value == true ? 2 : 0);
+            PlayerPrefs.SetInt(LevelPrefsKey + "sceneWatched", value ? 2 : 0);
         }
     }
 
@@ -295,38 +295,36 @@ public class GameLevel
 
         if (GameCamera != null)
         {
-            Vector3 playerAngle = GameCamera.transform.eulerAngles;
+            Vector3 cameraAngle = GameCamera.transform.eulerAngles;
 
             do
             {
                 yield return new WaitForSeconds(Time.deltaTime);
-                if (playerAngle.z > CameraRotation)
+                if (cameraAngle.z > CameraRotation)
                 {
                     // Rolling down moves 1.75 degrees per tick, while rolling up moves only 0.5.
                     // Both directions snap to the target so the loop's exact equality test can
                     // end.
-                    playerAngle.z -= 1.75f;
+                    cameraAngle.z -= 1.75f;
 
-                    if (playerAngle.z < CameraRotation)
+                    if (cameraAngle.z < CameraRotation)
                     {
-                        playerAngle.z = CameraRotation;
+                        cameraAngle.z = CameraRotation;
                     }
                 }
                 else
-                if (playerAngle.z < CameraRotation)
+                if (cameraAngle.z < CameraRotation)
                 {
-                    playerAngle.z += 0.5f;
+                    cameraAngle.z += 0.5f;
 
-                    if (playerAngle.z > CameraRotation)
+                    if (cameraAngle.z > CameraRotation)
                     {
-                        playerAngle.z = CameraRotation;
+                        cameraAngle.z = CameraRotation;
                     }
                 }
 
-                playerAngle.z = playerAngle.z;
-
-                GameCamera.transform.eulerAngles = playerAngle;
-            } while (playerAngle.z != CameraRotation);
+                GameCamera.transform.eulerAngles = cameraAngle;
+            } while (cameraAngle.z != CameraRotation);
 
             // This is reached only after the roll has reached CameraRotation, and only if a camera
             // was set.
@@ -351,7 +349,7 @@ public class GameLevel
             currentLevel = value;
             // Numbers from 26 to 49 are clamped to 25, the last level of LAVA. Numbers of 50 and
             // above, including the endless numbers, are left as they are.
-            if (currentLevel < 50 && currentLevel > 25 && currentLevel < 50) { currentLevel = 25; }
+            if (currentLevel > 25 && currentLevel < 50) { currentLevel = 25; }
             // Changing level zeroes this run's coin and crate tallies and forgets the cached clear
             // count before the level is re-initialised.
             CurrentCoinValueCollectedThisRun = CurrentCratesCollectedThisRun = 0;
@@ -840,7 +838,7 @@ public class GameLevel
         {
             int res = 0;
 
-            if (value == true)
+            if (value)
             {
                 res = LevelNumber;
             }
@@ -899,7 +897,7 @@ public class GameLevel
                 HasTheEmanPartAlreadyBeenCollectedForTheWorld = true;
 
                 //if I am in an eman transformation mode, offer the full avatar
-                if (Globals.CurrentProfile.EmanFound == true)
+                if (Globals.CurrentProfile.EmanFound)
                 {
                     return Resources.Load("_WorldPrefabs/_Shared/_Eparts/Junkman_Voltron") as GameObject;
                 }
@@ -1100,7 +1098,7 @@ public class GameLevel
         {
             // Setting true increments a stored counter, and setting false resets it. The getter
             // only tests whether the counter is above zero.
-            PlayerPrefs.SetInt(WorldPrefsKey + "pdsintro", value == true ? PlayerPrefs.GetInt(WorldPrefsKey + "pdsintro", 0) + 1 : 0);
+            PlayerPrefs.SetInt(WorldPrefsKey + "pdsintro", value ? PlayerPrefs.GetInt(WorldPrefsKey + "pdsintro", 0) + 1 : 0);
         }
     }
 
@@ -1176,7 +1174,7 @@ public class GameLevel
         PowerUp_Flag.GetComponent<PowerUpFX>().StopAllCoroutines();
 
         //Create Powerup
-        if ((LevelNumber > 10 && LevelNumber < 16) || Globals.CurrentProfile.OwnsTheGoggles == true)
+        if ((LevelNumber > 10 && LevelNumber < 16) || Globals.CurrentProfile.OwnsTheGoggles)
         {
 
             Vector3 powerUpStartPos = Globals.CurrentProfile.CurrentLevelPlaying.InitialStartingPosition;
@@ -1204,7 +1202,7 @@ public class GameLevel
         }
 
         // Wings appear in the MECH levels 6-10, or anywhere once owned.
-        if ((LevelNumber > 5 && LevelNumber < 11) || Globals.CurrentProfile.OwnsTheWings == true)
+        if ((LevelNumber > 5 && LevelNumber < 11) || Globals.CurrentProfile.OwnsTheWings)
         {
             Vector3 powerUpStartPos = Globals.CurrentProfile.CurrentLevelPlaying.InitialStartingPosition;
             if (LastCheckPointIndexCleared != 0)
@@ -1230,7 +1228,7 @@ public class GameLevel
 
         // The flag appears only when owned. Its offsets sit 45 units further ahead than the wings,
         // so the three items do not overlap.
-        if (Globals.CurrentProfile.OwnsTheFlag == true)
+        if (Globals.CurrentProfile.OwnsTheFlag)
         {
             Vector3 powerUpStartPos = Globals.CurrentProfile.CurrentLevelPlaying.InitialStartingPosition;
             if (LastCheckPointIndexCleared != 0)
@@ -1275,7 +1273,7 @@ public class GameLevel
     /// </summary>
     public virtual bool PlaceCharactersIntoTheLevel()
     {
-        int ypos = 100;
+        int spacing = 100;
         int multipler = 0;
 
         ResetCameraZoom();
@@ -1299,9 +1297,9 @@ public class GameLevel
                 case WorldTypes.INF_LAVA:
                     // The multiplier steps 0, 1, 2, so the buttons sit at x = -98, -273 and -448,
                     // which is 175 units apart.
-                    GameObject.Find("btnSelectNick").transform.position = new Vector3(-98 - (ypos * multipler++ * 1.75f), -24f, -50f);
-                    GameObject.Find("btnSelectJane").transform.position = new Vector3(-98 - (ypos * multipler++ * 1.75f), -24f, -50f);
-                    GameObject.Find("btnSelectEman").transform.position = new Vector3(-98 - (ypos * multipler++ * 1.75f), -24f, -50f);
+                    GameObject.Find("btnSelectNick").transform.position = new Vector3(-98 - (spacing * multipler++ * 1.75f), -24f, -50f);
+                    GameObject.Find("btnSelectJane").transform.position = new Vector3(-98 - (spacing * multipler++ * 1.75f), -24f, -50f);
+                    GameObject.Find("btnSelectEman").transform.position = new Vector3(-98 - (spacing * multipler++ * 1.75f), -24f, -50f);
                     // Nick stands on the save point, Jane 100 units behind and Eman 200 units
                     // behind. All three are 20 units above it.
                     Globals.CurrentProfile.Jane.SetPlayerPostion(LastSavePoint - new Vector3(100, -20, 0), true);
@@ -1495,7 +1493,7 @@ public class GameLevel
         }
         set
         {
-            PlayerPrefs.SetInt(LevelPrefsKey + "bitemcolect", value == true ? CurrentClearRun : 0);
+            PlayerPrefs.SetInt(LevelPrefsKey + "bitemcolect", value ? CurrentClearRun : 0);
         }
     }
     #endregion
@@ -1736,7 +1734,7 @@ public class GameLevel
         CurrentCratesCollectedThisRun = 0;
         CurrentCoinValueCollectedThisRun = 0;
         NumberOfTimesThisLevelWasPlayed++;
-        CurrentLevelSpeed = 0;
+        CurrentLevelSpeed = Playing_SpeedStop;
     }
     #endregion
 
@@ -1822,17 +1820,17 @@ public class GameLevel
         PossibleNumberOfCoinsCollectedForThisLevel = NumberOfCoinsCollectedForThisLevel;
 
         // Endless levels have no level file and return null before any loading.
-        if (IsInfiniteWorld == true)
+        if (IsInfiniteWorld)
         {
             return null;
         }
 
-        string fileName2 = "_Levels/level" + LevelNumber;
+        string fileName = "_Levels/level" + LevelNumber;
 
-        TextAsset txtAsset2 = Resources.Load(fileName2) as TextAsset;
+        TextAsset txtAsset = Resources.Load(fileName) as TextAsset;
         // This throws if _Levels/level<N> is missing from Resources.
-        res = txtAsset2.bytes;
-        Resources.UnloadAsset(txtAsset2);
+        res = txtAsset.bytes;
+        Resources.UnloadAsset(txtAsset);
 
         CorrectNumberOfCoinsForThisLevel = 0;
 
@@ -2036,7 +2034,7 @@ public class GameLevel
             PlayingSpeedFactor = Mathf.Max(0, PlayingSpeedFactor - 0.0001f);
             Globals.DebuggerLog("CROSS FADE THE WALK");
 
-            _camPos.y = Globals.CurrentProfile.CurrentPlayer.Avatar.transform.position.y + 56;
+            _camPos.y = Globals.CurrentProfile.CurrentPlayer.Avatar.transform.position.y + Globals.yCamOffset;
             _camPos.x += d * PlayingSpeedFactor;
 
             _cam.transform.position = _camPos;
@@ -2049,7 +2047,7 @@ public class GameLevel
             Globals.CurrentProfile.CurrentPlayer.Avatar.transform.position = new Vector3(Globals.CurrentProfile.CurrentPlayer.Avatar.transform.position.x +
                 d * PlayingSpeedFactor, Globals.CurrentProfile.CurrentPlayer.Avatar.transform.position.y, Globals.CurrentProfile.CurrentPlayer.Avatar.transform.position.z);
 
-            _camPos.y = Globals.CurrentProfile.CurrentPlayer.Avatar.transform.position.y + 56;
+            _camPos.y = Globals.CurrentProfile.CurrentPlayer.Avatar.transform.position.y + Globals.yCamOffset;
             // During easing the camera advances at 20% of the player's step, so the player walks
             // ahead on screen.
             _camPos.x += d * PlayingSpeedFactor * 0.2f;
@@ -2117,22 +2115,20 @@ public class GameLevel
     public int DestroyEntireLevel(int howManyObjectsToDestroy_)
     {
         int objectsDestroyed = 0;
-
-        objectsDestroyed = 0;
         while (ObjectResetIndexStart < GameObjectsArray.Count && objectsDestroyed < howManyObjectsToDestroy_)
         {
             objectsDestroyed++;
 
             if (ObjectResetIndexStart == GameObjectsArray.Count - 1)
             {
-                UnityEngine.Object.Destroy((GameObject)GameObjectsArray[ObjectResetIndexStart]);
+                UnityEngine.Object.Destroy(GameObjectsArray[ObjectResetIndexStart]);
                 GameObjectsArray.Clear();
                 ObjectResetIndexStart = 0;
                 return 0;
             }
             else
             {
-                GameObject go = (GameObject)GameObjectsArray[ObjectResetIndexStart];
+                GameObject go = GameObjectsArray[ObjectResetIndexStart];
                 UnityEngine.Object.Destroy(go);
                 ObjectResetIndexStart++;
             }
@@ -2150,20 +2146,14 @@ public class GameLevel
     {
         get
         {
-            float res = 500f;
-            res = LastSavePoint.x - 400;
-
-            return res;
+            return LastSavePoint.x - 400;
         }
     }
     protected float drawing_reset_end_x
     {
         get
         {
-            float res = 1360f;
-            res = last_save_point.x + 500;
-
-            return res;
+            return last_save_point.x + 500;
 
 
         }
@@ -2206,7 +2196,7 @@ public class GameLevel
         SyncedWithCamera = false;
 
         //Move towards target
-        camCurrentPos = Vector3.Lerp(camCurrentPos, camDestination, Time.deltaTime * 5.0f);
+        camCurrentPos = Vector3.Lerp(camCurrentPos, camDestination, Time.deltaTime * Globals.cameraResetSpeed);
         // Each axis snaps once it rounds to the target. Without this, Lerp would never reach exact
         // equality and 0 would never be returned.
         if (Mathf.Round(camCurrentPos.x) == Mathf.Round(camDestination.x)) camCurrentPos.x = camDestination.x;
@@ -2224,7 +2214,7 @@ public class GameLevel
             steps--;
             if (steps < 0) break;
 
-            GameObject o = (GameObject)GameObjectsArray[i];
+            GameObject o = GameObjectsArray[i];
 
             //If the ground end is a trigger, then that causes problems in the future.  don't spawn things next to it
             if (o.tag == "GroundEnd" || o.tag == "Ground")
@@ -2358,8 +2348,8 @@ public class GameLevel
         Vector3 v = Vector3.zero;
 
         // The camera sits 56 units up and 56 units ahead of the character.
-        v.y = _playerPosition.y + 56f;
-        v.x = _playerPosition.x + 56f;
+        v.y = _playerPosition.y + Globals.yCamOffset;
+        v.x = _playerPosition.x + Globals.xCamOffset;
         v.z = GetCameraZPosition();
 
         return v;
@@ -2392,7 +2382,7 @@ public class GameLevel
         // On a fresh start, the first frame keeps the camera from sitting behind the save point.
         if (LastCheckPointIndexCleared == 0 && SyncedWithCamera == false)
         {
-            destination.x = Mathf.Max(destination.x, LastSavePoint.x + 56);
+            destination.x = Mathf.Max(destination.x, LastSavePoint.x + Globals.xCamOffset);
             SyncedWithCamera = true;
         }
 
@@ -2486,7 +2476,7 @@ public class GameLevel
         for (int i = ObjectResetIndexStart + 1, k = 0; i < GameObjectsArray.Count; i++)
         {
             k++;
-            GameObject o = (GameObject)GameObjectsArray[i];
+            GameObject o = GameObjectsArray[i];
 
             if (_whatXisTooFar < o.transform.position.x)
             {
@@ -2511,7 +2501,7 @@ public class GameLevel
     public virtual int CheckDeathOfPlayer()
     {
 
-        if (Globals.CurrentProfile.CurrentPlayer.IsPlayerDead == true)
+        if (Globals.CurrentProfile.CurrentPlayer.IsPlayerDead)
         {
             return -1;
         }
@@ -2625,17 +2615,17 @@ public class GameLevel
                 break;
         }
 
-        if (moveCharacter == true)
+        if (moveCharacter)
         {
             moveCam = MoveCurrentPlayer(_cam);
         }
 
-        if (moveCamera == true)
+        if (moveCamera)
         {
             MoveCamera(_cam, true, true, true);
         }
 
-        if (moveFogOfDeath == true)
+        if (moveFogOfDeath)
         {
             // The fog moves at the level step scaled by the camera factor, so it slows while the
             // camera is slowed.
@@ -2722,7 +2712,7 @@ public class GameLevel
         }
         set
         {
-            PlayerPrefs.SetInt(WorldPrefsKey + "worldtutoria", value == true ? PlayerPrefs.GetInt(WorldPrefsKey + "worldtutoria", 0)+ 1 : 0);
+            PlayerPrefs.SetInt(WorldPrefsKey + "worldtutoria", value ? PlayerPrefs.GetInt(WorldPrefsKey + "worldtutoria", 0)+ 1 : 0);
         }
     }
 
@@ -2785,60 +2775,60 @@ public class GameLevel
 
     public virtual string ParseNumberForGameObjectPath(int what_)
     {
-        string G = string.Empty;
+        string path = string.Empty;
         switch (what_)
         {
             case 1:
-                G = "_WorldPrefabs/_" + PrefabNamePrefix + "/_" + PrefabNamePrefix + "Wall";
+                path = "_WorldPrefabs/_" + PrefabNamePrefix + "/_" + PrefabNamePrefix + "Wall";
                 break;
 
             case 2:
-                G = "_WorldPrefabs/_" + PrefabNamePrefix + "/_" + PrefabNamePrefix + "End_Left";
+                path = "_WorldPrefabs/_" + PrefabNamePrefix + "/_" + PrefabNamePrefix + "End_Left";
                 break;
             case 3:
-                G = "_WorldPrefabs/_" + PrefabNamePrefix + "/_" + PrefabNamePrefix + "Mid";
+                path = "_WorldPrefabs/_" + PrefabNamePrefix + "/_" + PrefabNamePrefix + "Mid";
                 break;
             case 4:
-                G = "_WorldPrefabs/_" + PrefabNamePrefix + "/_" + PrefabNamePrefix + "End_Right";
+                path = "_WorldPrefabs/_" + PrefabNamePrefix + "/_" + PrefabNamePrefix + "End_Right";
                 break;
             case 5:
-                G = "_WorldPrefabs/_" + PrefabNamePrefix + "/_" + PrefabNamePrefix + "Finish";
+                path = "_WorldPrefabs/_" + PrefabNamePrefix + "/_" + PrefabNamePrefix + "Finish";
                 break;
 
             case 6:
-                G = "_WorldPrefabs/_" + PrefabNamePrefix + "/_" + PrefabNamePrefix + "Fence";
+                path = "_WorldPrefabs/_" + PrefabNamePrefix + "/_" + PrefabNamePrefix + "Fence";
                 break;
 
             case 7:
-                G = "_WorldPrefabs/_" + PrefabNamePrefix + "/_" + PrefabNamePrefix + "ZombieTomb";
+                path = "_WorldPrefabs/_" + PrefabNamePrefix + "/_" + PrefabNamePrefix + "ZombieTomb";
                 break;
 
             case 8:
-                G = "_WorldPrefabs/_" + PrefabNamePrefix + "/_" + PrefabNamePrefix + "Tree";
+                path = "_WorldPrefabs/_" + PrefabNamePrefix + "/_" + PrefabNamePrefix + "Tree";
                 break;
 
             case 9:
-                G = "_WorldPrefabs/_Shared/_Crate";
+                path = "_WorldPrefabs/_Shared/_Crate";
                 break;
             case 10:
-                G = "_WorldPrefabs/_" + PrefabNamePrefix + "/_" + PrefabNamePrefix + "CoinLarge";
+                path = "_WorldPrefabs/_" + PrefabNamePrefix + "/_" + PrefabNamePrefix + "CoinLarge";
                 break;
             case 11:
-                G = "_WorldPrefabs/_" + PrefabNamePrefix + "/_" + PrefabNamePrefix + "CoinSmall";
+                path = "_WorldPrefabs/_" + PrefabNamePrefix + "/_" + PrefabNamePrefix + "CoinSmall";
                 break;
 
             case 31:
-                G = "_WorldPrefabs/_" + PrefabNamePrefix + "/_" + PrefabNamePrefix + "Finish_End";
+                path = "_WorldPrefabs/_" + PrefabNamePrefix + "/_" + PrefabNamePrefix + "Finish_End";
                 break;
             case 32:
-                G = "_WorldPrefabs/_Shared/_CheckPoint";
+                path = "_WorldPrefabs/_Shared/_CheckPoint";
                 break;
             case 33:
-                G = "_WorldPrefabs/_Shared/_Checkpoint_PowerUp";
+                path = "_WorldPrefabs/_Shared/_Checkpoint_PowerUp";
                 break;
         }
 
-        return G;
+        return path;
     }
 
     public virtual void PlaceGameObject(int what_, GameObject o_, int index, int col, int row)
@@ -2968,20 +2958,20 @@ public class GameLevel
             p.CollectableIndex = ndex;
             p.OriginalPosition = vec;
         }
-        bool tA = false;
+        bool alreadyCollected = false;
 
         switch (obj.tag)
         {
             case "ChickenSmall":
             case "ChickenLarge":
                 // Coins already taken in this clear run load as hit and inactive.
-                tA = Globals.CurrentProfile.CurrentLevelPlaying.IsCoinAlreadyCollected(ndex);
+                alreadyCollected = Globals.CurrentProfile.CurrentLevelPlaying.IsCoinAlreadyCollected(ndex);
 
                 obj.GetComponent<Collectible_Chicken>().OnEnable();
                 if (obj.transform.GetComponent<CollectibleBaseScript>() != null)
                 {
-                    obj.transform.GetComponent<CollectibleBaseScript>().hit = tA;
-                    obj.transform.GetComponent<CollectibleBaseScript>().active = (tA == false);
+                    obj.transform.GetComponent<CollectibleBaseScript>().hit = alreadyCollected;
+                    obj.transform.GetComponent<CollectibleBaseScript>().active = (alreadyCollected == false);
                 }
                 break;
             default:
@@ -2995,10 +2985,10 @@ public class GameLevel
         // taken raise the possible count, which started from the coins already held.
         if (obj.tag != "Crate")
         {
-            tA = Globals.CurrentProfile.CurrentLevelPlaying.IsCoinAlreadyCollected(ndex);
+            alreadyCollected = Globals.CurrentProfile.CurrentLevelPlaying.IsCoinAlreadyCollected(ndex);
 
             CorrectNumberOfCoinsForThisLevel++;
-            if (tA == false)
+            if (alreadyCollected == false)
             {
                 PossibleNumberOfCoinsCollectedForThisLevel++;
             }
