@@ -24,15 +24,15 @@ public class ItemCatalog
         SortedList sortedList_ = new SortedList();
         foreach (DictionaryEntry dictionaryEntry in EquipmentList)
         {
-            StoreItem value = (StoreItem)dictionaryEntry.Value;
+            StoreItem item = (StoreItem)dictionaryEntry.Value;
             // An item belongs to a character when its Character code is a multiple of that
             // character's code. Because 3, 5 and 7 are primes, 15 matches 3 and 5 but not 7. A
             // code of 0 throws DivideByZeroException.
-            if (value.Character % playerCharacterType_ == 0 && value.SetBonus == setName_)
+            if (item.Character % playerCharacterType_ == 0 && item.SetBonus == setName_)
             {
                 // EquipmentList is keyed by Id, so Ids are unique here and Add cannot throw for a
                 // duplicate.
-                sortedList_.Add(value.Id, value);
+                sortedList_.Add(item.Id, item);
             }
         }
         return sortedList_;
@@ -42,10 +42,10 @@ public class ItemCatalog
         SortedList sortedList_ = new SortedList();
         foreach (DictionaryEntry dictionaryEntry in EquipmentList)
         {
-            StoreItem value = (StoreItem)dictionaryEntry.Value;
-            if (value.ListCategory.ToLower() == category.ToLower() && value.Character % playerCharacterType_ == 0)
+            StoreItem item = (StoreItem)dictionaryEntry.Value;
+            if (item.ListCategory.ToLower() == category.ToLower() && item.Character % playerCharacterType_ == 0)
             {
-                sortedList_.Add(value.Id, value);
+                sortedList_.Add(item.Id, item);
             }
         }
         return sortedList_;
@@ -56,8 +56,8 @@ public class ItemCatalog
         SortedList sortedList_ = new SortedList();
         foreach (DictionaryEntry dictionaryEntry in EquipmentList)
         {
-            StoreItem value = (StoreItem)dictionaryEntry.Value;
-            sortedList_.Add(value.Id, value);
+            StoreItem item = (StoreItem)dictionaryEntry.Value;
+            sortedList_.Add(item.Id, item);
         }
         return sortedList_;
     }
@@ -86,10 +86,10 @@ public class ItemCatalog
             junkItem.Icon = storeItems[i, 3];
             junkItem.PrefabPath = storeItems[i, 4];
             
-            int xit = 0;
+            int rarity = 0;
             // A non-numeric or empty rarity column falls back to 25. Coin value and Id have no
             // fallback: a bad value throws FormatException and the remaining rows are not loaded.
-            if (int.TryParse(storeItems[i, 5], out xit))
+            if (int.TryParse(storeItems[i, 5], out rarity))
             {
                 junkItem.Rarity = int.Parse(storeItems[i, 5]);
             }
@@ -190,11 +190,11 @@ public class ItemCatalog
         switch (_playerCatalog)
         {
 
-            case 3:
+            case GamePlayer.CharacterType.Nick:
                 return StoreNick.storeItems;
-            case 5:
+            case GamePlayer.CharacterType.Jane:
                 return StoreJane.storeItems;
-            case 7:
+            case GamePlayer.CharacterType.Eman:
                 return StoreEman.storeItems;
             default:
                 return null;
@@ -228,7 +228,7 @@ public class ItemCatalog
                 item.SetCount = float.Parse(storeItems[i, 6]);
             }
             // Stored lowercased so set lookups can match without regard to case.
-            item.SetBonus = storeItems[i, 7].ToString().ToLower();
+            item.SetBonus = storeItems[i, 7].ToLower();
             item.Price = int.Parse(storeItems[i, 8]);
             item.Icon = storeItems[i, 9];
             item.Prefab = storeItems[i, 10];
@@ -236,7 +236,7 @@ public class ItemCatalog
             // The enabled column maps "true" to 0 and "false" to 1, in any letter case. Any other
             // text must be an integer, or int.Parse throws and stops the load. Column 11 is not
             // read.
-            item.Enabled = int.Parse(storeItems[i, 12].ToString().ToLower().Replace("true", "0").Replace("false", "1"));
+            item.Enabled = int.Parse(storeItems[i, 12].ToLower().Replace("true", "0").Replace("false", "1"));
 
             item.Type = storeItems[i, 13];
             item.Id = int.Parse(storeItems[i, 14]);
@@ -244,15 +244,15 @@ public class ItemCatalog
             switch (_playerCatalog)
             {
 
-                case 3:
+                case GamePlayer.CharacterType.Nick:
                     NumberOfNickEquipments += 1;
                     break;
 
-                case 5:
+                case GamePlayer.CharacterType.Jane:
                     NumberOfJaneEquipments += 1;
                     break;
 
-                case 7:
+                case GamePlayer.CharacterType.Eman:
                     NumberOfEmanEquipments += 1;
                     break;
             }
@@ -270,7 +270,7 @@ public class ItemCatalog
         // multiple-of-code rule as GetCharacterItemList.
         foreach (DictionaryEntry item in Globals.CurrentItemCatalog.EquipmentList)
         {
-            if (((StoreItem)(item.Value)).ListCategory.ToLower() == _catagory.ToString().ToLower() && ((StoreItem)(item.Value)).Character % _player == 0)
+            if (((StoreItem)(item.Value)).ListCategory.ToLower() == _catagory.ToLower() && ((StoreItem)(item.Value)).Character % _player == 0)
             {
                 count++;
             }
@@ -298,11 +298,11 @@ public class ItemCatalog
     /// </summary>
     public void LoadItems()
     {
-        LoadItemCatalog(3);
+        LoadItemCatalog(GamePlayer.CharacterType.Nick);
 
-        LoadItemCatalog(5);
+        LoadItemCatalog(GamePlayer.CharacterType.Jane);
 
-        LoadItemCatalog(7);
+        LoadItemCatalog(GamePlayer.CharacterType.Eman);
 
         LoadJunkCatalogFromStaticArray();
 
@@ -924,8 +924,6 @@ public class Player_Bullet : UnityEngine.MonoBehaviour
     public UnityEngine.AudioClip[] mechHitSounds;
     public UnityEngine.AudioClip[] iceHitSounds;
     private float startTime;
-
-    private static System.Collections.Generic.Dictionary<string, int> ek;
 
     private void Start()
     {

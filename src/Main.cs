@@ -772,7 +772,7 @@ public ScreenShatter shatterScreen;
 				Globals.CurrentProfile.Eman.isPortalActive = false;
 				CurrentPlayState = GamePlayStates.Playing;
 				gState = Main.GameState.PLAY;
-				Globals.CurrentProfile.CurrentLevelPlaying.CurrentLevelSpeed = 9.0f;
+				Globals.CurrentProfile.CurrentLevelPlaying.CurrentLevelSpeed = GameLevel.Playing_SpeedNorm;
 				Globals.CurrentProfile.CurrentLevelPlaying.StartGamePlay();
 				Globals.CurrentProfile.CurrentPlayer.Avatar.rigidbody.useGravity = true;
 				SetJumpAndActionButtonsActiveState( true );
@@ -925,7 +925,7 @@ public ScreenShatter shatterScreen;
             
             // Little tweak for the avalanche
             case Main.GameState.DRIFTED:
-				Globals.CurrentProfile.CurrentLevelPlaying.CurrentLevelSpeed = 2.0f;
+				Globals.CurrentProfile.CurrentLevelPlaying.CurrentLevelSpeed = GameLevel.Playing_SpeedDrift;
                 Time.timeScale = 1.0f;
 
                 // Move camera right
@@ -936,7 +936,7 @@ public ScreenShatter shatterScreen;
             
             // Another little speed tweak for tripped run state
             case Main.GameState.TRIPPEDRUN:
-				Globals.CurrentProfile.CurrentLevelPlaying.CurrentLevelSpeed = 9.0f;
+				Globals.CurrentProfile.CurrentLevelPlaying.CurrentLevelSpeed = GameLevel.Playing_SpeedNorm;
                 Time.timeScale = 1.0f;
             
                 // Move camera right
@@ -947,7 +947,7 @@ public ScreenShatter shatterScreen;
             
             // Custom Slow speed for vine drop state
             case Main.GameState.VINEDROP:
-				Globals.CurrentProfile.CurrentLevelPlaying.CurrentLevelSpeed = 5.0f;
+				Globals.CurrentProfile.CurrentLevelPlaying.CurrentLevelSpeed = GameLevel.Playing_SpeedSlow;
                 Time.timeScale = 1.0f;
 
                 // Move camera right
@@ -958,7 +958,7 @@ public ScreenShatter shatterScreen;
                 
             // Even Faster for vine jump forward
             case Main.GameState.VINEJUMP:
-				Globals.CurrentProfile.CurrentLevelPlaying.CurrentLevelSpeed = 8.0f * Globals.CurrentProfile.CurrentLevelPlaying.PlayingSpeedFactor;
+				Globals.CurrentProfile.CurrentLevelPlaying.CurrentLevelSpeed = GameLevel.Playing_SpeedVineJump * Globals.CurrentProfile.CurrentLevelPlaying.PlayingSpeedFactor;
                 Time.timeScale = 1.0f;
 
                 // Move camera right
@@ -976,7 +976,7 @@ public ScreenShatter shatterScreen;
                 
             // Super Fast for Flip
             case Main.GameState.FLIPPED:
-				Globals.CurrentProfile.CurrentLevelPlaying.CurrentLevelSpeed = 9.0f;
+				Globals.CurrentProfile.CurrentLevelPlaying.CurrentLevelSpeed = GameLevel.Playing_SpeedNorm;
                 Time.timeScale = 1.0f;
 
                 // Move camera right
@@ -987,7 +987,7 @@ public ScreenShatter shatterScreen;
             
             // Hit our wall knocking us back
             case Main.GameState.HITWALL:
-				Globals.CurrentProfile.CurrentLevelPlaying.CurrentLevelSpeed = 0.0f;
+				Globals.CurrentProfile.CurrentLevelPlaying.CurrentLevelSpeed = GameLevel.Playing_SpeedStop;
                 SetAction();
                 break;
 
@@ -997,14 +997,14 @@ public ScreenShatter shatterScreen;
                 
             // Pausing and not pausing
             case Main.GameState.PAUSE:
-				Globals.CurrentProfile.CurrentLevelPlaying.CurrentLevelSpeed = 0.0f;
+				Globals.CurrentProfile.CurrentLevelPlaying.CurrentLevelSpeed = GameLevel.Playing_SpeedStop;
                 Time.timeScale = 0.0f;
                 break;
                 
             // MEGABOT SMOKE CLOUD
             case Main.GameState.MEGABOT:
 				Time.timeScale = 1.0f;
-                Globals.CurrentProfile.CurrentLevelPlaying.CurrentLevelSpeed = 0.0f;
+                Globals.CurrentProfile.CurrentLevelPlaying.CurrentLevelSpeed = GameLevel.Playing_SpeedStop;
                 Globals.cameraPosX = Globals.cameraPosX + ( Globals.CurrentProfile.CurrentLevelPlaying.CurrentLevelSpeed * Time.deltaTime * 38.0f );
                 SetAction();
                 break;
@@ -1012,7 +1012,7 @@ public ScreenShatter shatterScreen;
             // MEGABOT ATTACK
             case Main.GameState.MEGATTACK:
 				Time.timeScale = 1.0f;
-                Globals.CurrentProfile.CurrentLevelPlaying.CurrentLevelSpeed = 0.0f;
+                Globals.CurrentProfile.CurrentLevelPlaying.CurrentLevelSpeed = GameLevel.Playing_SpeedStop;
                 Globals.cameraPosX = Globals.cameraPosX + ( Globals.CurrentProfile.CurrentLevelPlaying.CurrentLevelSpeed * Time.deltaTime * 38.0f );
                 SetAction();
                 break;
@@ -1080,7 +1080,7 @@ public ScreenShatter shatterScreen;
 		Globals.CurrentProfile.CurrentLevelPlaying.CurrentLevelSpeed -= 3.6f * Time.deltaTime;
         if ( Globals.CurrentProfile.CurrentLevelPlaying.CurrentLevelSpeed < 0.0f )
         {
-            Globals.CurrentProfile.CurrentLevelPlaying.CurrentLevelSpeed = 0.0f;
+            Globals.CurrentProfile.CurrentLevelPlaying.CurrentLevelSpeed = GameLevel.Playing_SpeedStop;
         }
                 
         if ( Globals.CurrentProfile.CurrentLevelPlaying.CurrentLevelSpeed == 0.0f )
@@ -1341,7 +1341,7 @@ public ScreenShatter shatterScreen;
 				
 				case "InAppTrigger":
 					string lInAppObjectName = _collider.gameObject.name;
-					PowerUpFX lPowerUp = ((PowerUpFX)_collider.GetComponent<PowerUpFX>());
+					PowerUpFX lPowerUp = _collider.GetComponent<PowerUpFX>();
 					switch (lInAppObjectName) {
 						case "_PowerUp_Flag":
 							if(Globals.CurrentProfile.CurrentPlayer.CanCharacterEquipFlag){
@@ -1765,19 +1765,19 @@ public ScreenShatter shatterScreen;
 		switch(go.name){
 		case "btnSelectNick":
 			if ( CurrentPlayState != GamePlayStates.Pause ){
-				PickCharacterToPlay(3);
+				PickCharacterToPlay(GamePlayer.CharacterType.Nick);
 			}
 			break;
 			
 		case "btnSelectJane":
 			if ( CurrentPlayState != GamePlayStates.Pause ){
-				PickCharacterToPlay(5);
+				PickCharacterToPlay(GamePlayer.CharacterType.Jane);
 			}
 			break;
 			
 		case "btnSelectEman":
 			if ( CurrentPlayState != GamePlayStates.Pause ){
-				PickCharacterToPlay(7);
+				PickCharacterToPlay(GamePlayer.CharacterType.Eman);
 			}
 			break;
 			
@@ -2118,9 +2118,6 @@ public ScreenShatter shatterScreen;
 		pos.z = -350.0f;
 		pos.y += 140.0f;
         Quaternion rot=Quaternion.Euler(-90,0,0);
-		if(objNum == 0){
-			return;
-		}
 		string objName=objNum.ToString();
 	    Transform point=PoolManager.Pools["CoinPool"].Spawn( objName, pos, rot );
         PoolManager.Pools["CoinPool"].Despawn(point, 3.0f);
