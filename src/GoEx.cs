@@ -27,7 +27,7 @@ public class GoEx {
 
     public Rigidbody mRigid;
 
-    protected Quaternion dg;
+    protected Quaternion initRot;
 
     public Animation mAnim;
 
@@ -172,9 +172,9 @@ public class GoEx {
     /// Caches common components, then runs each type-specific init whose flag is set; flags must be
     /// set before this call.
     /// </summary>
-    public void InitObject(GameObject goEx)
+    public void InitObject(GameObject worldObj)
     {
-        go = goEx;
+        go = worldObj;
         mTrans = go.transform;
 
         // Camera and light objects skip component caching and keep null references.
@@ -235,7 +235,7 @@ public class GoEx {
                 mPart.Stop();
 			}
 
-			dg = mTrans.rotation;
+			initRot = mTrans.rotation;
         }
 
 		// Recorded for every object, including cameras and lights.
@@ -335,8 +335,8 @@ public class GoEx {
 
 	private void InitCam()
 	{
-		// World 67 tilts the camera 30 degrees around z.
-		if (Globals.CurrentProfile.CurrentLevelPlaying.CurrentWorld == 67)
+		// The Ice world tilts the camera 30 degrees around z.
+		if (Globals.CurrentProfile.CurrentLevelPlaying.CurrentWorld == GameLevel.WorldTypes.ICE)
 		{
 			mTrans.eulerAngles = new Vector3(0, 0, 30);
 		}

@@ -67,8 +67,7 @@ override public string PrefabNamePrefix
 		#region input manager
 override public bool ExecuteJumpButton(bool _pressed)
 	{
-		bool result = true;
-		result = base.ExecuteJumpButton(_pressed);
+		bool result = base.ExecuteJumpButton(_pressed);
 
 		// Resetting the jump count on every press gives unlimited air jumps until the finish line
 		// is crossed.
@@ -187,10 +186,10 @@ override public bool ExecuteJumpButton(bool _pressed)
 
 			// Only the two coin codes use the random prefix; every other code falls through to the
 			// base mapping.
-			switch((int)what_)
+			switch(what_)
 			{
-			case (int)0x0a:	path	= "_WorldPrefabs/_" + prefix + "/_" + prefix + "CoinLarge";					break;
-			case (int)0x0b:	path	= "_WorldPrefabs/_" + prefix + "/_" + prefix + "CoinSmall";					break;
+			case 0x0a:	path	= "_WorldPrefabs/_" + prefix + "/_" + prefix + "CoinLarge";					break;
+			case 0x0b:	path	= "_WorldPrefabs/_" + prefix + "/_" + prefix + "CoinSmall";					break;
 
 			default: return base.ParseNumberForGameObjectPath(what_);
 			}
@@ -202,9 +201,9 @@ override public bool ExecuteJumpButton(bool _pressed)
 
 		public override void PlaceGameObject( int what_, GameObject o_, int index, int col, int row)
 		{
-			switch((int)what_)
+			switch(what_)
 			{
-			case (int)0x02:
+			case 0x02:
 				o_.transform.rotation = Quaternion.Euler(0, 180, 0);
 				// The start piece is shifted one column right of its cell.
 				Vector3 v3 = AssignObjecti(o_, col+1, row, 0, -8, 0, index).transform.position;

@@ -36,7 +36,7 @@ public class Level_Grave : GameLevel
 	/// <summary>
 	/// Identifies this world to shared code; Level_Intro inherits it.
 	/// </summary>
-	public override int CurrentWorld => 65;
+	public override int CurrentWorld => WorldTypes.GRAVE;
 			#endregion
 
 			#region Load Level Properties
@@ -45,7 +45,7 @@ public class Level_Grave : GameLevel
 	{
 		string path = string.Empty;
 
-		switch ((int)what_)
+		switch (what_)
 		{
 
 			//guaid
@@ -64,7 +64,7 @@ public class Level_Grave : GameLevel
 
 	public override void PlaceGameObject(int what_, GameObject o_, int index, int col, int row)
 	{
-		switch((int)what_)
+		switch(what_)
 		{
 			case 0x00: break;
 			

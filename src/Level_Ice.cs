@@ -34,7 +34,7 @@ public class Level_Ice : GameLevel
 		get { return "Ice"; }
 	}
 
-	public override int CurrentWorld => 67;
+	public override int CurrentWorld => WorldTypes.ICE;
 
 		#endregion
 
@@ -143,7 +143,7 @@ public class Level_Ice : GameLevel
 	{
 		string path = string.Empty;
 		
-		switch((int)what_)
+		switch(what_)
 		{
 		// 0x01 maps to an empty path, so nothing is loaded for it.
 		case 0x01: path = string.Empty; break;
@@ -174,7 +174,7 @@ public class Level_Ice : GameLevel
 		// The column is stored before placement.
 		currentColumn = col;
 
-		switch((int)what_)
+		switch(what_)
 		{
 		case 0x01: 		break;
 		case 0x02: 		o_.transform.rotation = Quaternion.Euler(0, 90, 0); 
@@ -333,7 +333,7 @@ public class Level_Ice : GameLevel
 		get 
 		{
 			// Avalanches or any ice balls raise the fog to 500; otherwise it stays at 400.
-			if (Enemy_IceAvalanche.avalanches == true)
+			if (Enemy_IceAvalanche.avalanches)
 				return 500; //higher, the more extreme fog
 
 				else if (Globals.CurrentProfile.CurrentLevelPlaying.IceBallCount > 0) return 500;

@@ -63,11 +63,11 @@ public class Level_Intro : Level_Grave
 	public override bool ExecuteActionButton (bool _pressed)
 	{
 		// Read before the base action call, which may clear the enemy being fought.
-		bool offMap = false;
+		bool fightingWall1 = false;
 
 		if(Globals.CurrentProfile.CurrentPlayer.CurrentEnemyFighting != null)
 		{
-			offMap = (Globals.CurrentProfile.CurrentPlayer.CurrentEnemyFighting.tag == "Wall1");
+			fightingWall1 = (Globals.CurrentProfile.CurrentPlayer.CurrentEnemyFighting.tag == "Wall1");
 		}
 
 		bool success = base.ExecuteActionButton(_pressed);
@@ -75,7 +75,7 @@ public class Level_Intro : Level_Grave
 		{
 			Main.ShowActionHelpText(false, "Bash! Bash!");
 			// Against Wall1 the jump hint stays on screen.
-			if(!offMap) Main.ShowJumpHelpText(false, "Jump! Jump!");
+			if(!fightingWall1) Main.ShowJumpHelpText(false, "Jump! Jump!");
 		}
 		return success;
 	}

@@ -12,7 +12,7 @@ public class Level_Jungle : GameLevel
 		get { return "Jungle"; }
 	}
 
-	public override int CurrentWorld => 68;
+	public override int CurrentWorld => WorldTypes.JUNGLE;
 	
 	
 
@@ -69,7 +69,7 @@ public class Level_Jungle : GameLevel
 	{
 		string path = string.Empty;
 		
-		switch((int)what_)
+		switch(what_)
 		{
 		case 0x06: path  = "_WorldPrefabs/_" + PrefabNamePrefix + "/_" + PrefabNamePrefix + "Tree"; break;
 		case 0x07: path  = "_WorldPrefabs/_" + PrefabNamePrefix + "/_" + PrefabNamePrefix + "TripVine"; break;
@@ -85,7 +85,7 @@ public class Level_Jungle : GameLevel
 	public override void PlaceGameObject( int what_, GameObject o_, int index, int col, int row)
 	{
 
-		switch((int)what_)
+		switch(what_)
 		{
 		//start
 		case 0x02: 		o_.transform.rotation = Quaternion.Euler(0, 180, 0); 
@@ -156,7 +156,7 @@ public class Level_Jungle : GameLevel
 		if ((LastCheckPointIndexCleared == 0) && (SyncedWithCamera == false))
 		{
 			//keep the camera ahead of player to load assets
-			cameraPos.x = Mathf.Max(cameraPos.x, LastSavePoint.x + 56.0f); 
+			cameraPos.x = Mathf.Max(cameraPos.x, LastSavePoint.x + Globals.xCamOffset); 
 			
 			SyncedWithCamera = true;
 		}

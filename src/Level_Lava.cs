@@ -12,11 +12,11 @@ public class Level_Lava : GameLevel
     }
     
     /// <summary>
-    /// World id for this level; what 70 indexes is decided by GameLevel.
+    /// World id for this level.
     /// </summary>
     public override int CurrentWorld
     {
-        get { return 70; }
+        get { return WorldTypes.LAVA; }
     }
     
     /// <summary>

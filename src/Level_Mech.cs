@@ -36,7 +36,7 @@ public class Level_Mech : GameLevel
     
     public override int CurrentWorld
     {
-        get { return 66; }
+        get { return WorldTypes.MECH; }
     }
     
     /// <summary>
