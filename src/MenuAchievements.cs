@@ -76,7 +76,7 @@ public class MenuAchievements : MonoBehaviour
 				// difference is zero when achieveStart equals achieveTarget, but that case never
 				// reaches here, since a total at or above the target takes the awarded branch
 				// first.
-				percent = ((float)((currentTotal - achieveStart)) / (float)difference);
+				percent = ((float)(currentTotal - achieveStart) / (float)difference);
 				progressScale.x = percent * 139f;
 				progressBar.localScale = progressScale;
 		}

@@ -27,9 +27,9 @@ public class MenuCutscenes : MonoBehaviour
 				STOP
 		}
 		
-		public MenuCutscenes.MoveState moveState = MenuCutscenes.MoveState.STOP;
-		public MenuCutscenes.MoveWindow moveWindow = MenuCutscenes.MoveWindow.STOP;
-		public MenuCutscenes.FadeScreen fadeScreen = MenuCutscenes.FadeScreen.STOP;
+		public MoveState moveState = MoveState.STOP;
+		public MoveWindow moveWindow = MoveWindow.STOP;
+		public FadeScreen fadeScreen = FadeScreen.STOP;
 		public float degTick;
 		/// <summary>
 		/// Eases run degTick from 270 down to 90, so sin/2 + 0.5 moves smoothly from 0 to 1.
@@ -96,8 +96,7 @@ public class MenuCutscenes : MonoBehaviour
 						panelFade.collider.enabled = true;
 						panelFade.enabled = true;
 						if (degTick >= degEnd) {
-								// 0.0174532924 is pi/180, turning degrees into radians.
-								radians = degTick * 0.0174532924F;
+								radians = degTick * Mathf.Deg2Rad;
 								sine = (Mathf.Sin (radians) / 2 + 0.5f);
 								panelFade.alpha = sine * fadeAmount;
 						} else {
@@ -109,7 +108,7 @@ public class MenuCutscenes : MonoBehaviour
 
 				case FadeScreen.OUT:
 						if (degTick >= degEnd) {
-								radians = degTick * 0.0174532924F;
+								radians = degTick * Mathf.Deg2Rad;
 								sine = (Mathf.Sin (radians) / 2 + 0.5f);
 								panelFade.alpha = fadeAmount - sine * fadeAmount;
 						} else {
@@ -125,7 +124,7 @@ public class MenuCutscenes : MonoBehaviour
 						panelFade.collider.enabled = true;
 						panelFade.enabled = true;
 						if (degTick >= degEnd) {
-								radians = degTick * 0.0174532924F;
+								radians = degTick * Mathf.Deg2Rad;
 								sine = (Mathf.Sin (radians) / 2 + 0.5f);
 								panelFade.alpha = sine * fadeAmount;
 						} else {
@@ -139,7 +138,7 @@ public class MenuCutscenes : MonoBehaviour
 						panelFade.collider.enabled = true;
 						panelFade.enabled = true;
 						if (degTick >= degEnd) {
-								radians = degTick * 0.0174532924F;
+								radians = degTick * Mathf.Deg2Rad;
 								sine = (Mathf.Sin (radians) / 2 + 0.5f);
 								// INTRO starts at alpha 1 - 0 = 1 and fades to 1 - fadeAmount,
 								// which is 0 with the fadeAmount of 1 that Update passes.
@@ -156,12 +155,12 @@ public class MenuCutscenes : MonoBehaviour
 				case FadeScreen.STOP:
 						// Nothing shown sets next or fadeTime, so these two branches depend on
 						// code elsewhere.
-						if (next==true && (Time.time - fadeTime) <= fadeTimer)
+						if (next && (Time.time - fadeTime) <= fadeTimer)
 						{
 							menuPos.x = -25600;
 							transform.localPosition = menuPos;
 						}
-						if (next==true && (Time.time - fadeTime) > fadeTimer)
+						if (next && (Time.time - fadeTime) > fadeTimer)
 						{
 							degTick = degStart;
 							fadeScreen = FadeScreen.INTRO;
@@ -169,7 +168,7 @@ public class MenuCutscenes : MonoBehaviour
 						}
 						// Skip and the last page set skipped, and OUTRO ends in STOP, so the main
 						// menu opens only after the fade to full cover has finished.
-						if (skipped==true)
+						if (skipped)
 						{
 							main.SetActiveRecursively(true);
 							Object.Destroy(cutsceneObj);
@@ -213,10 +212,10 @@ public class MenuCutscenes : MonoBehaviour
         transform.localPosition = newPos;
     }
 
-    void SetMoveX (int abs)
+    void SetMoveX (int direction)
     {
         // One page is 5120 units wide; -1 slides the pages one page to the left.
-        moveX = ((abs) * 5120);
+        moveX = ((direction) * 5120);
     }
 
     private void ClickHandler (GameObject go, bool pressed)

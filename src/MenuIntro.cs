@@ -403,9 +403,9 @@ public class MenuIntro : MonoBehaviour {
     /// The sign gives the direction. -1 moves the strip left by one panel, used for Next, and 1
     /// moves it right by one panel, used for Back.
     /// </summary>
-    void SetMoveX(int abs)
+    void SetMoveX(int direction)
     {
-        moveX = abs * 5120;
+        moveX = direction * 5120;
     }
 
     /// <summary>

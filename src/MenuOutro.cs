@@ -135,7 +135,7 @@ public class MenuOutro : MonoBehaviour
         if (degTick >= degEnd)
         {                    
           // Degrees to radians: 270 becomes about 4.712.
-          radians = degTick * 0.017453292f;
+          radians = degTick * Mathf.Deg2Rad;
           sine = Mathf.Sin(radians) / 2 + 0.5f;
           panelFade.alpha = sine * fadeAmount;               
         }
@@ -152,7 +152,7 @@ public class MenuOutro : MonoBehaviour
       case FadeScreen.OUT:
         if (degTick >= degEnd)
         {                    
-          radians = degTick * 0.017453292f;
+          radians = degTick * Mathf.Deg2Rad;
           sine = Mathf.Sin(radians) / 2 + 0.5f;
           
           panelFade.alpha = fadeAmount - (sine * fadeAmount);               
@@ -173,7 +173,7 @@ public class MenuOutro : MonoBehaviour
         panelFade.enabled = true;
         if (degTick >= degEnd)
         {                    
-          radians = degTick * 0.017453292f;
+          radians = degTick * Mathf.Deg2Rad;
           sine = Mathf.Sin(radians) / 2 + 0.5f;
           panelFade.alpha = sine * fadeAmount;               
         }
@@ -206,7 +206,7 @@ public class MenuOutro : MonoBehaviour
         
         if (degTick >= degEnd)
         {                    
-          radians = degTick * 0.017453292f;
+          radians = degTick * Mathf.Deg2Rad;
           sine = Mathf.Sin(radians) / 2 + 0.5f;
           panelFade.alpha = 1 - (sine * fadeAmount);               
         }
@@ -261,7 +261,7 @@ public class MenuOutro : MonoBehaviour
   {
     if (degTick >= degEnd)
     {                    
-      radians = degTick * 0.017453292f;           
+      radians = degTick * Mathf.Deg2Rad;           
       sine = Mathf.Sin(radians) / 2 + 0.5f;
       menuPos.y = curPos.y + (moveY * sine); 
       transform.localPosition = menuPos;
@@ -284,7 +284,7 @@ public class MenuOutro : MonoBehaviour
   {
     if (degTick >= degEnd)
     {
-      radians = degTick * 0.017453292f;           
+      radians = degTick * Mathf.Deg2Rad;           
       sine = Mathf.Sin(radians) / 2 + 0.5f;
       menuPos.x = curPos.x + (moveX * sine); 
       transform.localPosition = menuPos;
@@ -305,11 +305,11 @@ public class MenuOutro : MonoBehaviour
     transform.localPosition = newPos;
   }
   
-  void SetMoveX(int abs)
+  void SetMoveX(int direction)
   {
     // +1 slides the panes right (Back) and -1 slides them left (Next), by one pane width: 4 × 1280
     // = 5120.
-    moveX = abs * (4 * 1280);
+    moveX = direction * (4 * 1280);
   }
   	
   /// <summary>

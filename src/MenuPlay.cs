@@ -231,7 +231,7 @@ public class MenuPlay : MonoBehaviour
 			if(degTick >= degEnd)
 			{
 				radians = (degTick)*Mathf.Deg2Rad;
-				sine = Mathf.Sin((float)radians)/2.0f+.5f;
+				sine = Mathf.Sin(radians)/2.0f+.5f;
 				panelPos.x = startWinPos.x + moveX*sine;
 				panelScore.transform.localPosition = panelPos;
 			}
@@ -248,7 +248,7 @@ public class MenuPlay : MonoBehaviour
 			if(degTick >= degEnd)
 			{
 				radians = (degTick)*Mathf.Deg2Rad;
-				sine = Mathf.Sin((float)radians)/2.0f+.5f;
+				sine = Mathf.Sin(radians)/2.0f+.5f;
 				panelPos.x = startWinPos.x + moveX*sine;
 				panelScore.transform.localPosition = panelPos;
 			}
@@ -363,37 +363,37 @@ public class MenuPlay : MonoBehaviour
 	/// Sliders are told apart only by object name, so renaming either one in the scene stops its
 	/// volume from applying.
 	/// </summary>
-	public void OnSliderChange(UISlider obj)
+	public void OnSliderChange(UISlider slider)
 	{
 		if(SFX_Music != null && audioSourcesReset)
 		{
-			if(obj.name == "MusicVolume")
+			if(slider.name == "MusicVolume")
 			{
 				// A single assignment sets both the live music volume and the saved profile value.
-				SFX_Music.volume = Globals.CurrentProfile.SoundMusicVolume = obj.sliderValue;
+				SFX_Music.volume = Globals.CurrentProfile.SoundMusicVolume = slider.sliderValue;
 			}
-			else if(obj.name == "SoundVolume")
+			else if(slider.name == "SoundVolume")
 			{
-				Globals.CurrentProfile.SoundEffectsVolume = obj.sliderValue;
-				PlayerPrefs.SetFloat ("WhiteNoiseVolume", obj.sliderValue);
-				PlayerPrefs.SetFloat ("SoundVolume", obj.sliderValue);
+				Globals.CurrentProfile.SoundEffectsVolume = slider.sliderValue;
+				PlayerPrefs.SetFloat ("WhiteNoiseVolume", slider.sliderValue);
+				PlayerPrefs.SetFloat ("SoundVolume", slider.sliderValue);
 				
-				SFX_Ambience.volume = obj.sliderValue;
+				SFX_Ambience.volume = slider.sliderValue;
 				
-				SFX_Sounds_Pitched1.volume = obj.sliderValue;
-				SFX_Sounds_Pitched2.volume = obj.sliderValue;
+				SFX_Sounds_Pitched1.volume = slider.sliderValue;
+				SFX_Sounds_Pitched2.volume = slider.sliderValue;
 				
-				SFX_Sounds_NoPitch.volume = obj.sliderValue;
-				SFX_Sounds_NoPitch2.volume = obj.sliderValue;
-				SFX_Sounds_NoPitch3.volume = obj.sliderValue;
-				SFX_Sounds_NoPitch4.volume = obj.sliderValue;
-				SFX_Sounds_NoPitch5.volume = obj.sliderValue;
+				SFX_Sounds_NoPitch.volume = slider.sliderValue;
+				SFX_Sounds_NoPitch2.volume = slider.sliderValue;
+				SFX_Sounds_NoPitch3.volume = slider.sliderValue;
+				SFX_Sounds_NoPitch4.volume = slider.sliderValue;
+				SFX_Sounds_NoPitch5.volume = slider.sliderValue;
 				
 				// Covers per-object sources registered through AddAudioSource.
 				for(int i = 0;i < positionalAudioSources.Count;i++)
 				{
 					Debug.Log("Adjusting volume for "+positionalAudioSources.Count+" positional audio sources.");
-					positionalAudioSources[i].volume = obj.sliderValue;
+					positionalAudioSources[i].volume = slider.sliderValue;
 				}
 			}
 		}
@@ -410,7 +410,7 @@ public class MenuPlay : MonoBehaviour
 			if(degTick >= degEnd)
 			{
 				radians = (degTick)*Mathf.Deg2Rad;
-				sine = Mathf.Sin((float)radians)/2.0f+.5f;
+				sine = Mathf.Sin(radians)/2.0f+.5f;
 				Globals.DebuggerLog(radians + " - " + sine);
 				panelPos.x = curPos.x + moveX*sine;
 				go.transform.localPosition = panelPos;
@@ -427,7 +427,7 @@ public class MenuPlay : MonoBehaviour
 			if(degTick >= degEnd)
 			{
 				radians = (degTick)*Mathf.Deg2Rad;
-				sine = Mathf.Sin((float)radians)/2.0f+.5f;
+				sine = Mathf.Sin(radians)/2.0f+.5f;
 				panelPos.y = curPos.y + moveY*sine;
 				go.transform.localPosition = panelPos;
 			}
@@ -443,7 +443,7 @@ public class MenuPlay : MonoBehaviour
 			if(degTick >= degEnd)
 			{
 				radians = (degTick)*Mathf.Deg2Rad;
-				sine = Mathf.Sin((float)radians)/2.0f+.5f;
+				sine = Mathf.Sin(radians)/2.0f+.5f;
 				panelPos.x = curPos.x + moveX*sine;
 				go.transform.localPosition = panelPos;
 			}
@@ -459,7 +459,7 @@ public class MenuPlay : MonoBehaviour
 			if(degTick >= degEnd)
 			{
 				radians = (degTick)*Mathf.Deg2Rad;
-				sine = Mathf.Sin((float)radians)/2.0f+.5f;
+				sine = Mathf.Sin(radians)/2.0f+.5f;
 				panelPos.x = curPos.x + moveX*sine;
 				go.transform.localPosition = panelPos;
 			}
@@ -564,7 +564,7 @@ public class MenuPlay : MonoBehaviour
 		if(degTick >= degEnd)
 		{
 			radians = (degTick)*Mathf.Deg2Rad;
-			sine = Mathf.Sin((float)radians)/2.0f+.5f;
+			sine = Mathf.Sin(radians)/2.0f+.5f;
 			menuPos.y = curPos.y + moveY*sine;
 			transform.localPosition = menuPos;
 		}
@@ -583,7 +583,7 @@ public class MenuPlay : MonoBehaviour
 		if(degTick >= degEnd)
 		{
 			radians = (degTick)*Mathf.Deg2Rad;
-			sine = Mathf.Sin((float)radians)/2.0f+.5f;
+			sine = Mathf.Sin(radians)/2.0f+.5f;
 			menuPos.x = curPos.x + moveX*sine;
 			transform.localPosition = menuPos;
 		}
@@ -643,7 +643,7 @@ public class MenuPlay : MonoBehaviour
 			}
 	
 			// popDrift ends the drift at once, whatever the meter shows.
-			if(shakeAlpha > 1.0f || popDrift == true) 
+			if(shakeAlpha > 1.0f || popDrift) 
 			{
 					popDrift = false;
 	

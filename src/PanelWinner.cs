@@ -102,8 +102,8 @@ public class PanelWinner : MonoBehaviour {
 	/// <summary>
 	/// Shows or hides all four score buttons together.
 	/// </summary>
-	public void ShowScoreButtons (bool _well) {
-		ShowScoreButtons(_well, _well, _well, _well);
+	public void ShowScoreButtons (bool _show) {
+		ShowScoreButtons(_show, _show, _show, _show);
 	}
 
 	public void ShowScoreButtons (bool _continue, bool _map, bool _replay, bool _store) {

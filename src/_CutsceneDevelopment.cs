@@ -389,11 +389,11 @@ public class _CutsceneDevelopment : MonoBehaviour
         transform.localPosition = newPos;
     }
 
-    void SetMoveX(int abs)
+    void SetMoveX(int direction)
     {
         // One step is 5120 units along x. A value of -1 moves the panels left to the next pane and
         // 1 moves them right to the previous one.
-        moveX = abs * 5120;
+        moveX = direction * 5120;
     }
 
     /// <summary>
