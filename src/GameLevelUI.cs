@@ -763,14 +763,14 @@ public class GameLevelUI : MonoBehaviour {
 				// Grid to world: x = col*38 + 600 + xOffset, y = 1200 - row*50 + yOffset. Column
 				// 26, row 25 with no offsets gives (1588, -50), so larger rows sit lower on
 				// screen.
-				Vector3 x3 = new Vector3(x * 38f + xOffset + 600f, y * -50f + yOffset + 1200f, -357.7f + zOffset);
-				goArray[i].assignPos = x3;
-				goArray[i].mTrans.position = x3;
+				Vector3 pos = new Vector3(x * 38f + xOffset + 600f, y * -50f + yOffset + 1200f, -357.7f + zOffset);
+				goArray[i].assignPos = pos;
+				goArray[i].mTrans.position = pos;
 				// ndex records which level-data entry this piece came from. The generators below
 				// always pass 0.
 				goArray[i].ndex = ndex; //Index in _LevelData
 				goArray[i].MoveXFlag(false);
-				((Component)goArray[i].mTrans).gameObject.SetActiveRecursively(true);
+				goArray[i].mTrans.gameObject.SetActiveRecursively(true);
 				break;
 			}
 		}
@@ -785,13 +785,13 @@ public class GameLevelUI : MonoBehaviour {
 			if(goArray[i].objNum == objNum && !goArray[i].assigned)	{
 				goArray[i].assigned = true;
 				goArray[i].assignTime = Time.time;
-				Vector3 x3 = new Vector3(x * 38f + xOffset + 600f, y * -50f + yOffset + 1200f, -357.7f + zOffset);
-				goArray[i].assignPos = x3;
-				goArray[i].mTrans.position = x3;
+				Vector3 pos = new Vector3(x * 38f + xOffset + 600f, y * -50f + yOffset + 1200f, -357.7f + zOffset);
+				goArray[i].assignPos = pos;
+				goArray[i].mTrans.position = pos;
 				goArray[i].ndex = ndex; //Set index into LevelData CoinList
-				((Component)goArray[i].mTrans).GetComponent<BaseObjectScript>().CollectableIndex = ndex;
+				goArray[i].mTrans.GetComponent<BaseObjectScript>().CollectableIndex = ndex;
 				goArray[i].MoveXFlag(false);
-				((Component)goArray[i].mTrans).gameObject.SetActiveRecursively(true);
+				goArray[i].mTrans.gameObject.SetActiveRecursively(true);
 				if(chickFly)
 					goArray[i].shake = true;
 				if(!chickFly)
@@ -802,13 +802,13 @@ public class GameLevelUI : MonoBehaviour {
 				{
     					bool bResult = Globals.CurrentProfile.CurrentLevelPlaying.IsCoinAlreadyCollected(ndex);
 					
-					if(((Component)goArray[i].mColl).tag != "Crate")
-						((Component)goArray[i].mTrans.Find("_Solid")).gameObject.SetActiveRecursively(!bResult);
-					if(((Component)goArray[i].mColl).tag != "Crate")
-						((Component)goArray[i].mTrans.Find("_Outline")).gameObject.SetActiveRecursively(bResult);
+					if(goArray[i].mColl.tag != "Crate")
+						goArray[i].mTrans.Find("_Solid").gameObject.SetActiveRecursively(!bResult);
+					if(goArray[i].mColl.tag != "Crate")
+						goArray[i].mTrans.Find("_Outline").gameObject.SetActiveRecursively(bResult);
 					goArray[i].collectable = bResult;
-					((Component)goArray[i].mTrans).GetComponent<BaseObjectScript>().hit = bResult;
-					((Component)((Component)goArray[i].mTrans).GetComponent<BaseObjectScript>()).active = !bResult;
+					goArray[i].mTrans.GetComponent<BaseObjectScript>().hit = bResult;
+					goArray[i].mTrans.GetComponent<BaseObjectScript>().active = !bResult;
 					goArray[i].mColl.enabled = !bResult;
 				}
 				break;
@@ -825,9 +825,9 @@ public class GameLevelUI : MonoBehaviour {
 			if(chunkArray[i].objNum == objNum && !chunkArray[i].assigned) {
 				chunkArray[i].assigned = true;
 				chunkArray[i].assignTime = Time.time;
-				Vector3 x3 = new Vector3(x * 38f + xOffset + 600f, y * -50f + yOffset + 1200f, -357.7f);
-				chunkArray[i].assignPos = x3;
-				chunkArray[i].mTrans.position = x3;
+				Vector3 pos = new Vector3(x * 38f + xOffset + 600f, y * -50f + yOffset + 1200f, -357.7f);
+				chunkArray[i].assignPos = pos;
+				chunkArray[i].mTrans.position = pos;
 				chunkArray[i].MoveXFlag(false);
 				chunkArray[i].go.SetActiveRecursively(true);
 				break;
@@ -843,9 +843,9 @@ public class GameLevelUI : MonoBehaviour {
 			if(ballArray[i].objNum == objNum && !ballArray[i].assigned) {
 				ballArray[i].assigned = true;
 				ballArray[i].assignTime = Time.time;
-				Vector3 x3 = new Vector3(x * 38f + xOffset + 600f, y * -50f + yOffset + 1200f, -357.7f);
-				ballArray[i].assignPos = x3;
-				ballArray[i].mTrans.position = x3;
+				Vector3 pos = new Vector3(x * 38f + xOffset + 600f, y * -50f + yOffset + 1200f, -357.7f);
+				ballArray[i].assignPos = pos;
+				ballArray[i].mTrans.position = pos;
 				ballArray[i].MoveXFlag(false);
 				if(Globals.CurrentProfile.CurrentLevelPlaying.IsPlayingAnIceWorld)
 					ballArray[i].go.active = true;
@@ -870,8 +870,8 @@ public class GameLevelUI : MonoBehaviour {
 		bashFXArray[bashCount + 10].assigned = true;
 		bashFXArray[bashCount].mPart.renderer.enabled = true;
 		bashFXArray[bashCount + 10].mPart.renderer.enabled = true;
-		((Component)bashFXArray[bashCount].mTrans).gameObject.SetActiveRecursively(true);
-		((Component)bashFXArray[bashCount + 10].mTrans).gameObject.SetActiveRecursively(true);
+		bashFXArray[bashCount].mTrans.gameObject.SetActiveRecursively(true);
+		bashFXArray[bashCount + 10].mTrans.gameObject.SetActiveRecursively(true);
 		bashCount++;
 		if(bashCount == 5) {
 			bashCount = 0;	
@@ -897,8 +897,8 @@ public class GameLevelUI : MonoBehaviour {
 		smashFXArray[smashCount + 10].assigned = true;
 		smashFXArray[smashCount].mPart.renderer.enabled = true;
 		smashFXArray[smashCount + 10].mPart.renderer.enabled = true;
-		((Component)smashFXArray[smashCount].mTrans).gameObject.SetActiveRecursively(true);
-		((Component)smashFXArray[smashCount + 10].mTrans).gameObject.SetActiveRecursively(true);
+		smashFXArray[smashCount].mTrans.gameObject.SetActiveRecursively(true);
+		smashFXArray[smashCount + 10].mTrans.gameObject.SetActiveRecursively(true);
 		smashCount++;
 		if(smashCount == 10) {
 			smashCount = 0;	
@@ -915,7 +915,7 @@ public class GameLevelUI : MonoBehaviour {
 		explodeFXArray[explodeCount].mTrans.position = bashPos;
 		explodeFXArray[explodeCount].assigned = true;
 		explodeFXArray[explodeCount].mPart.renderer.enabled = true;
-		((Component)explodeFXArray[explodeCount].mTrans).gameObject.SetActiveRecursively(true);
+		explodeFXArray[explodeCount].mTrans.gameObject.SetActiveRecursively(true);
 		explodeCount++;
 		if(explodeCount == 5) {
 			explodeCount = 0;	
@@ -1306,9 +1306,9 @@ public class GameLevelUI : MonoBehaviour {
 			if(icicleArray[i].objNum == objNum && !icicleArray[i].assigned) {
 				icicleArray[i].assigned = true;
 				icicleArray[i].assignTime = Time.time;
-				Vector3 x3 = new Vector3(x * 38f + xOffset + 600f, y * -50f + yOffset + 1200f, -357.7f);
-				icicleArray[i].assignPos = x3;
-				icicleArray[i].mTrans.position = x3;
+				Vector3 pos = new Vector3(x * 38f + xOffset + 600f, y * -50f + yOffset + 1200f, -357.7f);
+				icicleArray[i].assignPos = pos;
+				icicleArray[i].mTrans.position = pos;
 				// Range(1, 100) gives 1 to 99, so values 86-99 (14 of 99) make an ice-world icicle
 				// of type 17-19 shake.
 				if(Globals.CurrentProfile.CurrentLevelPlaying.IsPlayingAnIceWorld && objNum >= 17 && objNum <= 19 && UnityEngine.Random.Range(1, 100) > 85) {
@@ -1351,8 +1351,8 @@ public class GameLevelUI : MonoBehaviour {
 		}
 		
 		AssignObject(2, infCol, infRow, 0f, 0f, 0f, 0);
-		int obj = UnityEngine.Random.Range(0, 100);
-		if(obj >= 50) {
+		int roll = UnityEngine.Random.Range(0, 100);
+		if(roll >= 50) {
 			AssignIcicle(UnityEngine.Random.Range(17, 20), infCol, infRow, 0f, 11f);
 		}
 		infCol++;
@@ -1389,8 +1389,8 @@ public class GameLevelUI : MonoBehaviour {
 					// columns 20 and 50 fills each 16-column opening.
 					if(objCount < 20 || (objCount > 35 && objCount < 50 || objCount > 65)) {
 						AssignObject(3, i, infRow, 0f, 0f, 0f, 0);
-						obj = UnityEngine.Random.Range(0, 100);
-						if(obj >= 50) {
+						roll = UnityEngine.Random.Range(0, 100);
+						if(roll >= 50) {
 							AssignIcicle(UnityEngine.Random.Range(17, 20), i, infRow, 0f, 11f);
 						}
 					}
@@ -1400,8 +1400,8 @@ public class GameLevelUI : MonoBehaviour {
 					// column 20.
 					if(objCount < 20 || objCount > 35) {
 						AssignObject(3, i, infRow, 0f, 0f, 0f, 0);
-						obj = UnityEngine.Random.Range(0, 100);
-						if(obj >= 50) {
+						roll = UnityEngine.Random.Range(0, 100);
+						if(roll >= 50) {
 							AssignIcicle(UnityEngine.Random.Range(17, 20), i, infRow, 0f, 11f);
 						}
 					}
@@ -1412,8 +1412,8 @@ public class GameLevelUI : MonoBehaviour {
 			}
 			if(!platRand) {
 				AssignObject(3, i, infRow, 0f, 0f, 0f, 0);
-				obj = UnityEngine.Random.Range(0, 100);
-				if(obj >= 50) {
+				roll = UnityEngine.Random.Range(0, 100);
+				if(roll >= 50) {
 					AssignIcicle(UnityEngine.Random.Range(17, 20), i, infRow, 0f, 11f);
 				}
 			}
@@ -1448,8 +1448,8 @@ public class GameLevelUI : MonoBehaviour {
 		
 		//Create platform end
 		AssignObject(4, infCol, infRow, -38f, 0f, 0f, 0);
-		obj = UnityEngine.Random.Range(0, 100);
-		if(obj >= 50) {
+		roll = UnityEngine.Random.Range(0, 100);
+		if(roll >= 50) {
 			AssignIcicle(UnityEngine.Random.Range(17, 20), infCol, infRow, 0f, 11f);
 		}
 	}

@@ -703,7 +703,6 @@ public class GamePlayer : MonoBehaviour
         Vector3 _scale = orginal_scale;
         _scale.y = 0.0f;
         _scale.x = 0.0f;
-        _scale.y = 0.0f;
         Avatar.collider.enabled = true;
 
         Avatar.transform.localScale = _scale;
@@ -925,7 +924,7 @@ public class GamePlayer : MonoBehaviour
     {
         get { return current_shot_number; }
         // Clamped so the shot count never goes negative.
-        set { current_shot_number = System.Math.Max((int)value, (int)0); }
+        set { current_shot_number = System.Math.Max(value, 0); }
     }
     protected int number_of_bullets_left { get { return number_of_times_player_can_shoot_by_default - CurrentShotCount; } }
 
@@ -952,12 +951,12 @@ public class GamePlayer : MonoBehaviour
     #endregion
 
     #region Character Jump
-    public void ResetJumpCount(bool _well)
+    public void ResetJumpCount(bool _reset)
     {
-        if (_well)
+        if (_reset)
         {
             // Marks all but one jump as used, so exactly one more jump is allowed. This happens
-            // only when _well is true; false leaves the count alone.
+            // only when _reset is true; false leaves the count alone.
             current_jump_number = number_of_times_player_can_jump_by_default - 1;
         }
     }

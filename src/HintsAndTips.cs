@@ -7,7 +7,6 @@ using UnityEngine;
 public class HintsAndTips : MonoBehaviour
 {
 	UILabel lblHints;
-	int num2;
 	string[] names = new string[] { "Alex", "Jordan", "Casey" };
 	/// <summary>
 	/// Tips can be added or removed freely, since the pick is bounded by hints.Length.

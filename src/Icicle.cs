@@ -32,7 +32,7 @@ public class Icicle : World
 			startFallTime = Time.time;
 		}
 		
-		if(shake == true)
+		if(shake)
 		{
 			Shake();
 		}

@@ -9,7 +9,7 @@ public class IconBarPark : MonoBehaviour
 	public bool parked = false;
 	public float posDiff;
 	
-	public UnityEngine.Vector3 newSpeed = UnityEngine.Vector3.zero;
+	public Vector3 newSpeed = Vector3.zero;
 	private float threshold = 0.5f;
 	
 	void Start()

@@ -1,4 +1,3 @@
-using U = UnityEngine.Mathf;
 using UnityEngine;
 
 public class LevelRunMetrics

@@ -1,8 +1,6 @@
 using UnityEngine;
 
 public class MoveTest : MonoBehaviour {
-    public MoveTest() {
-    }
     void Start() {
     }
 

@@ -445,12 +445,12 @@ public class SwitchEquipment : MonoBehaviour {
 	/// <summary>
 	/// Depth-first search that checks the root itself first; returns the first match, or null.
 	/// </summary>
-	private Transform FindChildByName(string ThisName, Transform ThisGObj) {
-     if(ThisGObj.name == ThisName) {
-         return ThisGObj.transform;
+	private Transform FindChildByName(string ThisName, Transform root) {
+     if(root.name == ThisName) {
+         return root;
      }
      
-     foreach(Transform child in ThisGObj) {
+     foreach(Transform child in root) {
          Transform found = FindChildByName(ThisName, child);
          if(found != null) {
              return found;

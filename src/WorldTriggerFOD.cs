@@ -17,7 +17,7 @@ public class WorldTriggerFOD : MonoBehaviour
 		}
 		set {
 			reseting = value;
-			if (value == true) {
+			if (value) {
 				// A reset puts the trigger and FOD_Helper back at fixed start positions. The
 				// helper is looked up by name on every reset.
 				transform.position = new Vector3(-338, -35, -396);

@@ -18,7 +18,7 @@ public class WorldTriggerLeft : MonoBehaviour
 		// pending delayed disappears. While true, OnTriggerEnter ignores everything.
 		set {
 			reseting = value;
-			if (value == true) {
+			if (value) {
 				SetPosition();
 				StopAllCoroutines();
 			}
